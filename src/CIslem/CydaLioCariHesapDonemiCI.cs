@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using LinaDestek.WS.Vt;
+using LinaDestek.Lib.Vt;
+using LinaDestek.Lib.CIstek;
+using Oracle.DataAccess.Client;
+
+namespace CydaLio.WS.CIslem
+{
+    public class CydaLioCariHesapDonemiCI
+    {
+        #region LINA CARI HESAP DONEMI SQL
+        public CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL OkuId(long pId, string pKurumKodu)
+        {
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL lst = new Lib.CLib.CydaLioCariHesapDonemiCL();
+            string mSql = "SELECT * FROM " +
+                          "CYDALIO_CARIHESAPDONEMI " +
+                          "WHERE ID > 0 " +
+                          "AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
+            DataTable dt = new DataTable();
+            dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
+            if (dt.Rows.Count > 0)
+            {
+                lst.KayitVarmi = true;
+                //Yukleme
+                lst.SetDegisenler(lst.Id = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ID"]));
+                lst.SetDegisenler(lst.FirmaId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["FIRMAID"]));
+                lst.SetDegisenler(lst.Kodu = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["KODU"]));
+                lst.SetDegisenler(lst.Adi = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["ADI"]));
+                lst.SetDegisenler(lst.Aciklama = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["ACIKLAMA"]));
+                lst.SetDegisenler(lst.IlkKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.SonKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.IlkKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                lst.SetDegisenler(lst.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                lst.SetDegisenler(lst.LinkId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["LINKID"]));
+            }
+            return lst;
+        }
+
+        public CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL OkuKey(long pFirmaId, 
+                                                                    long pKodu,
+                                                                    string pKurumKodu)
+        {
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL lst = new Lib.CLib.CydaLioCariHesapDonemiCL();
+            string mSql = "SELECT ID \r\n                            FROM CYDALIO_CARIHESAPDONEMI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                                  
+                                  AND KODU =" + SqlVtIslem.SqlKolonEkle(pKodu);
+            DataTable dt = new DataTable();
+            dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
+            if (dt.Rows.Count > 0)
+            {
+                lst = OkuId(Lina.Common.ObjeDonustur.LinaLong(dt.Rows[0]["ID"]), pKurumKodu);
+            }
+            return lst;
+        }
+
+        public long SonCariHesapDonemiKodu( long pFirmaId, string pKurumKodu)
+        {
+
+            string mSql = "SELECT MAX(KODU)\r\n                            FROM CYDALIO_CARIHESAPDONEMI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId);
+            return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+        }
+
+        public CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL Kayit(CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL pIslem, ServisIstek paramIstek)
+        {
+            string pKurumKodu = paramIstek.KurumKod;
+            //Varsa yüklüyoruz
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL olkl = new CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL();
+            bool yeniKayit = false;
+            if (pIslem.Id > 0)
+            {
+                olkl = OkuId(pIslem.Id, pKurumKodu);
+                if (olkl.KayitVarmi == true)
+                {
+                    yeniKayit = true;
+                }
+            }
+
+            //yüklenen CydaLioCariHesapDonemiCL içerisine pIslem den gelen parametreler eklenecek.
+            olkl = pIslem;
+            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+            olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
+            olkl.SetDegisenler(olkl.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+
+            olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
+
+            //Yeni kayit ise varsayılan kolonlar eklenecek
+            if (yeniKayit == false)
+            {
+                LinaIdReturn idr = new LinaIdReturn();
+                idr = VtIslem.VtLinaId("CYDALIO_CARIHESAPDONEMI",
+                                                                new LinaColumn() { ColAd = "ID", ColValue = 0 },
+                                                                LinaIdIslemTuru.SonId,
+                                                                new List<LinaColumn>() {
+                                                                            new LinaColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                            
+                                                                            new LinaColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                new List<LinaColumn>() {
+                                                                            new LinaColumn() { ColAd="ADI", ColValue=olkl.Adi},
+                                                                            new LinaColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
+                                                                            new LinaColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
+                                                                            pKurumKodu);
+
+                olkl.SetDegisenler(olkl.Id = idr.PkValue);
+                olkl.SetDegisenler(olkl.Kodu = Lina.Common.ObjeDonustur.LinaLong(idr.UiValue));
+            }
+
+            //Güncelleme işlemi yapılıyor
+            VtIslem.ExecuteNonQuery(olkl.GetUpdate(), pKurumKodu);
+
+
+            return olkl;
+        }
+
+        public string Iptal(long pId, ServisIstek paramIstek)
+        {
+            string pSonuc = "";
+            string pKurumKodu = paramIstek.KurumKod;
+            if (pId > 0)
+            {
+                try
+                {
+                    string mSql = "DELETE FROM CYDALIO_CARIHESAPDONEMI " +
+                                "WHERE ID > 0 " +
+                                "AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
+                    VtIslem.ExecuteNonQuery(mSql, pKurumKodu);
+                }
+                catch (OracleException Ex)
+                {
+                    pSonuc = "İptal edilemiyor(CariHesapDonemiCI)" + Ex.Message;
+                    return pSonuc;
+                }
+            }
+            return pSonuc;
+        }
+
+        public DataTable CariHesapDonemiTable(long pFirmaId, string pKurumKodu)
+        {
+            string mSql = "SELECT D.*   \r\n                     FROM CYDALIO_CARIHESAPDONEMI D\r\n                     WHERE ID > 0 \r\n                           AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                           
+                     ORDER BY FIRMAID,KODU";
+
+            DataTable dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
+            dt.TableName = "CARIHESAPDONEMI";
+            return dt;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Data;
+using Oracle.DataAccess.Client;
+using LinaDestek.Lib.Vt;
+using LinaDestek.WS.Vt;
+using LinaDestek.Lib.CIstek;
+
+namespace CydaLio.WS.CIslem
+{
+    public class CydaLioDisSerKullaniciCI
+    {
+        #region Genel Tanımlama Dış Servis Kullanıcı Tanımlama SQL işlemleri
+
+        public CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL OkuId(long pId, string pKurumKodu)
+        {
+            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL lst = new Lib.CLib.CydaLioDisSerKullaniciCL();
+            string mSql = "SELECT * FROM " +
+                          "CYDALIO_DISSERKULLANICI " +
+                          "WHERE ID > 0 " +
+                          "AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
+            DataTable dt = new DataTable();
+            dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
+            if (dt.Rows.Count > 0)
+            {
+                lst.KayitVarmi = true;
+                lst.SetDegisenler(lst.Id = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ID"]));
+                lst.SetDegisenler(lst.FirmaId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["FIRMAID"]));
+                lst.SetDegisenler(lst.Kodu = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["KODU"]));
+                lst.SetDegisenler(lst.Adi = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["ADI"]));
+                lst.SetDegisenler(lst.Sifre = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["SIFRE"]));  
+                lst.SetDegisenler(lst.VarsayilanSubeId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["VARSAYILANSUBEID"]));
+                lst.SetDegisenler(lst.VarsayilanDepoId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["VARSAYILANDEPOID"]));
+                lst.SetDegisenler(lst.IlkKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.SonKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.IlkKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                lst.SetDegisenler(lst.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                lst.SetDegisenler(lst.LinkId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["LINKID"]));
+            }
+            return lst;
+        }
+
+        public long OkuKeyIdReturn(long pFirmaId,
+                                    long pKodu,
+                                    string pKurumKodu)
+        {
+            string mSql = "SELECT ID\r\n                            FROM CYDALIO_DISSERKULLANICI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                                  
+                                  AND KODU =" + SqlVtIslem.SqlKolonEkle(pKodu);
+            return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+        }
+
+        public bool LDSYetkiVarMi(long pFirmaId, string pKullaniciAdi, string pSifre, int pDisServisKullanıcıKodu, string pKurumKodu)
+        {
+            if (Lina.Common.ObjeDonustur.LinaString(pKullaniciAdi.Trim()).Length <= 0 || Lina.Common.ObjeDonustur.LinaString(pSifre.Trim()).Length <= 0 || Lina.Common.ObjeDonustur.LinaString(pDisServisKullanıcıKodu).Length <= 0)
+            {
+                return false;
+            }
+            else
+            {
+                string mSql = @"SELECT COUNT(ID)
+                            FROM CYDALIO_DISSERKULLANICI K
+                                 LEFT JOIN CYDALIO_DISSERYETKI Y ON Y.DISSERVISKULLANICIID = K.ID
+                            WHERE K.ADI =" + SqlVtIslem.SqlKolonEkle(pKullaniciAdi.Trim()) + @"
+                                  AND K.SIFRE =" + SqlVtIslem.SqlKolonEkle(pSifre.Trim()) + @"
+                                  AND K.KODU =" + SqlVtIslem.SqlKolonEkle(pDisServisKullanıcıKodu);
+                if (Lina.Common.ObjeDonustur.LinaInt(VtIslem.ExecuteScalar(mSql, pKurumKodu)) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+
+        public long SonDisKullaniciKodu(long pFirmaId, string pKurumKodu)
+        {
+
+            string mSql = "SELECT MAX(KODU) \r\n                            FROM CYDALIO_DISSERKULLANICI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId);
+            return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+        }
+
+        public CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL Kayit(CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL pIslem, ServisIstek paramIstek)
+        {
+            string pKurumKodu = paramIstek.KurumKod;
+            //Varsa yüklüyoruz
+            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL olkl = new CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL();
+            bool yeniKayit = false;
+            if (pIslem.Id > 0)
+            {
+                olkl = OkuId(pIslem.Id, pKurumKodu);
+                if (olkl.KayitVarmi == true)
+                {
+                    yeniKayit = true;
+                }
+            }
+
+            //yüklenen CydaLioDisSerKullaniciCL içerisine pIslem den gelen parametreler eklenecek.
+            olkl = pIslem;
+            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+            olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
+            olkl.SetDegisenler(olkl.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+
+            olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            try
+            {
+                //Yeni kayit ise varsayılan kolonlar eklenecek
+                if (yeniKayit == false)
+                {
+                    LinaIdReturn idr = new LinaIdReturn();
+                    idr = VtIslem.VtLinaId("CYDALIO_DISSERKULLANICI",
+                                                                    new LinaColumn() { ColAd = "ID", ColValue = 0 },
+                                                                    LinaIdIslemTuru.SonId,
+                                                                    new List<LinaColumn>() {
+                                                                                new LinaColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                       
+                                                                                new LinaColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                    new List<LinaColumn>() {
+                                                                                new LinaColumn() { ColAd="ADI", ColValue=olkl.Adi},
+                                                                                new LinaColumn() { ColAd="SIFRE", ColValue=olkl.Sifre},
+                                                                                new LinaColumn() { ColAd="VARSAYILANSUBEID", ColValue=olkl.VarsayilanSubeId},
+                                                                                new LinaColumn() { ColAd="VARSAYILANDEPOID", ColValue=olkl.VarsayilanDepoId},
+                                                                                new LinaColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
+                                                                                new LinaColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
+                                                                                pKurumKodu);
+
+                    olkl.SetDegisenler(olkl.Id = idr.PkValue);
+                    olkl.SetDegisenler(olkl.Kodu = Lina.Common.ObjeDonustur.LinaLong(idr.UiValue));                     
+                }
+            }
+            catch (Exception ex)
+            {
+                olkl.SonucAciklama= ex.Message + "(CydaLioDisKullaniciCI)";
+                return olkl;
+            }
+            try
+            {
+                //Güncelleme işlemi yapılıyor
+                VtIslem.ExecuteNonQuery(olkl.GetUpdate(), pKurumKodu);
+            }
+            catch (Exception ex)
+            {
+                olkl.SonucAciklama = ex.Message + "(CydaLioDisKullaniciCI)";
+                return olkl;
+            }
+
+            return olkl;
+        }
+
+        public string Iptal(long pId, ServisIstek paramIstek)
+        {
+            string pSonuc = "";
+            string pKurumKodu = paramIstek.KurumKod;
+            if (pId > 0)
+            {
+                try
+                {
+                    string mSql = "DELETE FROM CYDALIO_DISSERKULLANICI " +
+                                "WHERE ID > 0 " +
+                                "AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
+                    VtIslem.ExecuteNonQuery(mSql, pKurumKodu);
+                }
+                catch (OracleException Ex)
+                {
+                    pSonuc = "İptal edilemiyor(CydaLioDisKullaniciCI)" + Ex.Message;
+                    return pSonuc;
+                }
+            }
+            return pSonuc;
+        }
+
+        public DataTable KullaniciTable(long pFirmaId, string pKurumKodu)
+        {
+
+            string mSql = "SELECT * \r\n                     FROM CYDALIO_DISSERKULLANICI\r\n                     WHERE ID > 0 \r\n                           AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                           
+                     ORDER BY KODU";
+            DataTable dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
+            dt.TableName = "KULLANICI";
+            return dt;
+
+        }
+        #endregion
+    }
+}

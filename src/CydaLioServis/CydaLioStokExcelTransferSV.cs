@@ -1,0 +1,637 @@
+using System.Data;
+using System.Transactions;
+using GalvarexDestek.WS.CIslem;
+using Galvarex.Common;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.Vt;
+using CydaLio.Lib.CInterface;
+using CydaLio.WS.CIslem;
+using Stok.Lib.CLib;
+using Stok.WS.CIslem;
+using System;
+using CydaLio.Lib.CLib;
+
+namespace CydaLio.WS.CydaLioServis
+{
+    public class CydaLioStokExcelTransferSV : ICydaLioStokExcelTransferSV
+    {
+       
+
+        public CydaLioStokExcelTransferType SabitYukleme(CydaLioStokExcelTransferType pType)
+        {
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            DataTable dtBirim = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+            pTypeR.Data.Tables.Add(dtBirim);
+
+            dtBirim = new CydaLioYetkilerCI().DepoYetkiTable(pType.FirmaId, pType.ServisKontrol.KullaniciId, false, pType.ServisKontrol.KurumKod);
+            pTypeR.Data.Tables.Add(dtBirim);
+
+            dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
+            dtBirim.TableName = "STOKOZELKOD1";
+            pTypeR.Data.Tables.Add(dtBirim);
+
+            dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
+            dtBirim.TableName = "STOKOZELKOD2";
+            pTypeR.Data.Tables.Add(dtBirim);
+
+            CydaLioParametreCL cydaLioParametreCL = new CydaLioParametreCL();
+            cydaLioParametreCL = new CydaLioParametreCI().OkuId(pType.FirmaId, pType.ServisKontrol.KurumKod);
+
+            pTypeR.VarsayilanSatisFiyatGrubu = cydaLioParametreCL.StokVarsayilanSatisFiyatGrubu;
+            pTypeR.VarsayilanBarkodFiyatGrubu = cydaLioParametreCL.StokVarsayilanBarkodFiyatGrubu;
+
+            return pTypeR;
+        }
+
+        public CydaLioStokExcelTransferType Kayit(CydaLioStokExcelTransferType pType)
+        {
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+
+            DataTable dtHataList = new DataTable();
+            dtHataList = pType.Data.Tables["HATALISTOKKART"];
+
+            dtHataList.TableName = "HATALISTOKKART";
+
+
+            foreach (StokKartCL stokKartCL in pType.StokKartCLibList)
+            {
+                if (ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Equals("") || ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Length > 100)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok Adı karakter sayısı 0-101 arasında olmalıdır"));
+                }
+                if (stokKartCL.Birim1Id <= 0)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok Birim1 tanımsız"));
+                }
+                if (stokKartCL.SatisKdvId <= 0)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Satış KDV oranı tanımsız"));
+                }
+                if (stokKartCL.AlisKdvId <= 0)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Alış KDV oranı tanımsız"));
+                }
+
+                if (ObjeDonustur.GalvarexLong(stokKartCL.Kodu) <= 0)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok kodu dolu olmalıdır"));
+                }
+
+
+                if (ObjeDonustur.GalvarexString(stokKartCL.StokParaCinsi).Trim().Length <= 0)
+                {
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
+                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok para cinsi dolu olmalıdır"));
+                }
+
+                if (ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim().Length > 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim() != "0")
+                {
+
+                    StokKartCI stokKartCI = new StokKartCI();
+
+                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod1.Trim(), pType.ServisKontrol.KurumKod))
+                    {
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Barkod1 Alanındaki " + stokKartCL.Barkod1 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return pTypeR;
+                    }
+
+                }
+                if (ObjeDonustur.GalvarexString(stokKartCL.Barkod2).Trim().Length > 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod2).Trim() != "0")
+                {
+
+                    StokKartCI stokKartCI = new StokKartCI();
+
+                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod2.Trim(), pType.ServisKontrol.KurumKod))
+                    {
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Barkod2 Alanındaki " + stokKartCL.Barkod2 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return pTypeR;
+                    }
+
+                }
+
+                if (ObjeDonustur.GalvarexLong(stokKartCL.Id) <= 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod3).Trim().Length > 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod3).Trim() != "0")
+                {
+                    StokKartCI stokKartCI = new StokKartCI();
+
+                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod3.Trim(), pType.ServisKontrol.KurumKod))
+                    {
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Barkod3 Alanındaki " + stokKartCL.Barkod3 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return pTypeR;
+                    }
+
+                }
+
+
+            }
+
+
+            using (TransactionScope scope = new TransactionScope(TransactionScopeOption.RequiresNew, new TimeSpan(0, 0, 10, 0)))
+            {
+
+                if (pType.EskiKayitSil)
+                {
+                    try
+                    {
+                        VtIslem.ExecuteScalar("DELETE FROM STOK_KART SK\r\n                                  WHERE SK.FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId), pType.ServisKontrol.KurumKod);
+                    }
+                    catch (Exception ex)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Eski Stoklar Kullanılmış Silinemez(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV-KY)";
+                        return pTypeR;
+                    }
+                }
+
+
+                foreach (StokKartCL stokKartCL in pType.StokKartCLibList)
+                {
+                    if (stokKartCL.StokExcelTransferHatali == 1)
+                        dtHataList.Rows.Add((object)stokKartCL.ReferansKodu, (object)stokKartCL.Adi, (object)stokKartCL.StokExcelTransferHataAciklama);
+                    else
+                    {
+                        try
+                        {
+                            long stokKartId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                 FROM STOK_KART\r\n                                 WHERE ID > 0\r\n                                       AND KARTCINSI = 1 \r\n                                       AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(stokKartCL.FirmaId) + " \r\n                                       AND KODU =" + SqlVtIslem.SqlKolonEkle(stokKartCL.Kodu), pType.ServisKontrol.KurumKod));
+                            stokKartCL.SetDegisenler((object)(stokKartCL.Id = stokKartId));
+                            StokKartCL sonuc = new StokKartCI().Kayit(stokKartCL, pType.ServisKontrol);
+                            if (sonuc.SonucAciklama.Length > 0)
+                            {
+                                scope.Dispose();
+                                pTypeR.IslemSonuc = true;
+                                pTypeR.IslemSonucAciklama = sonuc.SonucAciklama + "(CydaLioStokExcelTransferSV-KY)";
+                                return pTypeR;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = ex.Message + "(CydaLioStokExcelTransferSV-KY)";
+                            return pTypeR;
+                        }
+                    }
+                }
+
+
+                DataTable dtHataListCopy = dtHataList.Copy();
+
+                pTypeR.Data.Tables.Add(dtHataListCopy);
+
+
+                long stokKartKodu = 0;
+                if (pType.StokHareketCLibList.Count > 0)
+                {
+                    foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
+                    {
+                        stokKartKodu = ObjeDonustur.GalvarexLong(new StokKartCI().OkuKey(pType.FirmaId, 1, stokHareketCL.StokKodu, pType.ServisKontrol.KurumKod).Id);
+                        stokHareketCL.SetDegisenler((object)(stokHareketCL.StokKartId = stokKartKodu));
+                    }
+                    decimal tutar = 0;
+                    foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
+                    {
+                        tutar = tutar + ObjeDonustur.GalvarexDecimal(Decimal.Round(stokHareketCL.Miktar * stokHareketCL.Fiyat, 0));
+                    }
+
+                    long sonGirisDepoNo = new StokFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, ObjeDonustur.GalvarexInt(pType.DevirDepoId), new StokIslemTuru().Devir, pType.ServisKontrol.KurumKod);
+
+
+
+                    StokFisCL stokFisCL = new StokFisCL();
+                    stokFisCL.SetDegisenler((object)(stokFisCL.Id = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.FirmaId = pType.FirmaId));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IslemYili = pType.IslemYili));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.DepoId = ObjeDonustur.GalvarexInt(pType.DevirDepoId)));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IslemTuru = new StokIslemTuru().Devir));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.FisNo = sonGirisDepoNo + 1));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.FisTarihi = pType.FisTarihi));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.VadeTarihi = pType.FisTarihi));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.Aciklama = "Devir Excel Transfer"));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.KdvTuru = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskTuru = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.DetayIskTuru = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskOran1 = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskOran2 = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskDeger = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.FisToplam = tutar));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskToplam = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.IskYuvarlama = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.Tutar = tutar));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.Kdv = 0));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.Toplam = tutar));
+                    stokFisCL.SetDegisenler((object)(stokFisCL.FaturaTutari = tutar));
+
+                    stokFisCL = new StokFisCI().Kayit(stokFisCL, pType.ServisKontrol);
+                    if (stokFisCL.SonucAciklama.Length > 0)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = stokFisCL.SonucAciklama;
+                        return pTypeR;
+                    }
+
+
+                    StokHareketKayitBaslikCL stokHareketKayitBaslikCL = new StokHareketKayitBaslikCL();
+                    stokHareketKayitBaslikCL.ModulKodu = TicariModul.Stok;
+                    stokHareketKayitBaslikCL.StokFisId = stokFisCL.Id;
+
+                    StokHareketCL sonuc = new StokHareketCI().Kayit(stokHareketKayitBaslikCL, pType.StokHareketCLibList, pType.ServisKontrol);
+
+
+                    if (sonuc.SonucAciklama.Length > 0)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = (string)sonuc.SonucAciklama;
+                        return pTypeR;
+                    }
+                }
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+
+        public CydaLioStokExcelTransferType BirimKayit(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            long siraNo = 0;
+
+            using (TransactionScope scope = new TransactionScope())
+            {
+
+                foreach (string item in pType.BirimAdiList)
+                {
+
+                    CydaLioStokBirimCL cydaLioStokBirimCL = new CydaLioStokBirimCL();
+
+                    if (item.Trim().Length <= 0 || item.Trim().Equals(""))
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Birim Adı boş geçilemez(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+                    try
+                    {
+                        siraNo = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT MAX(KODU) FROM CYDALIO_STOKBIRIM WHERE FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId), pType.ServisKontrol.KurumKod));
+                        siraNo++;
+                    }
+                    catch (Exception ex)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Birim Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.FirmaId = pType.FirmaId));
+                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.Kodu = siraNo));
+                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.Adi = item));
+
+                    pTypeR.StokBirimCLib = new CydaLioStokBirimCI().Kayit(cydaLioStokBirimCL, pType.ServisKontrol);
+
+                    if (pTypeR.StokBirimCLib.SonucAciklama.Length > 0)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = pTypeR.StokBirimCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+                }
+
+                DataTable dtBirim = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+                pTypeR.Data.Tables.Add(dtBirim);
+
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+
+        public CydaLioStokExcelTransferType StokGrupBaslikKayit(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            int siraNo = 0;
+
+            using (TransactionScope scope = new TransactionScope())
+            {
+
+                foreach (string item in pType.StokGrupBaslikList)
+                {
+
+                    CydaLioStokGrupCL cydaLioStokGrupCL = new CydaLioStokGrupCL();
+
+                    if (item.Trim().Length <= 0 || item.Trim().Equals(""))
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+                    if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = 0 AND ADI = " + SqlVtIslem.SqlKolonEkle(item), pType.ServisKontrol.KurumKod)) <= 0)
+                    {
+
+                        try
+                        {
+                            siraNo = ObjeDonustur.GalvarexInt(new CydaLioStokGrupCI().SonGrupKodu(pType.FirmaId, 0, pType.ServisKontrol.KurumKod)) + 1;
+                        }
+                        catch (Exception ex)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+
+                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Id = 0));
+                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.FirmaId = pType.FirmaId));
+                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.ParentId = 0));
+                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Kodu = siraNo));
+                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Adi = item));
+
+                        pTypeR.StokGrupBaslikCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
+
+                        if (pTypeR.StokGrupBaslikCLib.SonucAciklama.Length > 0)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = pTypeR.StokGrupBaslikCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+                    }
+                }
+                DataTable dtBirim = new CydaLioStokGrupCI().GrupBaslikTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+                dtBirim.TableName = "STOKGRUPBASLIK";
+                pTypeR.Data.Tables.Add(dtBirim);
+
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+
+        public CydaLioStokExcelTransferType StokGrupDetayKayit(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            int siraNo = 0;
+
+
+            System.Collections.Generic.List<long> stokGrupBaslikIdist = new System.Collections.Generic.List<long>();
+
+            using (TransactionScope scope = new TransactionScope())
+            {
+
+                foreach (System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<string>> item in pType.StokGrupDetayList)
+                {
+
+                    if (item.Key.Trim().Length <= 0 || item.Key.Trim().Equals(""))
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+                    long grupBaslikId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = 0 AND ADI = " + SqlVtIslem.SqlKolonEkle(item.Key.Trim()), pType.ServisKontrol.KurumKod));
+                    if (grupBaslikId <= 0)
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik " + item.Key.Trim() + " Tanımsız!(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+                    stokGrupBaslikIdist.Add(grupBaslikId);
+
+
+                    foreach (string item2 in item.Value)
+                    {
+
+                        CydaLioStokGrupCL cydaLioStokGrupCL = new CydaLioStokGrupCL();
+
+                        if (item2.Trim().Length <= 0 || item2.Trim().Equals(""))
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = "Stok Grup Detay Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+
+                        if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = " + SqlVtIslem.SqlKolonEkle(grupBaslikId) + " AND ADI = " + SqlVtIslem.SqlKolonEkle(item2), pType.ServisKontrol.KurumKod)) <= 0)
+                        {
+
+                            try
+                            {
+                                siraNo = ObjeDonustur.GalvarexInt(new CydaLioStokGrupCI().SonGrupKodu(pType.FirmaId, grupBaslikId, pType.ServisKontrol.KurumKod)) + 1;
+                            }
+                            catch (Exception ex)
+                            {
+                                scope.Dispose();
+                                pTypeR.IslemSonuc = true;
+                                pTypeR.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                                return pTypeR;
+                            }
+
+                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Id = 0L));
+                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.FirmaId = pType.FirmaId));
+                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.ParentId = grupBaslikId));
+                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Kodu = siraNo));
+                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Adi = item2));
+
+                            pTypeR.StokGrupDetayCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
+
+                            if (pTypeR.StokGrupDetayCLib.SonucAciklama.Length > 0)
+                            {
+                                scope.Dispose();
+                                pTypeR.IslemSonuc = true;
+                                pTypeR.IslemSonucAciklama = pTypeR.StokGrupDetayCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                                return pTypeR;
+                            }
+                        }
+                    }
+                }
+                DataTable dtBirim = new CydaLioStokGrupCI().GrupDetayTable(pType.FirmaId, stokGrupBaslikIdist, pType.ServisKontrol.KurumKod);
+                dtBirim.TableName = "STOKGRUPDETAY";
+                pTypeR.Data.Tables.Add(dtBirim);
+
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+        public CydaLioStokExcelTransferType OzelKod1Kayit(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            int siraNo = 0;
+
+            using (TransactionScope scope = new TransactionScope())
+            {
+
+                foreach (string item in pType.OzelKod1AdiList)
+                {
+
+                    CydaLioStokOzelKodCL cydaLioStokOzelKodCL = new CydaLioStokOzelKodCL();
+
+                    if (item.Trim().Length <= 0 || item.Trim().Equals(""))
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Özel Kod 1 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+
+                    if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT KODU \r\n                            FROM CYDALIO_STOKOZELKOD\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                  AND TIP = 1 AND ADI = " + SqlVtIslem.SqlKolonEkle(item), pType.ServisKontrol.KurumKod)) <= 0)
+                    {
+                        try
+                        {
+                            siraNo = ObjeDonustur.GalvarexInt(new CydaLioStokOzelKodCI().SonOzelKodu(pType.FirmaId, 1, pType.ServisKontrol.KurumKod)) + 1;
+                        }
+                        catch (Exception ex)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = "Özel Kod 1 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Id = 0L));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Tip = 1));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Kodu = siraNo));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Adi = item));
+
+                        pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
+
+                        if (pTypeR.StokOzelKodCLib.SonucAciklama.Length > 0)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = pTypeR.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+                    }
+                }
+                DataTable dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
+                dtBirim.TableName = "STOKOZELKOD1";
+                pTypeR.Data.Tables.Add(dtBirim);
+
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+        public CydaLioStokExcelTransferType OzelKod2Kayit(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            int siraNo = 0;
+
+            using (TransactionScope scope = new TransactionScope())
+            {
+
+                foreach (string item in pType.OzelKod2AdiList)
+                {
+
+                    CydaLioStokOzelKodCL cydaLioStokOzelKodCL = new CydaLioStokOzelKodCL();
+
+                    if (item.Trim().Length <= 0 || item.Trim().Equals(""))
+                    {
+                        scope.Dispose();
+                        pTypeR.IslemSonuc = true;
+                        pTypeR.IslemSonucAciklama = "Özel Kod 2 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return pTypeR;
+                    }
+
+
+                    if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT KODU \r\n                            FROM CYDALIO_STOKOZELKOD\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                  AND TIP = 2 AND ADI = " + SqlVtIslem.SqlKolonEkle(item), pType.ServisKontrol.KurumKod)) <= 0)
+                    {
+                        try
+                        {
+                            siraNo = ObjeDonustur.GalvarexInt(new CydaLioStokOzelKodCI().SonOzelKodu(pType.FirmaId, 2, pType.ServisKontrol.KurumKod)) + 1;
+                        }
+                        catch (Exception ex)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = "Özel Kod 2 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Id = 0L));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Tip = 2));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Kodu = siraNo));
+                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Adi = item));
+
+                        pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
+
+                        if (pTypeR.StokOzelKodCLib.SonucAciklama.Length > 0)
+                        {
+                            scope.Dispose();
+                            pTypeR.IslemSonuc = true;
+                            pTypeR.IslemSonucAciklama = pTypeR.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return pTypeR;
+                        }
+                    }
+                }
+                DataTable dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
+                dtBirim.TableName = "STOKOZELKOD2";
+                pTypeR.Data.Tables.Add(dtBirim);
+
+                scope.Complete();
+            }
+            return pTypeR;
+        }
+
+        public CydaLioStokExcelTransferType DovizKurOku(CydaLioStokExcelTransferType pType)
+        {
+
+            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+
+            ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
+
+            DataTable dtDoviz = new CydaLioTicariDovizKurCI().DovizTable(pType.FirmaId, pType.DovizKurTarihi, pType.ServisKontrol.KurumKod);
+            dtDoviz.TableName = "DOVIZKUR";
+            pTypeR.Data.Tables.Add(dtDoviz);
+
+            return pTypeR;
+        }
+    }
+}
