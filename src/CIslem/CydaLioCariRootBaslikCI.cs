@@ -1,8 +1,8 @@
-using Lina.Common;
+using Galvarex.Common;
 
-using LinaDestek.Lib.CIstek;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
+using GalvarexDestek.Lib.CIstek;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
 
 using CydaLio.Lib.CLib;
 
@@ -38,18 +38,18 @@ namespace CydaLio.WS.CIslem
 
                 // Each column is passed through SetDegisenler so the loaded values count as
                 // changed fields for a later GetUpdate.
-                Deger.SetDegisenler(Deger.Id = Table.Rows[0]["ID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.FirmaId = Table.Rows[0]["FIRMAID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.Kodu = Table.Rows[0]["KODU"].LinaDbLong());
-                Deger.SetDegisenler(Deger.Adi = Table.Rows[0]["ADI"].LinaDbString());
-                Deger.SetDegisenler(Deger.Aciklama = Table.Rows[0]["ACIKLAMA"].LinaDbString());
-                Deger.SetDegisenler(Deger.PlasiyerId = Table.Rows[0]["PLASIYERID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.HaftaninGunu = Table.Rows[0]["HAFTANINGUNU"].LinaDbInt());
-                Deger.SetDegisenler(Deger.IlkKayitKullaniciId = Table.Rows[0]["ILKKAYITKULLANICIID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.SonKayitKullaniciId = Table.Rows[0]["SONKAYITKULLANICIID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.IlkKayitTarihi = Table.Rows[0]["ILKKAYITTARIHI"].LinaDbDate());
-                Deger.SetDegisenler(Deger.SonKayitTarihi = Table.Rows[0]["SONKAYITTARIHI"].LinaDbDate());
-                Deger.SetDegisenler(Deger.LinkId = Table.Rows[0]["LINKID"].LinaDbLong());
+                Deger.SetDegisenler(Deger.Id = Table.Rows[0]["ID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.FirmaId = Table.Rows[0]["FIRMAID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.Kodu = Table.Rows[0]["KODU"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.Adi = Table.Rows[0]["ADI"].GalvarexDbString());
+                Deger.SetDegisenler(Deger.Aciklama = Table.Rows[0]["ACIKLAMA"].GalvarexDbString());
+                Deger.SetDegisenler(Deger.PlasiyerId = Table.Rows[0]["PLASIYERID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.HaftaninGunu = Table.Rows[0]["HAFTANINGUNU"].GalvarexDbInt());
+                Deger.SetDegisenler(Deger.IlkKayitKullaniciId = Table.Rows[0]["ILKKAYITKULLANICIID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.SonKayitKullaniciId = Table.Rows[0]["SONKAYITKULLANICIID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.IlkKayitTarihi = Table.Rows[0]["ILKKAYITTARIHI"].GalvarexDbDate());
+                Deger.SetDegisenler(Deger.SonKayitTarihi = Table.Rows[0]["SONKAYITTARIHI"].GalvarexDbDate());
+                Deger.SetDegisenler(Deger.LinkId = Table.Rows[0]["LINKID"].GalvarexDbLong());
             }
             return Deger;
         }
@@ -72,7 +72,7 @@ namespace CydaLio.WS.CIslem
             if (Table.Rows.Count > 0)
             {
                 // Only the first matching row is used if the company and code pair is not unique.
-                Deger = OkuId(Table.Rows[0]["ID"].LinaLong(), pKurumKodu);
+                Deger = OkuId(Table.Rows[0]["ID"].GalvarexLong(), pKurumKodu);
             }
             return Deger;
         }
@@ -104,7 +104,7 @@ namespace CydaLio.WS.CIslem
 
             Deger.SetDegisenler(Deger.LinkId = paramIstek.LinkNo);
             Deger.SetDegisenler(Deger.SonKayitKullaniciId = paramIstek.KullaniciId);
-            Deger.SetDegisenler(Deger.SonKayitTarihi = paramIstek.SistemTarih.LinaDate());
+            Deger.SetDegisenler(Deger.SonKayitTarihi = paramIstek.SistemTarih.GalvarexDate());
             Deger.SetDegisenler(Deger.LinkId = paramIstek.LinkNo);
 
             // The first-save user and date are dropped from the changed fields so the update never
@@ -118,22 +118,22 @@ namespace CydaLio.WS.CIslem
 
             if (!KayitVarmi)
             {
-                LinaIdReturn LinaIdReturn = new LinaIdReturn();
+                GalvarexIdReturn LinaIdReturn = new GalvarexIdReturn();
                 // FIRMAID and KODU are passed as the key columns of the new row; the returned code
                 // replaces Kodu, so the caller's code may not be the one stored.
-                LinaIdReturn = VtIslem.VtLinaId("CYDALIO_CARIROOTBASLIK", new LinaColumn { ColAd = "ID", ColValue = 0 }, LinaIdIslemTuru.YeniOku,
-                                                new System.Collections.Generic.List<LinaDestek.WS.Vt.LinaColumn>() {
-                                           new LinaColumn { ColAd="FIRMAID",ColValue=Deger.FirmaId},
-                                           new LinaColumn { ColAd="KODU",ColValue=Deger.Kodu}
+                LinaIdReturn = VtIslem.VtGalvarexId("CYDALIO_CARIROOTBASLIK", new GalvarexColumn { ColAd = "ID", ColValue = 0 }, GalvarexIdIslemTuru.YeniOku,
+                                                new System.Collections.Generic.List<GalvarexDestek.WS.Vt.GalvarexColumn>() {
+                                           new GalvarexColumn { ColAd="FIRMAID",ColValue=Deger.FirmaId},
+                                           new GalvarexColumn { ColAd="KODU",ColValue=Deger.Kodu}
                                                 },
-                                                new System.Collections.Generic.List<LinaDestek.WS.Vt.LinaColumn>() {
-                                            new LinaColumn { ColAd="ADI",ColValue=Deger.Adi},
-                                            new LinaColumn { ColAd="ILKKAYITKULLANICIID",ColValue=paramIstek.KullaniciId},
-                                            new LinaColumn { ColAd="ILKKAYITTARIHI",ColValue = paramIstek.SistemTarih},
+                                                new System.Collections.Generic.List<GalvarexDestek.WS.Vt.GalvarexColumn>() {
+                                            new GalvarexColumn { ColAd="ADI",ColValue=Deger.Adi},
+                                            new GalvarexColumn { ColAd="ILKKAYITKULLANICIID",ColValue=paramIstek.KullaniciId},
+                                            new GalvarexColumn { ColAd="ILKKAYITTARIHI",ColValue = paramIstek.SistemTarih},
                                                 }
                                                 , pKurumKodu);
                 Deger.SetDegisenler(Deger.Id = LinaIdReturn.PkValue);
-                Deger.SetDegisenler(Deger.Kodu = LinaIdReturn.UiValue.LinaLong());
+                Deger.SetDegisenler(Deger.Kodu = LinaIdReturn.UiValue.GalvarexLong());
             }
 
             // Runs for both new and existing rows; for a new row it fills the remaining fields of
@@ -145,7 +145,7 @@ namespace CydaLio.WS.CIslem
 
         /// <summary>
         /// Returns the highest code used by the company; with no rows MAX gives NULL, and the
-        /// result is whatever LinaLong makes of it.
+        /// result is whatever GalvarexLong makes of it.
         /// </summary>
         public long SonRootKodu(long pFirmaId, string pKurumKodu)
         {
@@ -156,7 +156,7 @@ namespace CydaLio.WS.CIslem
                             "FROM CYDALIO_CARIROOTBASLIK " +
                             "WHERE ID > 0 " +
                                   "AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId);
-            Deger = VtIslem.ExecuteScalar(SorguStr, pKurumKodu).LinaLong();
+            Deger = VtIslem.ExecuteScalar(SorguStr, pKurumKodu).GalvarexLong();
 
             return Deger;
         }

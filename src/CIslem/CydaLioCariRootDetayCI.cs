@@ -1,8 +1,8 @@
-using Lina.Common;
+using Galvarex.Common;
 
-using LinaDestek.Lib.CIstek;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
+using GalvarexDestek.Lib.CIstek;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
 
 using CydaLio.Lib.CLib;
 
@@ -35,16 +35,16 @@ namespace CydaLio.WS.CIslem
             {
                 Deger.KayitVarmi = true;
 
-                Deger.SetDegisenler(Deger.Id = Table.Rows[0]["ID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.RootBaslikId = Table.Rows[0]["ROOTBASLIKID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.CariKartId = Table.Rows[0]["CARIKARTID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.CariSubeId = Table.Rows[0]["CARISUBEID"].LinaDbInt());
-                Deger.SetDegisenler(Deger.IslemSira = Table.Rows[0]["ISLEMSIRA"].LinaDbInt());
-                Deger.SetDegisenler(Deger.IlkKayitKullaniciId = Table.Rows[0]["ILKKAYITKULLANICIID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.SonKayitKullaniciId = Table.Rows[0]["SONKAYITKULLANICIID"].LinaDbLong());
-                Deger.SetDegisenler(Deger.IlkKayitTarihi = Table.Rows[0]["ILKKAYITTARIHI"].LinaDbDate());
-                Deger.SetDegisenler(Deger.SonKayitTarihi = Table.Rows[0]["SONKAYITTARIHI"].LinaDbDate());
-                Deger.SetDegisenler(Deger.LinkId = Table.Rows[0]["LINKID"].LinaDbLong());
+                Deger.SetDegisenler(Deger.Id = Table.Rows[0]["ID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.RootBaslikId = Table.Rows[0]["ROOTBASLIKID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.CariKartId = Table.Rows[0]["CARIKARTID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.CariSubeId = Table.Rows[0]["CARISUBEID"].GalvarexDbInt());
+                Deger.SetDegisenler(Deger.IslemSira = Table.Rows[0]["ISLEMSIRA"].GalvarexDbInt());
+                Deger.SetDegisenler(Deger.IlkKayitKullaniciId = Table.Rows[0]["ILKKAYITKULLANICIID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.SonKayitKullaniciId = Table.Rows[0]["SONKAYITKULLANICIID"].GalvarexDbLong());
+                Deger.SetDegisenler(Deger.IlkKayitTarihi = Table.Rows[0]["ILKKAYITTARIHI"].GalvarexDbDate());
+                Deger.SetDegisenler(Deger.SonKayitTarihi = Table.Rows[0]["SONKAYITTARIHI"].GalvarexDbDate());
+                Deger.SetDegisenler(Deger.LinkId = Table.Rows[0]["LINKID"].GalvarexDbLong());
             }
             return Deger;
         }
@@ -90,7 +90,7 @@ namespace CydaLio.WS.CIslem
                 Deger.SetDegisenler(Deger.RootBaslikId = pRootBaslikId);
                 Deger.SetDegisenler(Deger.LinkId = paramIstek.LinkNo);
                 Deger.SetDegisenler(Deger.SonKayitKullaniciId = paramIstek.KullaniciId);
-                Deger.SetDegisenler(Deger.SonKayitTarihi = paramIstek.SistemTarih.LinaDate());
+                Deger.SetDegisenler(Deger.SonKayitTarihi = paramIstek.SistemTarih.GalvarexDate());
                 Deger.SetDegisenler(Deger.LinkId = paramIstek.LinkNo);
                 // A branch id of zero or less is stored as empty, which marks the row as an
                 // account row rather than a branch row.
@@ -102,18 +102,18 @@ namespace CydaLio.WS.CIslem
 
                 if (!KayitVarmi)
                 {
-                    LinaIdReturn LinaIdReturn = new LinaIdReturn();
+                    GalvarexIdReturn LinaIdReturn = new GalvarexIdReturn();
                     // ROOTBASLIKID and ISLEMSIRA are the key columns of the new row, so the order
                     // number identifies a row within its header.
-                    LinaIdReturn = VtIslem.VtLinaId("CYDALIO_CARIROOTDETAY", new LinaColumn { ColAd = "ID", ColValue = 0 }, LinaIdIslemTuru.YeniOku,
-                                                     new System.Collections.Generic.List<LinaColumn>() {
-                                                        new LinaColumn { ColAd="ROOTBASLIKID",ColValue=Deger.RootBaslikId},
-                                                        new LinaColumn { ColAd="ISLEMSIRA",ColValue=Deger.IslemSira}
+                    LinaIdReturn = VtIslem.VtGalvarexId("CYDALIO_CARIROOTDETAY", new GalvarexColumn { ColAd = "ID", ColValue = 0 }, GalvarexIdIslemTuru.YeniOku,
+                                                     new System.Collections.Generic.List<GalvarexColumn>() {
+                                                        new GalvarexColumn { ColAd="ROOTBASLIKID",ColValue=Deger.RootBaslikId},
+                                                        new GalvarexColumn { ColAd="ISLEMSIRA",ColValue=Deger.IslemSira}
                                                                       },
-                                                     new System.Collections.Generic.List<LinaColumn>() {
-                                                        new LinaColumn { ColAd="ILKKAYITKULLANICIID",ColValue=paramIstek.KullaniciId},
-                                                        new LinaColumn { ColAd="ILKKAYITTARIHI",ColValue = paramIstek.SistemTarih},
-                                                         new LinaColumn { ColAd="CARIKARTID",ColValue=Deger.CariKartId}
+                                                     new System.Collections.Generic.List<GalvarexColumn>() {
+                                                        new GalvarexColumn { ColAd="ILKKAYITKULLANICIID",ColValue=paramIstek.KullaniciId},
+                                                        new GalvarexColumn { ColAd="ILKKAYITTARIHI",ColValue = paramIstek.SistemTarih},
+                                                         new GalvarexColumn { ColAd="CARIKARTID",ColValue=Deger.CariKartId}
                                                                       }
                                                       , pKurumKodu);
                     Deger.SetDegisenler(Deger.Id = LinaIdReturn.PkValue);

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Web;
 using System.Data;
 using Oracle.DataAccess.Client;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
-using LinaDestek.Lib.CIstek;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.CIstek;
 
 namespace CydaLio.WS.CIslem
 {
@@ -25,18 +25,18 @@ namespace CydaLio.WS.CIslem
             if (dt.Rows.Count > 0)
             {
                 lst.KayitVarmi = true;
-                lst.SetDegisenler(lst.Id = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ID"]));
-                lst.SetDegisenler(lst.FirmaId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["FIRMAID"]));
-                lst.SetDegisenler(lst.Kodu = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["KODU"]));
-                lst.SetDegisenler(lst.Adi = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["ADI"]));
-                lst.SetDegisenler(lst.Sifre = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["SIFRE"]));  
-                lst.SetDegisenler(lst.VarsayilanSubeId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["VARSAYILANSUBEID"]));
-                lst.SetDegisenler(lst.VarsayilanDepoId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["VARSAYILANDEPOID"]));
-                lst.SetDegisenler(lst.IlkKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.SonKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.IlkKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                lst.SetDegisenler(lst.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                lst.SetDegisenler(lst.LinkId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["LINKID"]));
+                lst.SetDegisenler(lst.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                lst.SetDegisenler(lst.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                lst.SetDegisenler(lst.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                lst.SetDegisenler(lst.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                lst.SetDegisenler(lst.Sifre = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["SIFRE"]));  
+                lst.SetDegisenler(lst.VarsayilanSubeId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANSUBEID"]));
+                lst.SetDegisenler(lst.VarsayilanDepoId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANDEPOID"]));
+                lst.SetDegisenler(lst.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                lst.SetDegisenler(lst.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                lst.SetDegisenler(lst.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                lst.SetDegisenler(lst.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
             }
             return lst;
         }
@@ -47,12 +47,12 @@ namespace CydaLio.WS.CIslem
         {
             string mSql = "SELECT ID\r\n                            FROM CYDALIO_DISSERKULLANICI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                                  
                                   AND KODU =" + SqlVtIslem.SqlKolonEkle(pKodu);
-            return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+            return Galvarex.Common.ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
         }
 
         public bool LDSYetkiVarMi(long pFirmaId, string pKullaniciAdi, string pSifre, int pDisServisKullanıcıKodu, string pKurumKodu)
         {
-            if (Lina.Common.ObjeDonustur.LinaString(pKullaniciAdi.Trim()).Length <= 0 || Lina.Common.ObjeDonustur.LinaString(pSifre.Trim()).Length <= 0 || Lina.Common.ObjeDonustur.LinaString(pDisServisKullanıcıKodu).Length <= 0)
+            if (Galvarex.Common.ObjeDonustur.GalvarexString(pKullaniciAdi.Trim()).Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pSifre.Trim()).Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pDisServisKullanıcıKodu).Length <= 0)
             {
                 return false;
             }
@@ -64,7 +64,7 @@ namespace CydaLio.WS.CIslem
                             WHERE K.ADI =" + SqlVtIslem.SqlKolonEkle(pKullaniciAdi.Trim()) + @"
                                   AND K.SIFRE =" + SqlVtIslem.SqlKolonEkle(pSifre.Trim()) + @"
                                   AND K.KODU =" + SqlVtIslem.SqlKolonEkle(pDisServisKullanıcıKodu);
-                if (Lina.Common.ObjeDonustur.LinaInt(VtIslem.ExecuteScalar(mSql, pKurumKodu)) > 0)
+                if (Galvarex.Common.ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar(mSql, pKurumKodu)) > 0)
                 {
                     return true;
                 }
@@ -79,7 +79,7 @@ namespace CydaLio.WS.CIslem
         {
 
             string mSql = "SELECT MAX(KODU) \r\n                            FROM CYDALIO_DISSERKULLANICI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId);
-            return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+            return Galvarex.Common.ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
         }
 
         public CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL Kayit(CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL pIslem, ServisIstek paramIstek)
@@ -101,7 +101,7 @@ namespace CydaLio.WS.CIslem
             olkl = pIslem;
             olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
             olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
-            olkl.SetDegisenler(olkl.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
             olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
 
             olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
@@ -111,24 +111,24 @@ namespace CydaLio.WS.CIslem
                 //Yeni kayit ise varsayılan kolonlar eklenecek
                 if (yeniKayit == false)
                 {
-                    LinaIdReturn idr = new LinaIdReturn();
-                    idr = VtIslem.VtLinaId("CYDALIO_DISSERKULLANICI",
-                                                                    new LinaColumn() { ColAd = "ID", ColValue = 0 },
-                                                                    LinaIdIslemTuru.SonId,
-                                                                    new List<LinaColumn>() {
-                                                                                new LinaColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                       
-                                                                                new LinaColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
-                                                                    new List<LinaColumn>() {
-                                                                                new LinaColumn() { ColAd="ADI", ColValue=olkl.Adi},
-                                                                                new LinaColumn() { ColAd="SIFRE", ColValue=olkl.Sifre},
-                                                                                new LinaColumn() { ColAd="VARSAYILANSUBEID", ColValue=olkl.VarsayilanSubeId},
-                                                                                new LinaColumn() { ColAd="VARSAYILANDEPOID", ColValue=olkl.VarsayilanDepoId},
-                                                                                new LinaColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
-                                                                                new LinaColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
+                    GalvarexIdReturn idr = new GalvarexIdReturn();
+                    idr = VtIslem.VtGalvarexId("CYDALIO_DISSERKULLANICI",
+                                                                    new GalvarexColumn() { ColAd = "ID", ColValue = 0 },
+                                                                    GalvarexIdIslemTuru.SonId,
+                                                                    new List<GalvarexColumn>() {
+                                                                                new GalvarexColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                       
+                                                                                new GalvarexColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                    new List<GalvarexColumn>() {
+                                                                                new GalvarexColumn() { ColAd="ADI", ColValue=olkl.Adi},
+                                                                                new GalvarexColumn() { ColAd="SIFRE", ColValue=olkl.Sifre},
+                                                                                new GalvarexColumn() { ColAd="VARSAYILANSUBEID", ColValue=olkl.VarsayilanSubeId},
+                                                                                new GalvarexColumn() { ColAd="VARSAYILANDEPOID", ColValue=olkl.VarsayilanDepoId},
+                                                                                new GalvarexColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
+                                                                                new GalvarexColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
                                                                                 pKurumKodu);
 
                     olkl.SetDegisenler(olkl.Id = idr.PkValue);
-                    olkl.SetDegisenler(olkl.Kodu = Lina.Common.ObjeDonustur.LinaLong(idr.UiValue));                     
+                    olkl.SetDegisenler(olkl.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));                     
                 }
             }
             catch (Exception ex)

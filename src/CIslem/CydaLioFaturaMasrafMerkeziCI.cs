@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Web;
 using System.Data;
 using Oracle.DataAccess.Client;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
-using LinaDestek.Lib.CIstek;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.CIstek;
 
 namespace CydaLio.WS.CIslem
 {
@@ -27,16 +27,16 @@ namespace CydaLio.WS.CIslem
                 if (dt.Rows.Count > 0)
                 {
                     lst.KayitVarmi = true;
-                    lst.SetDegisenler(lst.Id = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ID"]));
-                    lst.SetDegisenler(lst.FirmaId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["FIRMAID"]));
-                    lst.SetDegisenler(lst.Kodu = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["KODU"]));
-                    lst.SetDegisenler(lst.Adi = Lina.Common.ObjeDonustur.LinaDbString(dt.Rows[0]["ADI"]));
-                    lst.SetDegisenler(lst.PasifMi = Lina.Common.ObjeDonustur.LinaDbInt(dt.Rows[0]["PASIFMI"]));
-                    lst.SetDegisenler(lst.IlkKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                    lst.SetDegisenler(lst.SonKayitKullaniciId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                    lst.SetDegisenler(lst.IlkKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                    lst.SetDegisenler(lst.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                    lst.SetDegisenler(lst.LinkId = Lina.Common.ObjeDonustur.LinaDbLong(dt.Rows[0]["LINKID"]));
+                    lst.SetDegisenler(lst.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                    lst.SetDegisenler(lst.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                    lst.SetDegisenler(lst.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                    lst.SetDegisenler(lst.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                    lst.SetDegisenler(lst.PasifMi = Galvarex.Common.ObjeDonustur.GalvarexDbInt(dt.Rows[0]["PASIFMI"]));
+                    lst.SetDegisenler(lst.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                    lst.SetDegisenler(lst.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                    lst.SetDegisenler(lst.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                    lst.SetDegisenler(lst.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                    lst.SetDegisenler(lst.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
                 }
                 return lst;
             }
@@ -62,7 +62,7 @@ namespace CydaLio.WS.CIslem
                 dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
                 if (dt.Rows.Count > 0)
                 {
-                    lst = OkuId(Lina.Common.ObjeDonustur.LinaLong(dt.Rows[0]["ID"]), pKurumKodu);
+                    lst = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
                 }
                 return lst;
             }
@@ -80,7 +80,7 @@ namespace CydaLio.WS.CIslem
                               "FROM CYDALIO_FTRMASRAFMERKEZI " +
                               "WHERE ID > 0 " +
                               "AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId);
-                return Lina.Common.ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
+                return Galvarex.Common.ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(mSql, pKurumKodu));
             }
             catch (Exception Ex)
             {
@@ -108,7 +108,7 @@ namespace CydaLio.WS.CIslem
             olkl = pIslem;
             olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
             olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
-            olkl.SetDegisenler(olkl.SonKayitTarihi = Lina.Common.ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
             olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
 
             olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
@@ -117,22 +117,22 @@ namespace CydaLio.WS.CIslem
             //Yeni kayit ise varsayılan kolonlar eklenecek
             if (yeniKayit == false)
             {
-                LinaIdReturn idr = new LinaIdReturn();
-                idr = VtIslem.VtLinaId("CYDALIO_FTRMASRAFMERKEZI",
-                                                                new LinaColumn() { ColAd = "ID", ColValue = 0 },
-                                                                LinaIdIslemTuru.SonId,
-                                                                new List<LinaColumn>() {
-                                                                            new LinaColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},
-                                                                            new LinaColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
-                                                                new List<LinaColumn>() {
-                                                                            new LinaColumn() { ColAd="ADI", ColValue=olkl.Adi},
-                                                                            new LinaColumn() { ColAd="PASIFMI", ColValue=olkl.PasifMi},
-                                                                            new LinaColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
-                                                                            new LinaColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
+                GalvarexIdReturn idr = new GalvarexIdReturn();
+                idr = VtIslem.VtGalvarexId("CYDALIO_FTRMASRAFMERKEZI",
+                                                                new GalvarexColumn() { ColAd = "ID", ColValue = 0 },
+                                                                GalvarexIdIslemTuru.SonId,
+                                                                new List<GalvarexColumn>() {
+                                                                            new GalvarexColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},
+                                                                            new GalvarexColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                new List<GalvarexColumn>() {
+                                                                            new GalvarexColumn() { ColAd="ADI", ColValue=olkl.Adi},
+                                                                            new GalvarexColumn() { ColAd="PASIFMI", ColValue=olkl.PasifMi},
+                                                                            new GalvarexColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
+                                                                            new GalvarexColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
                                                                             pKurumKodu);
 
                 olkl.SetDegisenler(olkl.Id = idr.PkValue);
-                olkl.SetDegisenler(olkl.Kodu = Lina.Common.ObjeDonustur.LinaLong(idr.UiValue));
+                olkl.SetDegisenler(olkl.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));
 
 
             }

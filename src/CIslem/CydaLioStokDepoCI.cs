@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using LinaDestek.Lib.Enum;
-using LinaDestek.WS.Vt;
-using LinaDestek.Lib.Vt;
-using Lina.Common;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.Vt;
+using Galvarex.Common;
 using CydaLio.Lib.CLib;
 using Oracle.DataAccess.Client;
 
@@ -37,19 +37,19 @@ namespace CydaLio.WS.CIslem
 
                 // Each value is also registered through SetDegisenler, so the loaded object
                 // already counts these columns as changed.
-                _Deger.SetDegisenler(_Deger.Id = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["ID"]));
-                _Deger.SetDegisenler(_Deger.FirmaId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["FIRMAID"]));
-                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["KODU"]));
-                _Deger.SetDegisenler(_Deger.Adi = ObjeDonustur.LinaDbString(DBTable.Rows[0]["ADI"]));
-                _Deger.SetDegisenler(_Deger.YetkiliAdiSoyadi = ObjeDonustur.LinaDbString(DBTable.Rows[0]["YETKILIADISOYADI"]));
-                _Deger.SetDegisenler(_Deger.ReferansKodu = ObjeDonustur.LinaDbString(DBTable.Rows[0]["REFERANSKODU"]));
-                _Deger.SetDegisenler(_Deger.DepoTuru = ObjeDonustur.LinaDbInt(DBTable.Rows[0]["DEPOTURU"]));
-                _Deger.SetDegisenler(_Deger.ETicaretteGosterilirMi = ObjeDonustur.LinaDbInt(DBTable.Rows[0]["ETICARETTEGOSTERILIRMI"]));
-                _Deger.SetDegisenler(_Deger.IlkKayitKullaniciId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["ILKKAYITKULLANICIID"]));
-                _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["SONKAYITKULLANICIID"]));
-                _Deger.SetDegisenler(_Deger.IlkKayitTarihi = ObjeDonustur.LinaDbDate(DBTable.Rows[0]["ILKKAYITTARIHI"]));
-                _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.LinaDbDate(DBTable.Rows[0]["SONKAYITTARIHI"]));
-                _Deger.SetDegisenler(_Deger.LinkId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["LINKID"]));
+                _Deger.SetDegisenler(_Deger.Id = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["ID"]));
+                _Deger.SetDegisenler(_Deger.FirmaId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["FIRMAID"]));
+                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["KODU"]));
+                _Deger.SetDegisenler(_Deger.Adi = ObjeDonustur.GalvarexDbString(DBTable.Rows[0]["ADI"]));
+                _Deger.SetDegisenler(_Deger.YetkiliAdiSoyadi = ObjeDonustur.GalvarexDbString(DBTable.Rows[0]["YETKILIADISOYADI"]));
+                _Deger.SetDegisenler(_Deger.ReferansKodu = ObjeDonustur.GalvarexDbString(DBTable.Rows[0]["REFERANSKODU"]));
+                _Deger.SetDegisenler(_Deger.DepoTuru = ObjeDonustur.GalvarexDbInt(DBTable.Rows[0]["DEPOTURU"]));
+                _Deger.SetDegisenler(_Deger.ETicaretteGosterilirMi = ObjeDonustur.GalvarexDbInt(DBTable.Rows[0]["ETICARETTEGOSTERILIRMI"]));
+                _Deger.SetDegisenler(_Deger.IlkKayitKullaniciId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["ILKKAYITKULLANICIID"]));
+                _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["SONKAYITKULLANICIID"]));
+                _Deger.SetDegisenler(_Deger.IlkKayitTarihi = ObjeDonustur.GalvarexDbDate(DBTable.Rows[0]["ILKKAYITTARIHI"]));
+                _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.GalvarexDbDate(DBTable.Rows[0]["SONKAYITTARIHI"]));
+                _Deger.SetDegisenler(_Deger.LinkId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["LINKID"]));
             }
 
             return _Deger;
@@ -79,7 +79,7 @@ namespace CydaLio.WS.CIslem
             {
                 // Only the first row is used, so duplicate keys would silently resolve to
                 // whichever row the database returns first.
-                _Deger = OkuId(ObjeDonustur.LinaLong(DBTable.Rows[0]["ID"]), pKurumKodu);
+                _Deger = OkuId(ObjeDonustur.GalvarexLong(DBTable.Rows[0]["ID"]), pKurumKodu);
             }
 
             return _Deger;
@@ -93,7 +93,7 @@ namespace CydaLio.WS.CIslem
         {
             // Returns the highest code in use for the firm, not the next free one. Any +1 step is
             // left to the caller.
-            return ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
+            return ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
                             FROM CYDALIO_STOKDEPO
                             WHERE ID > 0 
                                   AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId), pKurumKodu));
@@ -106,7 +106,7 @@ namespace CydaLio.WS.CIslem
         /// <param name="pIslem">Kayıt için kullanılan job</param>
         /// <param name="paramIstek">Global değişkenlerin bulunduğu class</param>
         /// <returns>kaydeden CydaLioStokDepoCL</returns>
-        public CydaLioStokDepoCL Kayit(CydaLioStokDepoCL pIslem, LinaDestek.Lib.CIstek.ServisIstek paramIstek)
+        public CydaLioStokDepoCL Kayit(CydaLioStokDepoCL pIslem, GalvarexDestek.Lib.CIstek.ServisIstek paramIstek)
         {
             // Both records and the ILKKAYIT fields are written to this request's KurumKod, so the
             // caller's FirmaId alone does not pick the schema.
@@ -130,29 +130,29 @@ namespace CydaLio.WS.CIslem
             _Deger = pIslem;
             _Deger.SetDegisenler(_Deger.LinkId = paramIstek.LinkNo);
             _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = paramIstek.KullaniciId);
-            _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
             _Deger.SetDegisenler(_Deger.LinkId = paramIstek.LinkNo);
             // First-record user and date are dropped from the changed set so an update never
             // overwrites them. For a new row they are written only through the extra columns
-            // passed to VtLinaId below.
+            // passed to VtGalvarexId below.
             _Deger.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
             _Deger.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             if (!_Varmi)
             {
-                LinaIdReturn _IDDon = new LinaIdReturn();
+                GalvarexIdReturn _IDDon = new GalvarexIdReturn();
                 // FIRMAID and KODU form the key group, with ID allocated against them. The
                 // returned PkValue and UiValue overwrite the Id and Kodu the caller sent, so a
                 // client-chosen Kodu may not survive.
-                _IDDon = VtIslem.VtLinaId("CYDALIO_STOKDEPO", new LinaColumn { ColAd = "ID", ColValue = 0 },
-                    LinaIdIslemTuru.OncekilerinMaxSonrakiler0, new List<LinaColumn> { new LinaColumn { ColAd = "FIRMAID", ColValue = _Deger.FirmaId },
-                    new LinaColumn { ColAd = "KODU", ColValue = _Deger.Kodu } }, new List<LinaColumn> {
-               new LinaColumn { ColAd = "ADI", ColValue = _Deger.Adi},
-               new LinaColumn { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId },
-               new LinaColumn { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih }}, _KurumKodu);
+                _IDDon = VtIslem.VtGalvarexId("CYDALIO_STOKDEPO", new GalvarexColumn { ColAd = "ID", ColValue = 0 },
+                    GalvarexIdIslemTuru.OncekilerinMaxSonrakiler0, new List<GalvarexColumn> { new GalvarexColumn { ColAd = "FIRMAID", ColValue = _Deger.FirmaId },
+                    new GalvarexColumn { ColAd = "KODU", ColValue = _Deger.Kodu } }, new List<GalvarexColumn> {
+               new GalvarexColumn { ColAd = "ADI", ColValue = _Deger.Adi},
+               new GalvarexColumn { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId },
+               new GalvarexColumn { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih }}, _KurumKodu);
 
                 _Deger.SetDegisenler(_Deger.Id = _IDDon.PkValue);
-                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.LinaLong(_IDDon.UiValue));
+                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.GalvarexLong(_IDDon.UiValue));
             }
             // Runs after allocation so GetUpdate sees the new Id and Kodu. Existing and new rows
             // both pass through this same update.
@@ -168,7 +168,7 @@ namespace CydaLio.WS.CIslem
         /// <param name="pId">CYDALIO_STOKDEPO.ID nullable long</param>
         /// <param name="paramIstek">Global değişkenlerin bulunduğu class</param>
         /// <returns>Hata mesajı</returns>
-        public string Iptal(long pId, LinaDestek.Lib.CIstek.ServisIstek paramIstek)
+        public string Iptal(long pId, GalvarexDestek.Lib.CIstek.ServisIstek paramIstek)
         {
             // An empty string means success. A pId of 0 or below also returns empty without
             // deleting anything.

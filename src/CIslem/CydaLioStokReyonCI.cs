@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using LinaDestek.Lib.Enum;
-using LinaDestek.WS.Vt;
-using LinaDestek.Lib.Vt;
-using Lina.Common;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.Vt;
+using Galvarex.Common;
 using CydaLio.Lib.CLib;
 using Oracle.DataAccess.Client;
 
@@ -35,18 +35,18 @@ namespace CydaLio.WS.CIslem
             {
                 _Deger.KayitVarmi = true;
 
-                _Deger.SetDegisenler(_Deger.Id = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["ID"]));
-                _Deger.SetDegisenler(_Deger.FirmaId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["FIRMAID"]));
-                _Deger.SetDegisenler(_Deger.ParentId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["PARENTID"]));
+                _Deger.SetDegisenler(_Deger.Id = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["ID"]));
+                _Deger.SetDegisenler(_Deger.FirmaId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["FIRMAID"]));
+                _Deger.SetDegisenler(_Deger.ParentId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["PARENTID"]));
                 // KODU is read as int here, while the warehouse code is a long. The same int width
                 // is used in OkuKey and after allocation in Kayit.
-                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.LinaDbInt(DBTable.Rows[0]["KODU"]));
-                _Deger.SetDegisenler(_Deger.Adi = ObjeDonustur.LinaDbString(DBTable.Rows[0]["ADI"]));
-                _Deger.SetDegisenler(_Deger.IlkKayitKullaniciId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["ILKKAYITKULLANICIID"]));
-                _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["SONKAYITKULLANICIID"]));
-                _Deger.SetDegisenler(_Deger.IlkKayitTarihi = ObjeDonustur.LinaDbDate(DBTable.Rows[0]["ILKKAYITTARIHI"]));
-                _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.LinaDbDate(DBTable.Rows[0]["SONKAYITTARIHI"]));
-                _Deger.SetDegisenler(_Deger.LinkId = ObjeDonustur.LinaDbLong(DBTable.Rows[0]["LINKID"]));
+                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.GalvarexDbInt(DBTable.Rows[0]["KODU"]));
+                _Deger.SetDegisenler(_Deger.Adi = ObjeDonustur.GalvarexDbString(DBTable.Rows[0]["ADI"]));
+                _Deger.SetDegisenler(_Deger.IlkKayitKullaniciId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["ILKKAYITKULLANICIID"]));
+                _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["SONKAYITKULLANICIID"]));
+                _Deger.SetDegisenler(_Deger.IlkKayitTarihi = ObjeDonustur.GalvarexDbDate(DBTable.Rows[0]["ILKKAYITTARIHI"]));
+                _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.GalvarexDbDate(DBTable.Rows[0]["SONKAYITTARIHI"]));
+                _Deger.SetDegisenler(_Deger.LinkId = ObjeDonustur.GalvarexDbLong(DBTable.Rows[0]["LINKID"]));
             }
 
             return _Deger;
@@ -77,7 +77,7 @@ namespace CydaLio.WS.CIslem
             if (DBTable.Rows.Count > 0)
             {
                 // Only the first matching row is used. It is then fully reloaded through OkuId.
-                _Deger = OkuId(ObjeDonustur.LinaLong(DBTable.Rows[0]["ID"]), pKurumKodu);
+                _Deger = OkuId(ObjeDonustur.GalvarexLong(DBTable.Rows[0]["ID"]), pKurumKodu);
             }
 
             return _Deger;
@@ -91,7 +91,7 @@ namespace CydaLio.WS.CIslem
         {
             // Returns the highest code under one parent of one firm, not the next free code. Codes
             // are counted separately for each parent.
-            return ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
+            return ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
                             FROM CYDALIO_STOKREYON 
                             WHERE ID > 0 
                                   AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"
@@ -104,7 +104,7 @@ namespace CydaLio.WS.CIslem
         /// <param name="pIslem">Kayıt için kullanılan job</param>
         /// <param name="paramIstek">Global değişkenlerin bulunduğu class</param>
         /// <returns>kaydeden CydaLioStokReyonCL</returns>
-        public CydaLioStokReyonCL Kayit(CydaLioStokReyonCL pIslem, LinaDestek.Lib.CIstek.ServisIstek paramIstek)
+        public CydaLioStokReyonCL Kayit(CydaLioStokReyonCL pIslem, GalvarexDestek.Lib.CIstek.ServisIstek paramIstek)
         {
             // All reads and writes use the request's KurumKod as the target schema.
             string _KurumKodu = paramIstek.KurumKod;
@@ -126,29 +126,29 @@ namespace CydaLio.WS.CIslem
             _Deger = pIslem;
             _Deger.SetDegisenler(_Deger.LinkId = paramIstek.LinkNo);
             _Deger.SetDegisenler(_Deger.SonKayitKullaniciId = paramIstek.KullaniciId);
-            _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.LinaDate(paramIstek.SistemTarih));
+            _Deger.SetDegisenler(_Deger.SonKayitTarihi = ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
             _Deger.SetDegisenler(_Deger.LinkId = paramIstek.LinkNo);
             // Removing the first-record fields keeps updates from overwriting who created the row
-            // and when. New rows get them only through VtLinaId's extra columns.
+            // and when. New rows get them only through VtGalvarexId's extra columns.
             _Deger.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
             _Deger.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             if (!_Varmi)
             {
-                LinaIdReturn _IDDon = new LinaIdReturn();
+                GalvarexIdReturn _IDDon = new GalvarexIdReturn();
                 // PARENTID joins FIRMAID and KODU in the key group, so allocation happens within
                 // one parent. The allocated code replaces any Kodu the caller supplied.
-                _IDDon = VtIslem.VtLinaId("CYDALIO_STOKREYON", new LinaColumn { ColAd = "ID", ColValue = 0 },
-                    LinaIdIslemTuru.OncekilerinMaxSonrakiler0, new List<LinaColumn> { new LinaColumn { ColAd = "FIRMAID", ColValue = _Deger.FirmaId },
-                    new LinaColumn { ColAd = "PARENTID", ColValue = _Deger.ParentId },
-                    new LinaColumn { ColAd = "KODU", ColValue = _Deger.Kodu } }, new List<LinaColumn> {
-               new LinaColumn { ColAd = "ADI", ColValue = _Deger.Adi},
-               new LinaColumn { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId },
-               new LinaColumn { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih }}, _KurumKodu);
+                _IDDon = VtIslem.VtGalvarexId("CYDALIO_STOKREYON", new GalvarexColumn { ColAd = "ID", ColValue = 0 },
+                    GalvarexIdIslemTuru.OncekilerinMaxSonrakiler0, new List<GalvarexColumn> { new GalvarexColumn { ColAd = "FIRMAID", ColValue = _Deger.FirmaId },
+                    new GalvarexColumn { ColAd = "PARENTID", ColValue = _Deger.ParentId },
+                    new GalvarexColumn { ColAd = "KODU", ColValue = _Deger.Kodu } }, new List<GalvarexColumn> {
+               new GalvarexColumn { ColAd = "ADI", ColValue = _Deger.Adi},
+               new GalvarexColumn { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId },
+               new GalvarexColumn { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih }}, _KurumKodu);
 
                 _Deger.SetDegisenler(_Deger.Id = _IDDon.PkValue);
                 // UiValue is narrowed to int to match the KODU type used elsewhere in this class.
-                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.LinaInt(_IDDon.UiValue));
+                _Deger.SetDegisenler(_Deger.Kodu = ObjeDonustur.GalvarexInt(_IDDon.UiValue));
             }
             // Must follow allocation so the generated Id and Kodu are part of the statement built
             // by GetUpdate.
@@ -164,7 +164,7 @@ namespace CydaLio.WS.CIslem
         /// <param name="pId">CYDALIO_STOKREYON.ID nullable long</param>
         /// <param name="paramIstek">Global değişkenlerin bulunduğu class</param>
         /// <returns>Hata mesajı</returns>
-        public string Iptal(long pId, LinaDestek.Lib.CIstek.ServisIstek paramIstek)
+        public string Iptal(long pId, GalvarexDestek.Lib.CIstek.ServisIstek paramIstek)
         {
             // An empty result means success. A pId of 0 or below returns empty without any delete
             // being attempted.

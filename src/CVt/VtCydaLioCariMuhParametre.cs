@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioCariMuhParametre : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // All seven account-code columns may be null. Code that reads them must handle a firm
             // or currency for which a code was never entered.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioCariPlasiyerPirim : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // The range bounds and rates are nullable NUMBER(18,2). A tier may therefore define
             // only a sales band or only a collection band.

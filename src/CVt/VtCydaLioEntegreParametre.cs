@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -12,7 +12,7 @@ namespace CydaLio.WS.CVt
         /// The table has one NOT NULL column, FIRMAID, so a company row can be saved with any mix
         /// of code and card columns left empty.
         /// </summary>
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // Builds the schema description for CYDALIO_ENTEGREPARAMETRE and returns it; nothing
             // is read from or written to the database here, and every call returns a new VtTable.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioFCekMuhParametre : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // The primary key is composite: FIRMAID, declared as Id, together with PARACINSI, both
             // flagged PK. A second row for the same firm and currency is rejected.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioMCekMuhParametre : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // FIRMAID is the Id column and, together with PARACINSI, forms the composite primary
             // key. This matches the given-cheque table, so the two can be joined on the same pair.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioProjeOzelKod : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // ADI is required and limited to 100 characters. The four numeric columns are all NOT
             // NULL, so every row must carry each part of its unique key.

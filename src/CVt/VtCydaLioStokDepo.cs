@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 using System.Collections.Generic;
 
 namespace CydaLio.WS.CVt
@@ -9,7 +9,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioStokDepo : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // The column objects are held in locals so the same instances can be listed as columns
             // and reused in the index definitions below.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 
 namespace CydaLio.WS.CVt
 {
@@ -7,7 +7,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioStokKartEtiket : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             // Card and label are both marked PK, forming a composite key with FIRMAID so a label
             // is attached to a card once per company.

@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 using System.Collections.Generic;
 
 namespace CydaLio.WS.CVt
@@ -9,7 +9,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioStokReyon
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             VtKolonNumber lFirmaId = new VtKolonNumber() { ColumnName = "FIRMAID", Precision = 18, NotNull = true };
             VtKolonNumber lParentId = new VtKolonNumber() { ColumnName = "PARENTID", Precision = 18, NotNull = true };

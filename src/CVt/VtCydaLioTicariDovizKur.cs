@@ -1,4 +1,4 @@
-using GalvarexDestek.Lib.Vt;
+using LinaDestek.Lib.Vt;
 using System.Collections.Generic;
 
 namespace CydaLio.WS.CVt
@@ -8,7 +8,7 @@ namespace CydaLio.WS.CVt
     /// </summary>
     public class VtCydaLioTicariDovizKur : IVtObje
     {
-        public VtObje GalvarexVtObje()
+        public VtObje LinaVtObje()
         {
             VtKolonNumber lFirmaId = new VtKolonNumber() { ColumnName = "FIRMAID", Precision = 18, NotNull = true };
             // The rate date is part of the unique key, so a second rate for the same currency on

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
+using GalvarexDestek.WS.Vt;
 
 namespace CydaLio.WS.CVt
 {

@@ -3,14 +3,14 @@ namespace CydaLio.WS.CydaLioServis
     using System;
     using System.Data;
     using System.Transactions;
-    using Lina.Common;
+    using Galvarex.Common;
     using Cari.Lib.CLib;
-    using LinaDestek.Lib.Vt;
+    using GalvarexDestek.Lib.Vt;
     using Cari.WS.CDataBase;
     using Cari.WS.CIslem;
-    using LinaDestek.WS.Vt;
+    using GalvarexDestek.WS.Vt;
     using LinaDestek.WS.Enum;
-    using LinaDestek.WS.CIslem;
+    using GalvarexDestek.WS.CIslem;
     using LinaDestek.WS.Db;
     using CydaLio.WS.Db;
     using CydaLio.WS.CIslem;
@@ -99,20 +99,20 @@ namespace CydaLio.WS.CydaLioServis
                          ORDER BY A.TABLE_NAME, A.COLUMN_NAME ", pType.ServisKontrol.KurumKod);
                     foreach (DataRow drFK in dtGetFKs.Rows)
                     {
-                        string pTableName = ObjeDonustur.LinaString(drFK["TABLE_NAME"]);
-                        string pColumnName = ObjeDonustur.LinaString(drFK["COLUMN_NAME"]);
+                        string pTableName = ObjeDonustur.GalvarexString(drFK["TABLE_NAME"]);
+                        string pColumnName = ObjeDonustur.GalvarexString(drFK["COLUMN_NAME"]);
                         // Branch rows are renumbered first so that, after the move, the source
                         // branches follow the target's highest SIRA. For example, with a target
                         // maximum of 3 and two source branches, they become 4 and 5.
                         if (pTableName == "CARIKART_SUBE" && pColumnName == "CARIKARTID")
                         {
-                            int pSira = ObjeDonustur.LinaInt(VtIslem.ExecuteScalar("SELECT MAX(SIRA) FROM CARI_KARTSUBE WHERE CARIKARTID =" + SqlVtIslem.SqlKolonEkle(pType.HedefCariId), pType.ServisKontrol.KurumKod));
+                            int pSira = ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT MAX(SIRA) FROM CARI_KARTSUBE WHERE CARIKARTID =" + SqlVtIslem.SqlKolonEkle(pType.HedefCariId), pType.ServisKontrol.KurumKod));
                             foreach (DataRow drSube in new CariKartSubeCI().CariKartSubeTable(pType.KaynakCariId, pType.ServisKontrol.KurumKod).Rows)
                             {
                                 pSira++;
                                 VtIslem.ExecuteNonQuery(@"UPDATE CARI_KARTSUBE SET
                                            SIRA =" + SqlVtIslem.SqlKolonEkle(pSira) + @"
-                                          WHERE ID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.LinaLong(drSube["ID"])), pType.ServisKontrol.KurumKod);
+                                          WHERE ID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(drSube["ID"])), pType.ServisKontrol.KurumKod);
                             }
                         }
                         // A failure on a single table is swallowed, so the merge goes on with the

@@ -3,12 +3,12 @@ namespace CydaLio.WS.CydaLioServis
     using System;
     using System.Data;
     using System.Transactions;
-    using Lina.Common;
-    using LinaDestek.Lib.Vt;
-    using LinaDestek.WS.Vt;
+    using Galvarex.Common;
+    using GalvarexDestek.Lib.Vt;
+    using GalvarexDestek.WS.Vt;
     using Oracle.DataAccess.Client;
     using LinaDestek.WS.Enum;
-    using LinaDestek.WS.CIslem;
+    using GalvarexDestek.WS.CIslem;
     using LinaDestek.WS.Db;
     using CydaLio.WS.Db;
     using CydaLio.WS.CIslem;
@@ -58,7 +58,7 @@ namespace CydaLio.WS.CydaLioServis
             CydaLioCariHesapDonemiTanitimiType rType = new CydaLioCariHesapDonemiTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             // Blank or null names are rejected after trimming, before any save.
-            if (ObjeDonustur.LinaString(pType.CariHesapDonemiCLib.Adi).Trim().Length <= 0 || ObjeDonustur.LinaString(pType.CariHesapDonemiCLib.Adi).Trim().Equals(""))
+            if (ObjeDonustur.GalvarexString(pType.CariHesapDonemiCLib.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(pType.CariHesapDonemiCLib.Adi).Trim().Equals(""))
             {
                 rType.IslemSonuc = true;
                 rType.IslemSonucAciklama = "Adı boş geçilemez(CydaLioCariHesapDonemiTanitimiSV)";
@@ -132,7 +132,7 @@ namespace CydaLio.WS.CydaLioServis
                                AND FIRMAID =" + pType.CariHesapDonemiCLib.FirmaId.ToString();
             }
             // ID > 0 in every query leaves out rows whose ID is zero or negative.
-            long pKodu = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
+            long pKodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
             rType.CariHesapDonemiCLib = new CydaLioCariHesapDonemiCI().OkuKey(pType.CariHesapDonemiCLib.FirmaId, pKodu, pType.ServisKontrol.KurumKod);
             return rType;
         }

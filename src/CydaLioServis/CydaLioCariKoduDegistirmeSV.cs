@@ -2,14 +2,14 @@ namespace CydaLio.WS.CydaLioServis
 {
     using System.Data;
     using System.Transactions;
-    using Lina.Common;
-    using LinaDestek.Lib.Vt;
+    using Galvarex.Common;
+    using GalvarexDestek.Lib.Vt;
     using Cari.Lib.CLib;
     using Cari.WS.CDataBase;
     using Cari.WS.CIslem;
-    using LinaDestek.WS.Vt;
+    using GalvarexDestek.WS.Vt;
     using LinaDestek.WS.Enum;
-    using LinaDestek.WS.CIslem;
+    using GalvarexDestek.WS.CIslem;
     using LinaDestek.WS.Db;
     using CydaLio.WS.Db;
     using CydaLio.WS.CIslem;
@@ -53,7 +53,7 @@ namespace CydaLio.WS.CydaLioServis
             {
                 // The assignment expression passes the new code to SetDegisenler while it also
                 // stores it on the record, marking it as changed for the save.
-                pCariKartCLib.SetDegisenler(pCariKartCLib.Kodu = ObjeDonustur.LinaLong(pType.CariKodu));
+                pCariKartCLib.SetDegisenler(pCariKartCLib.Kodu = ObjeDonustur.GalvarexLong(pType.CariKodu));
                 pCariKartCLib = new CariKartCI().Kayit(pCariKartCLib, pType.ServisKontrol);
                 // A non-empty SonucAciklama from the save means failure, and disposing the scope
                 // rolls it back.

@@ -5,9 +5,10 @@ using System.Transactions;
 using Oracle.DataAccess.Client;
 
 using Lina.Common;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
-using LinaDestek.WS.CIslem;
+using Galvarex.Common;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.WS.CIslem;
 using CydaLio.Lib.CInterface;
 using CydaLio.Lib.CLib;
 
@@ -113,7 +114,7 @@ namespace CydaLio.WS.CydaLioServis
             {
                 // The default branch and warehouse of this external-service user are used for
                 // every invoice header and stock line in the request.
-                long disserKullaniciId = ObjeDonustur.LinaLong(new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.FirmaId, pType.KullaniciKodu, kurumKod));
+                long disserKullaniciId = ObjeDonustur.GalvarexLong(new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.FirmaId, pType.KullaniciKodu, kurumKod));
                 CydaLioDisSerKullaniciCL disSerKull = new CydaLioDisSerKullaniciCI().OkuId(disserKullaniciId, kurumKod);
 
                 foreach (long ldsFtrFisId in pType.LdsFtrFisIdList)
@@ -129,16 +130,16 @@ namespace CydaLio.WS.CydaLioServis
                     // ISLEMTURU plus 1. For example, if the last is 41, the new one is 42. Numbers
                     // taken earlier in the same request are inside the same transaction, so the
                     // next invoice sees them.
-                    ftrFisNo = new FtrFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, pType.SubeId, Lina.Common.ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]), kurumKod) + 1;
+                    ftrFisNo = new FtrFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, pType.SubeId, Galvarex.Common.ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]), kurumKod) + 1;
                     // The customer is matched by its reference code against account cards of
                     // KARTCINSI 1 in this firm. If no row matches, the result converts to 0 and
                     // the check below stops the transfer.
-                    cariKartId = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(
+                    cariKartId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(
                         @"SELECT ID 
                              FROM CARI_KART
                              WHERE KARTCINSI = 1 
                                    AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + @"
-                                   AND REFERANSKODU =" + SqlVtIslem.SqlKolonEkle(Lina.Common.ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["CARIKODU"])), kurumKod));
+                                   AND REFERANSKODU =" + SqlVtIslem.SqlKolonEkle(Galvarex.Common.ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["CARIKODU"])), kurumKod));
 
                     // An unknown customer aborts the whole request, including invoices already
                     // processed in this call.
@@ -146,7 +147,7 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         tran.Dispose();
                         sonuc.IslemSonuc = true;
-                        sonuc.IslemSonucAciklama = "CariKart Tanımsız Kodu=(" + Lina.Common.ObjeDonustur.LinaLong(ldsFtrFisDt.Rows[0]["CARIKODU"]) + ")";
+                        sonuc.IslemSonucAciklama = "CariKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexLong(ldsFtrFisDt.Rows[0]["CARIKODU"]) + ")";
                         return sonuc;
                     }
 
@@ -159,22 +160,22 @@ namespace CydaLio.WS.CydaLioServis
                     fis.SetDegisenler(fis.FirmaId = pType.FirmaId);
                     fis.SetDegisenler(fis.IslemYili = pType.IslemYili);
                     fis.SetDegisenler(fis.SubeId = disSerKull.VarsayilanSubeId);
-                    fis.SetDegisenler(fis.IslemTuru = ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]));
+                    fis.SetDegisenler(fis.IslemTuru = ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]));
                     // The header date, due date and document date are all the source invoice date.
                     // Domestic and invoice-issue types are fixed at 1.
                     fis.SetDegisenler(fis.FisNo = ftrFisNo);
-                    fis.SetDegisenler(fis.EvrakSeri = ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["FATURASERI"]));
-                    fis.SetDegisenler(fis.EvrakNo = ObjeDonustur.LinaLong(ldsFtrFisDt.Rows[0]["FATURANO"]));
-                    fis.SetDegisenler(fis.EvrakTarihi = ObjeDonustur.LinaDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
-                    fis.SetDegisenler(fis.FaturaTuru = ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["FATURATURU"]));
+                    fis.SetDegisenler(fis.EvrakSeri = ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["FATURASERI"]));
+                    fis.SetDegisenler(fis.EvrakNo = ObjeDonustur.GalvarexLong(ldsFtrFisDt.Rows[0]["FATURANO"]));
+                    fis.SetDegisenler(fis.EvrakTarihi = ObjeDonustur.GalvarexDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
+                    fis.SetDegisenler(fis.FaturaTuru = ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["FATURATURU"]));
                     fis.SetDegisenler(fis.YurtIciYurtDisi = 1);
                     fis.SetDegisenler(fis.FtrKesilmeTuru = 1);
-                    fis.SetDegisenler(fis.FisTarihi = ObjeDonustur.LinaDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
-                    fis.SetDegisenler(fis.VadeTarihi = ObjeDonustur.LinaDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
-                    fis.SetDegisenler(fis.Aciklama = ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["ACIKLAMA"]));
-                    fis.SetDegisenler(fis.ParaCinsi = ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["PARACINSI"]));
-                    fis.SetDegisenler(fis.DovizKuru = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
-                    fis.SetDegisenler(fis.KdvTuru = ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]));
+                    fis.SetDegisenler(fis.FisTarihi = ObjeDonustur.GalvarexDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
+                    fis.SetDegisenler(fis.VadeTarihi = ObjeDonustur.GalvarexDate(ldsFtrFisDt.Rows[0]["FATURATARIHI"]));
+                    fis.SetDegisenler(fis.Aciklama = ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["ACIKLAMA"]));
+                    fis.SetDegisenler(fis.ParaCinsi = ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["PARACINSI"]));
+                    fis.SetDegisenler(fis.DovizKuru = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
+                    fis.SetDegisenler(fis.KdvTuru = ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]));
                     fis.SetDegisenler(fis.GayriResmi = 0);
                     fis.SetDegisenler(fis.CariKartId = cariKartId);
                     fis.SetDegisenler(fis.DepoId = disSerKull.VarsayilanDepoId);
@@ -184,11 +185,11 @@ namespace CydaLio.WS.CydaLioServis
                     fis.SetDegisenler(fis.DetayIskTuru = 0);
                     // Header totals are copied from the source as they are and are not recomputed
                     // from the lines below.
-                    fis.SetDegisenler(fis.FisToplam = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["FISTOPLAM"]));
-                    fis.SetDegisenler(fis.IskToplam = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["ISKTOPLAM"]));
-                    fis.SetDegisenler(fis.Tutar = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["TUTAR"]));
-                    fis.SetDegisenler(fis.Kdv = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["KDVTUTAR"]));
-                    fis.SetDegisenler(fis.FaturaTutari = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["FATURATUTARI"]));
+                    fis.SetDegisenler(fis.FisToplam = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["FISTOPLAM"]));
+                    fis.SetDegisenler(fis.IskToplam = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["ISKTOPLAM"]));
+                    fis.SetDegisenler(fis.Tutar = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["TUTAR"]));
+                    fis.SetDegisenler(fis.Kdv = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["KDVTUTAR"]));
+                    fis.SetDegisenler(fis.FaturaTutari = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["FATURATUTARI"]));
 
                     // Kayit returns the saved header. Its Id is needed later by the stock movement
                     // header, FTR_KDV and the account links. A non-empty SonucAciklama means the
@@ -218,44 +219,44 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         // Each line's product must exist as a stock card with KARTCINSI 1 in this
                         // firm. Otherwise the whole request stops.
-                        stokKartId = ObjeDonustur.LinaLong(
+                        stokKartId = ObjeDonustur.GalvarexLong(
                             VtIslem.ExecuteScalar(@"SELECT ID FROM STOK_KART
                              WHERE KARTCINSI = 1 
                                    AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + @"
-                                   AND REFERANSKODU =" + SqlVtIslem.SqlKolonEkle(Lina.Common.ObjeDonustur.LinaString(satirDr["STOKKODU"])), kurumKod));
+                                   AND REFERANSKODU =" + SqlVtIslem.SqlKolonEkle(Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["STOKKODU"])), kurumKod));
 
                         if (stokKartId <= 0)
                         {
                             tran.Dispose();
                             sonuc.IslemSonuc = true;
-                            sonuc.IslemSonucAciklama = "StokKart Tanımsız Kodu=(" + Lina.Common.ObjeDonustur.LinaLong(satirDr["STOKKODU"]) + ")";
+                            sonuc.IslemSonucAciklama = "StokKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexLong(satirDr["STOKKODU"]) + ")";
                             return sonuc;
                         }
 
 
                         // The unit is matched by code alone, with no firm filter.
-                        stokBirimId = Lina.Common.ObjeDonustur.LinaInt(VtIslem.ExecuteScalar("SELECT ID FROM CYDALIO_STOKBIRIM WHERE KODU =" + SqlVtIslem.SqlKolonEkle(Lina.Common.ObjeDonustur.LinaString(satirDr["BIRIMKODU"])), kurumKod));
+                        stokBirimId = Galvarex.Common.ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT ID FROM CYDALIO_STOKBIRIM WHERE KODU =" + SqlVtIslem.SqlKolonEkle(Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["BIRIMKODU"])), kurumKod));
 
                         if (stokBirimId <= 0)
                         {
                             tran.Dispose();
                             sonuc.IslemSonuc = true;
-                            sonuc.IslemSonucAciklama = "Birim Tanımsız Kodu=(" + Lina.Common.ObjeDonustur.LinaString(satirDr["BIRIMKODU"]) + ")";
+                            sonuc.IslemSonucAciklama = "Birim Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["BIRIMKODU"]) + ")";
                             return sonuc;
                         }
 
                         // Maps the line's VAT rate to a VAT id: 0→1, 5→2, 10→3, 16→4, 20→5. Any
                         // other rate leaves tmpKdvId at the previous line's value, or 0 for the
                         // first line, because the variable is declared outside this loop.
-                        if (Lina.Common.ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]) == 0)
+                        if (Galvarex.Common.ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]) == 0)
                             tmpKdvId = 1;
-                        else if (Lina.Common.ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]) == 5)
+                        else if (Galvarex.Common.ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]) == 5)
                             tmpKdvId = 2;
-                        else if (Lina.Common.ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]) == 10)
+                        else if (Galvarex.Common.ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]) == 10)
                             tmpKdvId = 3;
-                        else if (Lina.Common.ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]) == 16)
+                        else if (Galvarex.Common.ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]) == 16)
                             tmpKdvId = 4;
-                        else if (Lina.Common.ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]) == 20)
+                        else if (Galvarex.Common.ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]) == 20)
                             tmpKdvId = 5;
 
                         // Line order starts at 1 and follows the order the source rows were read
@@ -264,35 +265,35 @@ namespace CydaLio.WS.CydaLioServis
                         #region StokHareketCL
                         StokHareketCL stokHareketCL = new StokHareketCL();
                         stokHareketCL.SetDegisenler(stokHareketCL.Id = 0);
-                        stokHareketCL.SetDegisenler(stokHareketCL.StokKodu = ObjeDonustur.LinaLong(satirDr["STOKKODU"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.StokKodu = ObjeDonustur.GalvarexLong(satirDr["STOKKODU"]));
                         stokHareketCL.SetDegisenler(stokHareketCL.StokKartId = stokKartId);
                         stokHareketCL.SetDegisenler(stokHareketCL.StokBirimId = stokBirimId);
                         stokHareketCL.SetDegisenler(stokHareketCL.StokDepoId = disSerKull.VarsayilanDepoId);
-                        stokHareketCL.SetDegisenler(stokHareketCL.Miktar = ObjeDonustur.LinaDecimal(satirDr["MIKTAR"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.Fiyat = ObjeDonustur.LinaDecimal(satirDr["FIYAT"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.ParaCinsi = ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["PARACINSI"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.DovizKuru = ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.Miktar = ObjeDonustur.GalvarexDecimal(satirDr["MIKTAR"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.Fiyat = ObjeDonustur.GalvarexDecimal(satirDr["FIYAT"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.ParaCinsi = ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["PARACINSI"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.DovizKuru = ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
                         // DovizTutar is the line amount times the header exchange rate. For
                         // example, TUTAR 100 at DKURU 30.5 gives 3050.
-                        stokHareketCL.SetDegisenler(stokHareketCL.DovizTutar = ObjeDonustur.LinaDecimal(satirDr["TUTAR"]) * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.Tutar = ObjeDonustur.LinaDecimal(satirDr["TUTAR"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran1 = ObjeDonustur.LinaDecimal(satirDr["ISKORAN1"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran2 = ObjeDonustur.LinaDecimal(satirDr["ISKORAN2"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran3 = ObjeDonustur.LinaDecimal(satirDr["ISKORAN3"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar1 = ObjeDonustur.LinaDecimal(satirDr["ISKTUTAR1"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar2 = ObjeDonustur.LinaDecimal(satirDr["ISKTUTAR2"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar3 = ObjeDonustur.LinaDecimal(satirDr["ISKTUTAR3"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.IskToplam = ObjeDonustur.LinaDecimal(satirDr["ISKTOPLAM"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.DovizTutar = ObjeDonustur.GalvarexDecimal(satirDr["TUTAR"]) * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.Tutar = ObjeDonustur.GalvarexDecimal(satirDr["TUTAR"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran1 = ObjeDonustur.GalvarexDecimal(satirDr["ISKORAN1"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran2 = ObjeDonustur.GalvarexDecimal(satirDr["ISKORAN2"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskOran3 = ObjeDonustur.GalvarexDecimal(satirDr["ISKORAN3"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar1 = ObjeDonustur.GalvarexDecimal(satirDr["ISKTUTAR1"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar2 = ObjeDonustur.GalvarexDecimal(satirDr["ISKTUTAR2"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskTutar3 = ObjeDonustur.GalvarexDecimal(satirDr["ISKTUTAR3"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.IskToplam = ObjeDonustur.GalvarexDecimal(satirDr["ISKTOPLAM"]));
                         stokHareketCL.SetDegisenler(stokHareketCL.IskUstTutar1 = 0);
                         stokHareketCL.SetDegisenler(stokHareketCL.IskUstTutar2 = 0);
                         stokHareketCL.SetDegisenler(stokHareketCL.IskUstToplam = 0);
                         stokHareketCL.SetDegisenler(stokHareketCL.IskUstDeger = 0);
                         stokHareketCL.SetDegisenler(stokHareketCL.KdvId = tmpKdvId);
-                        stokHareketCL.SetDegisenler(stokHareketCL.KdvOrani = ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.HspTutar = ObjeDonustur.LinaDecimal(satirDr["HESAPTUTAR"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.NetTutar = ObjeDonustur.LinaDecimal(satirDr["NETTUTAR"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.KdvTutar = ObjeDonustur.LinaDecimal(satirDr["KDVTUTAR"]));
-                        stokHareketCL.SetDegisenler(stokHareketCL.Toplam = ObjeDonustur.LinaDecimal(satirDr["TOPLAM"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.KdvOrani = ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.HspTutar = ObjeDonustur.GalvarexDecimal(satirDr["HESAPTUTAR"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.NetTutar = ObjeDonustur.GalvarexDecimal(satirDr["NETTUTAR"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.KdvTutar = ObjeDonustur.GalvarexDecimal(satirDr["KDVTUTAR"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.Toplam = ObjeDonustur.GalvarexDecimal(satirDr["TOPLAM"]));
                         // The TL amounts stay 0 for TL invoices. For other currencies they are the
                         // line amount times the rate, rounded to 2 decimals. For example, NETTUTAR
                         // 12.345 × 3 = 37.035 becomes 37.04 or 37.03, depending on the AS_IS
@@ -301,19 +302,19 @@ namespace CydaLio.WS.CydaLioServis
                         stokHareketCL.SetDegisenler(stokHareketCL.TLKdvTutar = 0);
                         stokHareketCL.SetDegisenler(stokHareketCL.TLToplam = 0);
 
-                        if (ObjeDonustur.LinaString(ldsFtrFisDt.Rows[0]["PARACINSI"]) != "TL")
+                        if (ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["PARACINSI"]) != "TL")
                         {
-                            stokHareketCL.SetDegisenler(stokHareketCL.TLNetTutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.LinaDecimal(satirDr["NETTUTAR"]) * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
-                            stokHareketCL.SetDegisenler(stokHareketCL.TLKdvTutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.LinaDecimal(satirDr["KDVTUTAR"]) * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
-                            stokHareketCL.SetDegisenler(stokHareketCL.TLToplam = LinaCommon.LinaSayiYuvarla(ObjeDonustur.LinaDecimal(satirDr["TOPLAM"]) * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
+                            stokHareketCL.SetDegisenler(stokHareketCL.TLNetTutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.GalvarexDecimal(satirDr["NETTUTAR"]) * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
+                            stokHareketCL.SetDegisenler(stokHareketCL.TLKdvTutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.GalvarexDecimal(satirDr["KDVTUTAR"]) * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
+                            stokHareketCL.SetDegisenler(stokHareketCL.TLToplam = LinaCommon.LinaSayiYuvarla(ObjeDonustur.GalvarexDecimal(satirDr["TOPLAM"]) * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2));
                         }
 
-                        stokHareketCL.SetDegisenler(stokHareketCL.Aciklama = ObjeDonustur.LinaString(satirDr["ACIKLAMA"]));
+                        stokHareketCL.SetDegisenler(stokHareketCL.Aciklama = ObjeDonustur.GalvarexString(satirDr["ACIKLAMA"]));
                         // ISLEMTURU 51 gives stock direction 1 and 52 gives direction 2. Any other
                         // type leaves GCTipi unset.
-                        if (ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]) == 51)
+                        if (ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]) == 51)
                             stokHareketCL.SetDegisenler(stokHareketCL.GCTipi = 1);
-                        else if (ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]) == 52)
+                        else if (ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]) == 52)
                             stokHareketCL.SetDegisenler(stokHareketCL.GCTipi = 2);
 
                         stokHareketCL.SetDegisenler(stokHareketCL.DetaySira = detaySira);
@@ -327,21 +328,21 @@ namespace CydaLio.WS.CydaLioServis
                         // receive an amount.
                         int amKutuKdvDegeriOnce = 1;
                         long amKutuKdvIdOnce = tmpKdvId;
-                        decimal amKutuKdvOraniOnce = ObjeDonustur.LinaDecimal(satirDr["KDVORANI"]);
+                        decimal amKutuKdvOraniOnce = ObjeDonustur.GalvarexDecimal(satirDr["KDVORANI"]);
                         for (int d = 0; d < amKutuKdvOranDt.Rows.Count; d++)//--AmKutuStokSatırıTableRow
                         {
-                            if (amKutuKdvIdOnce == ObjeDonustur.LinaLong(amKutuKdvOranDt.Rows[d]["ID"]))
+                            if (amKutuKdvIdOnce == ObjeDonustur.GalvarexLong(amKutuKdvOranDt.Rows[d]["ID"]))
                             {
-                                amKutuKdvOraniOnce = ObjeDonustur.LinaDecimal(amKutuKdvOranDt.Rows[d]["ORAN"]);
+                                amKutuKdvOraniOnce = ObjeDonustur.GalvarexDecimal(amKutuKdvOranDt.Rows[d]["ORAN"]);
                                 break;
                             }
                         }
 
-                        decimal hesapTutar = ObjeDonustur.LinaDecimal(satirDr["HESAPTUTAR"]);
+                        decimal hesapTutar = ObjeDonustur.GalvarexDecimal(satirDr["HESAPTUTAR"]);
 
                         // With KDVTURU 0 every line is grouped under VAT id 0 with rate 0. The
                         // invoice then produces a single VAT-free row.
-                        if (ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 0)
+                        if (ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 0)
                         {
                             amKutuKdvOraniOnce = 0;
                             amKutuKdvIdOnce = 0;
@@ -355,13 +356,13 @@ namespace CydaLio.WS.CydaLioServis
                             DataRow[] ary = kdvDt.Select("KDVID = " + SqlVtIslem.SqlKolonEkle(amKutuKdvIdOnce));
                             if (ary.Length > 0)
                             {
-                                ary[0]["TUTAR"] = ObjeDonustur.LinaDecimal(ary[0]["TUTAR"]) + hesapTutar;
+                                ary[0]["TUTAR"] = ObjeDonustur.GalvarexDecimal(ary[0]["TUTAR"]) + hesapTutar;
                                 if (amKutuKdvDegeriOnce == 1)
-                                    ary[0]["STOKURUNTUTAR"] = ObjeDonustur.LinaDecimal(ary[0]["STOKURUNTUTAR"]) + hesapTutar;
+                                    ary[0]["STOKURUNTUTAR"] = ObjeDonustur.GalvarexDecimal(ary[0]["STOKURUNTUTAR"]) + hesapTutar;
                                 if (amKutuKdvDegeriOnce == 2)
-                                    ary[0]["HIZMETTUTAR"] = ObjeDonustur.LinaDecimal(ary[0]["HIZMETTUTAR"]) + hesapTutar;
+                                    ary[0]["HIZMETTUTAR"] = ObjeDonustur.GalvarexDecimal(ary[0]["HIZMETTUTAR"]) + hesapTutar;
                                 if (amKutuKdvDegeriOnce == 3)
-                                    ary[0]["SABITKIYMETTUTAR"] = ObjeDonustur.LinaDecimal(ary[0]["SABITKIYMETTUTAR"]) + hesapTutar;
+                                    ary[0]["SABITKIYMETTUTAR"] = ObjeDonustur.GalvarexDecimal(ary[0]["SABITKIYMETTUTAR"]) + hesapTutar;
                             }
                             else
                             {
@@ -396,23 +397,23 @@ namespace CydaLio.WS.CydaLioServis
                         // 0 and total equal to net.
                         foreach (DataRow kdvRow in kdvDt.Rows)
                         {
-                            long kdvId = ObjeDonustur.LinaLong(kdvRow["KDVID"]);
-                            decimal kdvOrani = ObjeDonustur.LinaDecimal(kdvRow["KDVORANI"]);
+                            long kdvId = ObjeDonustur.GalvarexLong(kdvRow["KDVID"]);
+                            decimal kdvOrani = ObjeDonustur.GalvarexDecimal(kdvRow["KDVORANI"]);
 
-                            decimal tutar = ObjeDonustur.LinaDecimal(kdvRow["TUTAR"]);
+                            decimal tutar = ObjeDonustur.GalvarexDecimal(kdvRow["TUTAR"]);
                             decimal kkdv = 0;
 
                             // TLTUTAR comes from the net amount before the VAT calculation below.
                             // When VAT is computed, it is overwritten from the recalculated net.
-                            decimal tltutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.LinaDecimal(kdvRow["TUTAR"]) * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
+                            decimal tltutar = LinaCommon.LinaSayiYuvarla(ObjeDonustur.GalvarexDecimal(kdvRow["TUTAR"]) * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
 
-                            decimal stokurunTutar = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTUTAR"]);
+                            decimal stokurunTutar = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTUTAR"]);
                             decimal stokurunKdv = 0;
 
-                            decimal hizmetTutar = ObjeDonustur.LinaDecimal(kdvRow["HIZMETTUTAR"]);
+                            decimal hizmetTutar = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETTUTAR"]);
                             decimal hizmetKdv = 0;
 
-                            decimal sabitTutar = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETTUTAR"]);
+                            decimal sabitTutar = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETTUTAR"]);
                             decimal sabitKdv = 0;
 
                             kdvRow["KDV"] = 0;
@@ -429,45 +430,45 @@ namespace CydaLio.WS.CydaLioServis
                             // VAT is computed only for KDVTURU 1 or 2 and a positive rate.
                             // KdvHesapla gets the type, so the same amount may be treated as net
                             // or gross. The Tutar it returns replaces the stored net.
-                            if (ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 1 || ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 2)
+                            if (ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 1 || ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 2)
                             {
                                 if (kdvOrani > 0)
                                 {
                                     LinaKdv ktmpKdv;
-                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, tutar);
+                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, tutar);
                                     kdvRow["TUTAR"] = ktmpKdv.Tutar;
                                     kdvRow["KDV"] = ktmpKdv.Kdv;
                                     kdvRow["TOPLAM"] = ktmpKdv.Toplam;
-                                    kdvRow["TLTUTAR"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Tutar * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
-                                    kdvRow["TLKDV"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Kdv * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
-                                    kdvRow["TLTOPLAM"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Toplam * ObjeDonustur.LinaDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
+                                    kdvRow["TLTUTAR"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Tutar * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
+                                    kdvRow["TLKDV"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Kdv * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
+                                    kdvRow["TLTOPLAM"] = LinaCommon.LinaSayiYuvarla(ktmpKdv.Toplam * ObjeDonustur.GalvarexDecimal(ldsFtrFisDt.Rows[0]["DKURU"]), YuvarlamaSekli.AS_IS, 2);
 
                                     // Each category is calculated separately. Their rounded VAT
                                     // may not add up to the row VAT, so the next step fixes that.
-                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, stokurunTutar);
+                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, stokurunTutar);
                                     kdvRow["STOKURUNTUTAR"] = ktmpKdv.Tutar;
                                     kdvRow["STOKURUNKDV"] = ktmpKdv.Kdv;
                                     kdvRow["STOKURUNTOPLAM"] = ktmpKdv.Toplam;
 
-                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, hizmetTutar);
+                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, hizmetTutar);
                                     kdvRow["HIZMETTUTAR"] = ktmpKdv.Tutar;
                                     kdvRow["HIZMETKDV"] = ktmpKdv.Kdv;
                                     kdvRow["HIZMETTOPLAM"] = ktmpKdv.Toplam;
 
-                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, sabitTutar);
+                                    ktmpKdv = LinaCommon.KdvHesapla(ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]), kdvOrani, sabitTutar);
                                     kdvRow["SABITKIYMETTUTAR"] = ktmpKdv.Tutar;
                                     kdvRow["SABITKIYMETKDV"] = ktmpKdv.Kdv;
                                     kdvRow["SABITKIYMETTOPLAM"] = ktmpKdv.Toplam;
                                 }
                             }
 
-                            kkdv = ObjeDonustur.LinaDecimal(kdvRow["KDV"]);
-                            stokurunTutar = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTUTAR"]);
-                            stokurunKdv = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNKDV"]);
-                            hizmetTutar = ObjeDonustur.LinaDecimal(kdvRow["HIZMETTUTAR"]);
-                            hizmetKdv = ObjeDonustur.LinaDecimal(kdvRow["HIZMETKDV"]);
-                            sabitTutar = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETTUTAR"]);
-                            sabitKdv = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETKDV"]);
+                            kkdv = ObjeDonustur.GalvarexDecimal(kdvRow["KDV"]);
+                            stokurunTutar = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTUTAR"]);
+                            stokurunKdv = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNKDV"]);
+                            hizmetTutar = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETTUTAR"]);
+                            hizmetKdv = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETKDV"]);
+                            sabitTutar = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETTUTAR"]);
+                            sabitKdv = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETKDV"]);
 
                             // The first category with VAT takes the remainder. Its VAT becomes the
                             // row VAT minus the other two, so the three parts add up exactly to
@@ -502,23 +503,23 @@ namespace CydaLio.WS.CydaLioServis
                         // are gathered along the way.
                         foreach (DataRow kdvRow in kdvDt.Rows)
                         {
-                            decimal kdvOrani = ObjeDonustur.LinaDecimal(kdvRow["KDVORANI"]);
+                            decimal kdvOrani = ObjeDonustur.GalvarexDecimal(kdvRow["KDVORANI"]);
 
-                            decimal tutar = ObjeDonustur.LinaDecimal(kdvRow["TUTAR"]);
-                            decimal kkdv = ObjeDonustur.LinaDecimal(kdvRow["KDV"]);
-                            decimal toplam = ObjeDonustur.LinaDecimal(kdvRow["TOPLAM"]);
+                            decimal tutar = ObjeDonustur.GalvarexDecimal(kdvRow["TUTAR"]);
+                            decimal kkdv = ObjeDonustur.GalvarexDecimal(kdvRow["KDV"]);
+                            decimal toplam = ObjeDonustur.GalvarexDecimal(kdvRow["TOPLAM"]);
 
-                            decimal stokurunTutar = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTUTAR"]);
-                            decimal stokurunKdv = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNKDV"]);
-                            decimal stokurunToplam = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTOPLAM"]);
+                            decimal stokurunTutar = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTUTAR"]);
+                            decimal stokurunKdv = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNKDV"]);
+                            decimal stokurunToplam = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTOPLAM"]);
 
-                            decimal hizmetTutar = ObjeDonustur.LinaDecimal(kdvRow["HIZMETTUTAR"]);
-                            decimal hizmetKdv = ObjeDonustur.LinaDecimal(kdvRow["HIZMETKDV"]);
-                            decimal hizmetToplam = ObjeDonustur.LinaDecimal(kdvRow["HIZMETTOPLAM"]);
+                            decimal hizmetTutar = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETTUTAR"]);
+                            decimal hizmetKdv = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETKDV"]);
+                            decimal hizmetToplam = ObjeDonustur.GalvarexDecimal(kdvRow["HIZMETTOPLAM"]);
 
-                            decimal sabitTutar = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETTUTAR"]);
-                            decimal sabitKdv = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETKDV"]);
-                            decimal sabitToplam = ObjeDonustur.LinaDecimal(kdvRow["SABITKIYMETTOPLAM"]);
+                            decimal sabitTutar = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETTUTAR"]);
+                            decimal sabitKdv = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETKDV"]);
+                            decimal sabitToplam = ObjeDonustur.GalvarexDecimal(kdvRow["SABITKIYMETTOPLAM"]);
 
                             e += tutar;
                             k += kkdv;
@@ -566,17 +567,17 @@ namespace CydaLio.WS.CydaLioServis
                     // parts are written as 0.
                     foreach (DataRow kdvRow in kdvDt.Rows)
                     {
-                        if (ObjeDonustur.LinaDecimal(kdvRow["TUTAR"]) > 0)
+                        if (ObjeDonustur.GalvarexDecimal(kdvRow["TUTAR"]) > 0)
                         {
-                            long kdvId = ObjeDonustur.LinaLong(kdvRow["KDVID"]);
-                            decimal kdvOrani = ObjeDonustur.LinaDecimal(kdvRow["KDVORANI"]);
-                            decimal tutar = ObjeDonustur.LinaDecimal(kdvRow["TUTAR"]);
-                            decimal kkdv = ObjeDonustur.LinaDecimal(kdvRow["KDV"]);
-                            decimal toplam = ObjeDonustur.LinaDecimal(kdvRow["TOPLAM"]);
-                            decimal stokurunTop = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTUTAR"]);
+                            long kdvId = ObjeDonustur.GalvarexLong(kdvRow["KDVID"]);
+                            decimal kdvOrani = ObjeDonustur.GalvarexDecimal(kdvRow["KDVORANI"]);
+                            decimal tutar = ObjeDonustur.GalvarexDecimal(kdvRow["TUTAR"]);
+                            decimal kkdv = ObjeDonustur.GalvarexDecimal(kdvRow["KDV"]);
+                            decimal toplam = ObjeDonustur.GalvarexDecimal(kdvRow["TOPLAM"]);
+                            decimal stokurunTop = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTUTAR"]);
 
-                            decimal stkk = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNKDV"]);
-                            decimal stoktop = ObjeDonustur.LinaDecimal(kdvRow["STOKURUNTOPLAM"]);
+                            decimal stkk = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNKDV"]);
+                            decimal stoktop = ObjeDonustur.GalvarexDecimal(kdvRow["STOKURUNTOPLAM"]);
                             decimal hizmettutar = 0;
                             decimal hizmetkkdv = 0;
                             decimal hizmettoplam = 0;
@@ -619,7 +620,7 @@ namespace CydaLio.WS.CydaLioServis
 
                     // For KDVTURU 0 the VAT table is deleted and not refilled, so the invoice has
                     // no FTR_KDV rows.
-                    if (ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 1 || ObjeDonustur.LinaInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 2)
+                    if (ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 1 || ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["KDVTURU"]) == 2)
                     {
                         foreach (FtrKdvCL ftrKdvCL in ftrKdvList)
                         {
@@ -667,7 +668,7 @@ namespace CydaLio.WS.CydaLioServis
                     #region Fatura İçin AÇIK HESAPTAN BORÇ ALACAK KAYDI
                     // The document number is series and number joined by a dash. For example,
                     // series "A" and number 123 give "A-123".
-                    string belgeNo = ObjeDonustur.LinaString(fis.EvrakSeri) + "-" + ObjeDonustur.LinaString(fis.EvrakNo);
+                    string belgeNo = ObjeDonustur.GalvarexString(fis.EvrakSeri) + "-" + ObjeDonustur.GalvarexString(fis.EvrakNo);
                     string hareketTipi = "";
                     // The header is read back from the database so that the account step uses the
                     // stored values, including CariHareketId, and not the object built above.
@@ -755,7 +756,7 @@ namespace CydaLio.WS.CydaLioServis
                     // The account amount is the invoice total times the exchange rate, rounded to
                     // 2 decimals. For example, 1000 × 30.5 gives 30500.00. For non-TL invoices the
                     // currency-side amount is the unconverted invoice total.
-                    decimal dFatTutar = ObjeDonustur.LinaDecimal(fis.FaturaTutari);
+                    decimal dFatTutar = ObjeDonustur.GalvarexDecimal(fis.FaturaTutari);
 
                     //'--BORCK
                     if (hareketTipi == "B")
@@ -789,18 +790,18 @@ namespace CydaLio.WS.CydaLioServis
                         List<CariHareketCL> hareketList = new List<CariHareketCL>();
 
                         cariHareketCL.SetDegisenler(cariHareketCL.Id = 0);
-                        cariHareketCL.SetDegisenler(cariHareketCL.IslemTarihi = ObjeDonustur.LinaDate(islemTarihi));
+                        cariHareketCL.SetDegisenler(cariHareketCL.IslemTarihi = ObjeDonustur.GalvarexDate(islemTarihi));
                         cariHareketCL.SetDegisenler(cariHareketCL.CariKartId = cariKartId1);
-                        cariHareketCL.SetDegisenler(cariHareketCL.VadeTarihi = ObjeDonustur.LinaDate(vadeTarihi));
+                        cariHareketCL.SetDegisenler(cariHareketCL.VadeTarihi = ObjeDonustur.GalvarexDate(vadeTarihi));
                         cariHareketCL.SetDegisenler(cariHareketCL.Aciklama = fis.Aciklama);
-                        cariHareketCL.SetDegisenler(cariHareketCL.BelgeNo = ObjeDonustur.LinaString(belgeNo));
-                        cariHareketCL.SetDegisenler(cariHareketCL.Borc = ObjeDonustur.LinaDecimal(borc));
-                        cariHareketCL.SetDegisenler(cariHareketCL.Alacak = ObjeDonustur.LinaDecimal(alacak));
-                        cariHareketCL.SetDegisenler(cariHareketCL.DovizBorc = ObjeDonustur.LinaDecimal(dTutarBorc));
-                        cariHareketCL.SetDegisenler(cariHareketCL.DovizAlacak = ObjeDonustur.LinaDecimal(dTutarAlacak));
-                        cariHareketCL.SetDegisenler(cariHareketCL.ParaCinsi = ObjeDonustur.LinaString(paraCinsi));
-                        cariHareketCL.SetDegisenler(cariHareketCL.DKuru = ObjeDonustur.LinaDecimal(dkuru));
-                        cariHareketCL.SetDegisenler(cariHareketCL.DTutar = ObjeDonustur.LinaDecimal(dTutar));
+                        cariHareketCL.SetDegisenler(cariHareketCL.BelgeNo = ObjeDonustur.GalvarexString(belgeNo));
+                        cariHareketCL.SetDegisenler(cariHareketCL.Borc = ObjeDonustur.GalvarexDecimal(borc));
+                        cariHareketCL.SetDegisenler(cariHareketCL.Alacak = ObjeDonustur.GalvarexDecimal(alacak));
+                        cariHareketCL.SetDegisenler(cariHareketCL.DovizBorc = ObjeDonustur.GalvarexDecimal(dTutarBorc));
+                        cariHareketCL.SetDegisenler(cariHareketCL.DovizAlacak = ObjeDonustur.GalvarexDecimal(dTutarAlacak));
+                        cariHareketCL.SetDegisenler(cariHareketCL.ParaCinsi = ObjeDonustur.GalvarexString(paraCinsi));
+                        cariHareketCL.SetDegisenler(cariHareketCL.DKuru = ObjeDonustur.GalvarexDecimal(dkuru));
+                        cariHareketCL.SetDegisenler(cariHareketCL.DTutar = ObjeDonustur.GalvarexDecimal(dTutar));
                         hareketList.Add(cariHareketCL);
 
                         // The final true argument goes to CariHareketCI.Kayit. The entry is

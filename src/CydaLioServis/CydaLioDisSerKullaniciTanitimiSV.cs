@@ -3,12 +3,12 @@ namespace CydaLio.WS.CydaLioServis
     using System;
     using System.Data;
     using System.Transactions;
-    using Lina.Common;
-    using LinaDestek.Lib.Vt;
+    using Galvarex.Common;
+    using GalvarexDestek.Lib.Vt;
     using Oracle.DataAccess.Client;
-    using LinaDestek.WS.Vt;
+    using GalvarexDestek.WS.Vt;
     using LinaDestek.WS.Enum;
-    using LinaDestek.WS.CIslem;
+    using GalvarexDestek.WS.CIslem;
     using LinaDestek.WS.Db;
     using CydaLio.WS.Db;
     using CydaLio.WS.CIslem;
@@ -89,7 +89,7 @@ namespace CydaLio.WS.CydaLioServis
                 // is ignored.
                 foreach (DataRow drYetkiTable in yetkiTable.Rows)
                 {
-                    if (ObjeDonustur.LinaLong(drYetki["YETKISERVISID"]) == ObjeDonustur.LinaLong(drYetkiTable["YETKISERVISID"]))
+                    if (ObjeDonustur.GalvarexLong(drYetki["YETKISERVISID"]) == ObjeDonustur.GalvarexLong(drYetkiTable["YETKISERVISID"]))
                         drYetkiTable["YETKI"] = 1;
                 }
             }
@@ -105,16 +105,16 @@ namespace CydaLio.WS.CydaLioServis
         {
             CydaLioDisKullaniciTanitimiType rType = new CydaLioDisKullaniciTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
-            // Each check covers null as well as blank values through LinaString, and the name is
+            // Each check covers null as well as blank values through GalvarexString, and the name is
             // checked after trimming.
-            if (ObjeDonustur.LinaString(pType.DisKullaniciCLib.Adi).Trim().Length <= 0 || ObjeDonustur.LinaString(pType.DisKullaniciCLib.Adi).Trim().Equals(""))
+            if (ObjeDonustur.GalvarexString(pType.DisKullaniciCLib.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(pType.DisKullaniciCLib.Adi).Trim().Equals(""))
             {
                 rType.IslemSonuc = true;
                 rType.IslemSonucAciklama = "Adı boş geçilemez(CydaLioDisKullaniciTanitimiSV)";
                 return rType;
             }
             // The password is not trimmed, so a password made only of spaces passes this check.
-            if (ObjeDonustur.LinaString(pType.DisKullaniciCLib.Sifre).Length <= 0 || ObjeDonustur.LinaString(pType.DisKullaniciCLib.Sifre).Equals(""))
+            if (ObjeDonustur.GalvarexString(pType.DisKullaniciCLib.Sifre).Length <= 0 || ObjeDonustur.GalvarexString(pType.DisKullaniciCLib.Sifre).Equals(""))
             {
                 rType.IslemSonuc = true;
                 rType.IslemSonucAciklama = "Şifre boş geçilemez(CydaLioDisKullaniciTanitimiSV)";
@@ -236,7 +236,7 @@ namespace CydaLio.WS.CydaLioServis
             }
             // An unknown pKomut leaves the query empty. When no row matches, MAX or MIN returns
             // NULL, which is then converted and looked up.
-            long pKodu = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
+            long pKodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
             long pId = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.DisKullaniciCLib.FirmaId, pKodu, pType.ServisKontrol.KurumKod);
             return this.OkuDuzenle(pId, pType.ServisKontrol.KurumKod);
         }

@@ -5,14 +5,15 @@ using System.Data;
 using System.Xml.Serialization;
 using System.Transactions;
 using Lina.Common;
+using Galvarex.Common;
 using CydaLio.WS.CIslem;
 using Oracle.DataAccess.Client;
 using CydaLio.Lib.CLib;
 using CydaLio.Lib.CInterface;
-using LinaDestek.Lib.Vt;
-using LinaDestek.WS.Vt;
+using GalvarexDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
 using LinaDestek.Lib.CInterface;
-using LinaDestek.WS.CIslem;
+using GalvarexDestek.WS.CIslem;
 using Fatura.Lib.CLib;
 using Fatura.WS.CIslem;
 using Fatura.Lib.CInterface;
@@ -65,19 +66,19 @@ namespace CydaLio.WS.CydaLioServis
             // whole list, and nothing is saved.
             foreach (FtrFisCL item in pType.FtrFisCLibList)
             {
-                if (ObjeDonustur.LinaDecimal(item.FaturaTutari) <= 0)
+                if (ObjeDonustur.GalvarexDecimal(item.FaturaTutari) <= 0)
                 {
                     rType.IslemSonuc = true;
                     rType.IslemSonucAciklama = "Fatura tutarı boş geçilemez(CydaLioFaturaExcelTransferSV)";
                     return rType;
                 }
-                if (ObjeDonustur.LinaIsDate(item.EvrakTarihi) == false)
+                if (ObjeDonustur.GalvarexIsDate(item.EvrakTarihi) == false)
                 {
                     rType.IslemSonuc = true;
                     rType.IslemSonucAciklama = "Fatura tarihi oluşmadı (CydaLioFaturaExcelTransferSV)";
                     return rType;
                 }
-                if (ObjeDonustur.LinaIsDate(item.VadeTarihi) == false)
+                if (ObjeDonustur.GalvarexIsDate(item.VadeTarihi) == false)
                 {
                     rType.IslemSonuc = true;
                     rType.IslemSonucAciklama = "Fatura tarihi oluşmadı (CydaLioFaturaExcelTransferSV)";
@@ -125,7 +126,7 @@ namespace CydaLio.WS.CydaLioServis
 
                     // The customer is matched by exact title only. If several accounts share a
                     // title, the one the database returns is used.
-                    nCariId = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariUnvani), pType.ServisKontrol.KurumKod));
+                    nCariId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariUnvani), pType.ServisKontrol.KurumKod));
                     if (nCariId == 0)
                     {
                         _Trans.Dispose();
@@ -144,7 +145,7 @@ namespace CydaLio.WS.CydaLioServis
                     // matching account creates a new one, inside this invoice's transaction.
                     if (!string.IsNullOrWhiteSpace(_FtrFisCL.CariPlasiyerAdi))
                     {
-                        nCariPlasiyerId = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE KARTCINSI = 2 AND UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariPlasiyerAdi), pType.ServisKontrol.KurumKod));
+                        nCariPlasiyerId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE KARTCINSI = 2 AND UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariPlasiyerAdi), pType.ServisKontrol.KurumKod));
                         if (nCariPlasiyerId == 0)
                         {
                             // The new representative gets the next code that SonCariKodu returns
@@ -169,7 +170,7 @@ namespace CydaLio.WS.CydaLioServis
                     // import get consecutive numbers.
                     if (_FtrFisCL.FisNo <= 0)
                     {
-                        nYeniFisNo = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(" SELECT NVL(MAX(FISNO),0) FROM FTR_FIS WHERE ISLEMTURU =" + SqlVtIslem.SqlKolonEkle(pType.IslemTuru), pType.ServisKontrol.KurumKod));
+                        nYeniFisNo = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(MAX(FISNO),0) FROM FTR_FIS WHERE ISLEMTURU =" + SqlVtIslem.SqlKolonEkle(pType.IslemTuru), pType.ServisKontrol.KurumKod));
                         _FtrFisCL.SetDegisenler(_FtrFisCL.FisNo = (nYeniFisNo + 1));
                     }
 
@@ -182,7 +183,7 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         // The document number is the series and number joined by a dash, such as
                         // "A-15".
-                        string sBelgeNo = ObjeDonustur.LinaString(rType.FtrFisCLib.EvrakSeri) + "-" + ObjeDonustur.LinaString(rType.FtrFisCLib.EvrakNo);
+                        string sBelgeNo = ObjeDonustur.GalvarexString(rType.FtrFisCLib.EvrakSeri) + "-" + ObjeDonustur.GalvarexString(rType.FtrFisCLib.EvrakNo);
                         string sKayitTuru = "";
                         int nKayitTuru = 0;
 
@@ -311,7 +312,7 @@ namespace CydaLio.WS.CydaLioServis
                         decimal nHareketDovizKuru = item.CariDovizKuru;
                         decimal nDovizTutari = 0;
 
-                        decimal nTutar = ObjeDonustur.LinaDecimal(rType.FtrFisCLib.FaturaTutari);
+                        decimal nTutar = ObjeDonustur.GalvarexDecimal(rType.FtrFisCLib.FaturaTutari);
 
                         // Amounts are converted from the invoice currency (ParaCinsi, rate
                         // DovizKuru) into the account currency (CariParaCinsi, rate
@@ -443,18 +444,18 @@ namespace CydaLio.WS.CydaLioServis
                             List<CariHareketCL> _ListCariHareket = new List<CariHareketCL>();
 
                             _CariHareket.SetDegisenler(_CariHareket.Id = 0);
-                            _CariHareket.SetDegisenler(_CariHareket.IslemTarihi = ObjeDonustur.LinaDate(dIslemTarihi));
+                            _CariHareket.SetDegisenler(_CariHareket.IslemTarihi = ObjeDonustur.GalvarexDate(dIslemTarihi));
                             _CariHareket.SetDegisenler(_CariHareket.CariKartId = nCariKartId);
-                            _CariHareket.SetDegisenler(_CariHareket.VadeTarihi = ObjeDonustur.LinaDate(dIslemTarihi));
-                            _CariHareket.SetDegisenler(_CariHareket.Aciklama = ObjeDonustur.LinaString(sAciklama));
-                            _CariHareket.SetDegisenler(_CariHareket.BelgeNo = ObjeDonustur.LinaString(sBelgeNo));
-                            _CariHareket.SetDegisenler(_CariHareket.Borc = ObjeDonustur.LinaDecimal(nBorc));
-                            _CariHareket.SetDegisenler(_CariHareket.Alacak = ObjeDonustur.LinaDecimal(nAlacak));
-                            _CariHareket.SetDegisenler(_CariHareket.DovizBorc = ObjeDonustur.LinaDecimal(nDovizBorc));
-                            _CariHareket.SetDegisenler(_CariHareket.DovizAlacak = ObjeDonustur.LinaDecimal(nDovizAlacak));
-                            _CariHareket.SetDegisenler(_CariHareket.ParaCinsi = ObjeDonustur.LinaString(sHareketDovizCinsi));
-                            _CariHareket.SetDegisenler(_CariHareket.DKuru = ObjeDonustur.LinaDecimal(nHareketDovizKuru));
-                            _CariHareket.SetDegisenler(_CariHareket.DTutar = ObjeDonustur.LinaDecimal(nDovizTutari));
+                            _CariHareket.SetDegisenler(_CariHareket.VadeTarihi = ObjeDonustur.GalvarexDate(dIslemTarihi));
+                            _CariHareket.SetDegisenler(_CariHareket.Aciklama = ObjeDonustur.GalvarexString(sAciklama));
+                            _CariHareket.SetDegisenler(_CariHareket.BelgeNo = ObjeDonustur.GalvarexString(sBelgeNo));
+                            _CariHareket.SetDegisenler(_CariHareket.Borc = ObjeDonustur.GalvarexDecimal(nBorc));
+                            _CariHareket.SetDegisenler(_CariHareket.Alacak = ObjeDonustur.GalvarexDecimal(nAlacak));
+                            _CariHareket.SetDegisenler(_CariHareket.DovizBorc = ObjeDonustur.GalvarexDecimal(nDovizBorc));
+                            _CariHareket.SetDegisenler(_CariHareket.DovizAlacak = ObjeDonustur.GalvarexDecimal(nDovizAlacak));
+                            _CariHareket.SetDegisenler(_CariHareket.ParaCinsi = ObjeDonustur.GalvarexString(sHareketDovizCinsi));
+                            _CariHareket.SetDegisenler(_CariHareket.DKuru = ObjeDonustur.GalvarexDecimal(nHareketDovizKuru));
+                            _CariHareket.SetDegisenler(_CariHareket.DTutar = ObjeDonustur.GalvarexDecimal(nDovizTutari));
                             _ListCariHareket.Add(_CariHareket);
 
                             _CariHareket = new CariHareketCI().Kayit(nCariFisId, _ListCariHareket, pType.ServisKontrol, true);

@@ -1,13 +1,13 @@
-using LinaDestek.WS.CIslem;
-using Lina.Common;
+using GalvarexDestek.WS.CIslem;
+using Galvarex.Common;
 using CydaLio.Lib.CInterface;
 using CydaLio.WS.CIslem;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using Oracle.DataAccess.Client;
-using LinaDestek.WS.Vt;
-using LinaDestek.Lib.Vt;
+using GalvarexDestek.WS.Vt;
+using GalvarexDestek.Lib.Vt;
 
 namespace CydaLio.WS.CydaLioServis
 {
@@ -41,7 +41,7 @@ namespace CydaLio.WS.CydaLioServis
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // A name that is null, empty or only spaces is rejected before anything is saved.
-            if (ObjeDonustur.LinaString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Length <= 0 || ObjeDonustur.LinaString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Equals(""))
+            if (ObjeDonustur.GalvarexString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Equals(""))
             {
                 pFaturaMasrafMerkeziTanitimiType.IslemSonuc = true;
                 pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = "Masraf Merkezi Adı Boş Geçilemez! (CydaLioFaturaMasrafMerkeziTanitimiSV-KY)";
@@ -144,8 +144,8 @@ namespace CydaLio.WS.CydaLioServis
             }
 
             // MIN or MAX over no rows returns NULL, for example "next" from the last code;
-            // LinaLong then turns it into a number and OkuKey is called with that value.
-            long kodu = ObjeDonustur.LinaLong(VtIslem.ExecuteScalar(sqlsorgu, pType.ServisKontrol.KurumKod));
+            // GalvarexLong then turns it into a number and OkuKey is called with that value.
+            long kodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(sqlsorgu, pType.ServisKontrol.KurumKod));
             pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().OkuKey(pType.FtrMasrafMerkeziCLib.FirmaId, kodu, pType.ServisKontrol.KurumKod);
             return pFaturaMasrafMerkeziTanitimiType;
         }

@@ -1,14 +1,14 @@
-using LinaDestek.WS.CIslem;
-using Lina.Common;
+using GalvarexDestek.WS.CIslem;
+using Galvarex.Common;
 using CydaLio.Lib.CInterface;
 using CydaLio.Lib.CLib;
 using CydaLio.WS.CIslem;
 using System.Data;
 using System.Data.SqlClient;
-using LinaDestek.WS.Vt;
+using GalvarexDestek.WS.Vt;
 using Oracle.DataAccess.Client;
 using System.Transactions;
-using LinaDestek.Lib.Vt;
+using GalvarexDestek.Lib.Vt;
 
 namespace CydaLio.WS.CydaLioServis
 {
@@ -35,7 +35,7 @@ namespace CydaLio.WS.CydaLioServis
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // A branch is required, because saving replaces every range row of that branch.
-            if (ObjeDonustur.LinaLong(pType.SubeId) <= 0)
+            if (ObjeDonustur.GalvarexLong(pType.SubeId) <= 0)
             {
                 pFaturaNoIslemleri.IslemSonuc = true;
                 pFaturaNoIslemleri.IslemSonucAciklama = "Şube Tanımsız(CydaLioFaturaNoIslemleriSV-KY)";
@@ -49,7 +49,7 @@ namespace CydaLio.WS.CydaLioServis
             {
                 if (lib.FaturaSeri.Length > 0 && lib.FaturaBaslangicNo > 0 && lib.FaturaBitisNo > 0)
                 {
-                    if (ObjeDonustur.LinaLong(lib.KullaniciId) <= 0)
+                    if (ObjeDonustur.GalvarexLong(lib.KullaniciId) <= 0)
                     {
                         pFaturaNoIslemleri.IslemSonuc = true;
                         pFaturaNoIslemleri.IslemSonucAciklama = "KullanıcıId Tanımsız(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";

@@ -1,13 +1,13 @@
-using LinaDestek.WS.CIslem;
-using LinaDestek.WS.Vt;
-using Lina.Common;
+using GalvarexDestek.WS.CIslem;
+using GalvarexDestek.WS.Vt;
+using Galvarex.Common;
 using CydaLio.Lib.CInterface;
 using System;
 using System.Data;
 using System.Transactions;
 using System.Data.SqlClient;
 using Oracle.DataAccess.Client;
-using LinaDestek.Lib.Vt;
+using GalvarexDestek.Lib.Vt;
 using Fatura.Lib.CLib;
 using Fatura.WS.CIslem;
 
@@ -182,9 +182,9 @@ namespace CydaLio.WS.CydaLioServis
                             }
                         }
 
-                        // These ids go through LinaLong before the comparison, unlike the slip ids
+                        // These ids go through GalvarexLong before the comparison, unlike the slip ids
                         // above, so an empty value counts as zero and its update is skipped.
-                        if (ObjeDonustur.LinaLong(lib.MCekFisId) > 0)
+                        if (ObjeDonustur.GalvarexLong(lib.MCekFisId) > 0)
                         {
                             try
                             {
@@ -202,7 +202,7 @@ namespace CydaLio.WS.CydaLioServis
                             }
                         }
 
-                        if (ObjeDonustur.LinaLong(lib.MSenetFisId) > 0)
+                        if (ObjeDonustur.GalvarexLong(lib.MSenetFisId) > 0)
                         {
                             try
                             {
@@ -220,7 +220,7 @@ namespace CydaLio.WS.CydaLioServis
                             }
                         }
 
-                        if (ObjeDonustur.LinaLong(lib.CekCiroFisId) > 0)
+                        if (ObjeDonustur.GalvarexLong(lib.CekCiroFisId) > 0)
                         {
                             try
                             {
@@ -238,7 +238,7 @@ namespace CydaLio.WS.CydaLioServis
                             }
                         }
 
-                        if (ObjeDonustur.LinaLong(lib.SenetCiroFisId) > 0)
+                        if (ObjeDonustur.GalvarexLong(lib.SenetCiroFisId) > 0)
                         {
                             try
                             {
