@@ -158,12 +158,10 @@ namespace CydaLio.WS.CydaLioServis
                 }
                 TSIptal.Complete();
             }
-            // The lists are rebuilt after commit. The company comes from vTypeSonuc.CariKartCLib,
-            // which this method never sets, unlike the plain list, which uses the request's
-            // FirmaId.
+            // The lists are rebuilt after commit, both for the request's firm.
             DataTable dt = PlasiyerListe(pType);
             vTypeSonuc.Data.Tables.Add(dt);
-            dt = new CariKartCI().CariGlobalTable(vTypeSonuc.CariKartCLib.FirmaId, pType.ServisKontrol.KurumKod);
+            dt = new CariKartCI().CariGlobalTable(pType.CariKartCLib.FirmaId, pType.ServisKontrol.KurumKod);
             vTypeSonuc.Data.Tables.Add(dt);
             return vTypeSonuc;
         }

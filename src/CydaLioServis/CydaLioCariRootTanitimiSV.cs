@@ -134,13 +134,14 @@ namespace CydaLio.WS.CydaLioServis
                         return vType;
                     }
                 }
-                // A header cancel failure is reported but the scope is still completed, so the
-                // detail cancellations above are kept.
+                // A header cancel failure rolls back the detail cancellations above too.
                 Sonuc = new CydaLioCariRootBaslikCI().Iptal(pType.CariKartRootBaslikCLib.Id, pType.ServisKontrol);
                 if (Sonuc.Length > 0)
                 {
+                    ts.Dispose();
                     vType.IslemSonuc = true;
                     vType.IslemSonucAciklama = Sonuc;
+                    return vType;
                 }
                 ts.Complete();
             }

@@ -23,7 +23,13 @@ namespace CydaLio.WS.Db { }
 namespace CydaLio.WS.CydaLioServis.CydaLioServisErisim { }
 namespace Fatura.Lib { }
 namespace Fatura.Lib.Vt { }
+namespace Fatura.Lib.CLib { }
+namespace Fatura.WS.CIslem { }
+namespace Fatura.WS.CDataBase { }
 namespace Stok.Lib.CInterface { }
 namespace Stok.Lib.Common { }
 namespace Stok.Lib.Vt { }
+namespace Stok.Lib.CLib { }
+namespace Stok.WS.CIslem { }
+namespace Stok.WS.CDataBase { }
 namespace CydaLio.Lib.CLib { }

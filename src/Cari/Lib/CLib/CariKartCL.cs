@@ -1,0 +1,18 @@
+using GalvarexDestek.Lib.CLib;
+
+namespace Cari.Lib.CLib
+{
+    /// <summary>An account card of a firm (CARI_KART): a customer (KARTCINSI 1) or a sales rep (KARTCINSI 2).</summary>
+    public class CariKartCL : GalvarexCL
+    {
+        protected override string VtTablo => "CARI_KART";
+
+        public long FirmaId { get => Al<long>("FIRMAID"); set => Ver("FIRMAID", value); }
+        public int KartCinsi { get => Al<int>("KARTCINSI"); set => Ver("KARTCINSI", value); }
+        public long Kodu { get => Al<long>("KODU"); set => Ver("KODU", value); }
+        public string Unvani { get => Al<string>("UNVANI"); set => Ver("UNVANI", value); }
+        public int PasifMi { get => Al<int>("PASIFMI"); set => Ver("PASIFMI", value); }
+        public decimal CariAlisIskonto { get => Al<decimal>("CARIALISISKONTO"); set => Ver("CARIALISISKONTO", value); }
+        public decimal CariSatisIskonto { get => Al<decimal>("CARISATISISKONTO"); set => Ver("CARISATISISKONTO", value); }
+    }
+}

@@ -1,0 +1,22 @@
+using System.ServiceModel;
+
+namespace CydaLio.Lib.CInterface
+{
+    /// <summary>The operations of CydaLioCariOzelKodTanitimiSV.</summary>
+    [ServiceContract]
+    public interface ICydaLioCariOzelTanitimiSV
+    {
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType SonGrupKodu(CydaLioCariOzelKodTanitimiType pType);
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType OkuKey(CydaLioCariOzelKodTanitimiType pType);
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType Kayit(CydaLioCariOzelKodTanitimiType pType);
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType Iptal(CydaLioCariOzelKodTanitimiType pType);
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType OzelKodTable(CydaLioCariOzelKodTanitimiType pType);
+        [OperationContract]
+        CydaLioCariOzelKodTanitimiType KayitKonumlan(string pKomut, CydaLioCariOzelKodTanitimiType pType);
+    }
+}

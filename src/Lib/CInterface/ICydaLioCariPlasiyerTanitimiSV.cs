@@ -1,0 +1,26 @@
+using System.ServiceModel;
+
+namespace CydaLio.Lib.CInterface
+{
+    /// <summary>The operations of CydaLioCariPlasiyerTanitimiSV.</summary>
+    [ServiceContract]
+    public interface ICydaLioCariPlasiyerTanitimiSV
+    {
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType SabitYukleme(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType SonPlasiyerKodu(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType OkuId(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType OkuKey(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType Kayit(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType Iptal(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType PirimSatirIptal(CydaLioCariPlasiyerTanitimiType pType);
+        [OperationContract]
+        CydaLioCariPlasiyerTanitimiType KayitKonumlan(string pKomut, CydaLioCariPlasiyerTanitimiType pType);
+    }
+}
