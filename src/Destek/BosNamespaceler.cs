@@ -26,4 +26,5 @@ namespace Fatura.Lib.Vt { }
 namespace Stok.Lib.CInterface { }
 namespace Stok.Lib.Common { }
 namespace Stok.Lib.Vt { }
+namespace Stok.WS.CIslem { }
 namespace CydaLio.Lib.CLib { }
