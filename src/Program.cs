@@ -71,7 +71,13 @@ namespace CydaLio.WS
                 // There is no ASP.NET here: a service that asks for its compatibility mode runs without it.
                 host.Description.Behaviors.Remove<AspNetCompatibilityRequirementsAttribute>();
                 host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
-                host.Open();
+                // Mono's transaction-flow listener leaves a TransactionScope it never disposes on the
+                // thread that opens the host: a thread of its own keeps the caller's thread out of it.
+                Exception hata = null;
+                var acan = new Thread(() => { try { host.Open(); } catch (Exception ex) { hata = ex; } });
+                acan.Start();
+                acan.Join();
+                if (hata != null) throw hata;
                 hostlar.Add(host);
             }
             return hostlar;
