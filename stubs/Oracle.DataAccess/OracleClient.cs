@@ -8,6 +8,7 @@
 // - result column names come back in upper case, numbers as decimal;
 // - an empty string bound as text is NULL;
 // - `DELETE <table> WHERE` without FROM is accepted;
+// - a number run into a word (`KULLANICIID =1AND ...`) reads as the number and the word;
 // - a database error comes out as OracleException.
 using System;
 using System.Collections.Generic;
@@ -188,6 +189,8 @@ namespace Oracle.DataAccess.Client
     public class OracleCommand : IDisposable
     {
         private static readonly Regex DeleteWithoutFrom = new Regex(@"^\s*DELETE\s+(?!FROM\b)", RegexOptions.IgnoreCase);
+        // A quoted string (left as it is) or a number followed at once by a letter (not an exponent).
+        private static readonly Regex NumberRunIntoWord = new Regex(@"'(?:[^']|'')*'|""[^""]*""|\b\d+(?:\.\d+)?(?=[A-Za-z_])(?![eE][+-]?\d)");
 
         public OracleCommand() { }
         public OracleCommand(string sql, OracleConnection conn) { CommandText = sql; Connection = conn; }
@@ -239,6 +242,7 @@ namespace Oracle.DataAccess.Client
         private T Execute<T>(Func<NpgsqlCommand, T> f)
         {
             string sql = DeleteWithoutFrom.Replace(CommandText, "DELETE FROM ");
+            sql = NumberRunIntoWord.Replace(sql, m => char.IsDigit(m.Value[0]) ? m.Value + " " : m.Value);
             NpgsqlConnection conn = Connection.Npgsql;
             NpgsqlTransaction tx = Connection.Transaction;
             using (var cmd = new NpgsqlCommand(sql, conn, tx))
