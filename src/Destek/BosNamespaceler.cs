@@ -23,7 +23,12 @@ namespace CydaLio.WS.Db { }
 namespace CydaLio.WS.CydaLioServis.CydaLioServisErisim { }
 namespace Fatura.Lib { }
 namespace Fatura.Lib.Vt { }
+namespace Fatura.Lib.CLib { }
+namespace Fatura.WS.CDataBase { }
 namespace Stok.Lib.CInterface { }
 namespace Stok.Lib.Common { }
 namespace Stok.Lib.Vt { }
+namespace Stok.Lib.CLib { }
+namespace Stok.WS.CDataBase { }
+namespace Stok.WS.CIslem { }
 namespace CydaLio.Lib.CLib { }

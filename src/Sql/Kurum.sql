@@ -113,4 +113,13 @@ CREATE TABLE FTR_FIS (
 
 -- Invoice module (Fatura) tables and views
 
+-- The project tree: a project hangs under PARENTID, the headers under 0.
+CREATE TABLE FTR_PROJE (
+    ID NUMERIC(18) NOT NULL PRIMARY KEY,
+    FIRMAID NUMERIC(18),
+    PARENTID NUMERIC(18),
+    KODU NUMERIC(9),
+    ADI VARCHAR(100)
+);
+
 -- Cash desk, bank, cheque, order and other modules' tables and views
