@@ -104,7 +104,7 @@ namespace CydaLio.WS.CydaLioServis
                         // Branch rows are renumbered first so that, after the move, the source
                         // branches follow the target's highest SIRA. For example, with a target
                         // maximum of 3 and two source branches, they become 4 and 5.
-                        if (pTableName == "CARIKART_SUBE" && pColumnName == "CARIKARTID")
+                        if (pTableName == "CARI_KARTSUBE" && pColumnName == "CARIKARTID")
                         {
                             int pSira = ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT MAX(SIRA) FROM CARI_KARTSUBE WHERE CARIKARTID =" + SqlVtIslem.SqlKolonEkle(pType.HedefCariId), pType.ServisKontrol.KurumKod));
                             foreach (DataRow drSube in new CariKartSubeCI().CariKartSubeTable(pType.KaynakCariId, pType.ServisKontrol.KurumKod).Rows)

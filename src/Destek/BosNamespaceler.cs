@@ -16,6 +16,7 @@ namespace LinaDestek.WS.Enum { }
 namespace Cari.Lib.CInterface { }
 namespace Cari.Lib.Common { }
 namespace Cari.Lib.Vt { }
+namespace Cari.WS.CDataBase { }
 namespace CydaLio.Lib.Model { }
 namespace CydaLio.Lib.Vt { }
 namespace CydaLio.WS.CIslemDestek { }

@@ -14,5 +14,14 @@ namespace Cari.Lib.CLib
         public int PasifMi { get => Al<int>("PASIFMI"); set => Ver("PASIFMI", value); }
         public decimal CariAlisIskonto { get => Al<decimal>("CARIALISISKONTO"); set => Ver("CARIALISISKONTO", value); }
         public decimal CariSatisIskonto { get => Al<decimal>("CARISATISISKONTO"); set => Ver("CARISATISISKONTO", value); }
+        public string ReferansKodu { get => Al<string>("REFERANSKODU"); set => Ver("REFERANSKODU", value); }
+        public long OzelKod1Id { get => Al<long>("OZELKOD1ID"); set => Ver("OZELKOD1ID", value); }
+        public long OzelKod2Id { get => Al<long>("OZELKOD2ID"); set => Ver("OZELKOD2ID", value); }
+        public long OzelKod3Id { get => Al<long>("OZELKOD3ID"); set => Ver("OZELKOD3ID", value); }
+
+        /// <summary>Special code names as a spreadsheet gives them; the import turns them into the ids above.</summary>
+        public string OzelKod1Adi { get; set; }
+        public string OzelKod2Adi { get; set; }
+        public string OzelKod3Adi { get; set; }
     }
 }

@@ -36,6 +36,10 @@ namespace Cari.WS.CIslem
             kart.SetDegisenler(kart.PasifMi = r["PASIFMI"].GalvarexDbInt());
             kart.SetDegisenler(kart.CariAlisIskonto = r["CARIALISISKONTO"].GalvarexDbDecimal());
             kart.SetDegisenler(kart.CariSatisIskonto = r["CARISATISISKONTO"].GalvarexDbDecimal());
+            kart.SetDegisenler(kart.ReferansKodu = r["REFERANSKODU"].GalvarexDbString());
+            kart.SetDegisenler(kart.OzelKod1Id = r["OZELKOD1ID"].GalvarexDbLong());
+            kart.SetDegisenler(kart.OzelKod2Id = r["OZELKOD2ID"].GalvarexDbLong());
+            kart.SetDegisenler(kart.OzelKod3Id = r["OZELKOD3ID"].GalvarexDbLong());
             kart.SetDegisenler(kart.IlkKayitKullaniciId = r["ILKKAYITKULLANICIID"].GalvarexDbLong());
             kart.SetDegisenler(kart.SonKayitKullaniciId = r["SONKAYITKULLANICIID"].GalvarexDbLong());
             kart.SetDegisenler(kart.IlkKayitTarihi = r["ILKKAYITTARIHI"].GalvarexDbDate());

@@ -1,0 +1,12 @@
+using System.ServiceModel;
+
+namespace CydaLio.Lib.CInterface
+{
+    /// <summary>The operations of CydaLioCariKoduDegistirmeSV.</summary>
+    [ServiceContract]
+    public interface ICydaLioCariKoduDegistirmeSV
+    {
+        [OperationContract]
+        CydaLioCariKoduDegistirmeType Kayit(CydaLioCariKoduDegistirmeType pType);
+    }
+}
