@@ -71,7 +71,7 @@ namespace CydaLio.WS.CydaLioServis
 
 
                 // An empty list leaves the user with no branches in this firm. The VarsayilanSube
-                // boolean is inlined as "True" or "False".
+                // flag (1 or 0) is inlined as its number.
                 foreach (CydaLioKullaniciYetkiCL item in pType.SeciliSubeList)
                 {
 

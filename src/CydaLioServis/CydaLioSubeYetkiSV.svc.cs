@@ -71,8 +71,7 @@ namespace CydaLio.WS.CydaLioServis
 
                     try
                     {
-                        // The boolean is written through ToString, which gives "True" or "False".
-                        // The column type must accept that literal as written.
+                        // The default flag (1 or 0) is written through ToString as its number.
                         VtIslem.ExecuteNonQuery(@"INSERT INTO CYDALIO_SUBEKASAYETKI (SUBEID,
                                                                       KASAID, 
                                                                       VARSAYILANKASA) 

@@ -11,10 +11,10 @@ using Oracle.DataAccess.Client;
 namespace GalvarexDestek.WS.Vt
 {
     /// <summary>Kind of a logged operation (CYDALIO_ISLEMLOG.ISLEMTURU).</summary>
-    public enum VtIslemTuru { }
+    public enum VtIslemTuru { Kayit = 1, Guncelleme = 2, Iptal = 3 }
 
-    /// <summary>Type of a logged operation (CYDALIO_ISLEMLOG.ISLEMTIPI).</summary>
-    public enum VtIslemTipi { }
+    /// <summary>Type of a logged operation: the document it was done on (CYDALIO_ISLEMLOG.ISLEMTIPI).</summary>
+    public enum VtIslemTipi { Fatura = 1, Tahsilat = 2, Odeme = 3, Cek = 4, Senet = 5 }
 
     /// <summary>A column and its value, for the id allocation.</summary>
     public class GalvarexColumn

@@ -8,6 +8,7 @@
 // - result column names come back in upper case, numbers as decimal;
 // - an empty string bound as text is NULL;
 // - `DELETE <table> WHERE` without FROM is accepted;
+// - the literal '' is NULL, and a number written right before a word (`ID =5AND`) ends there;
 // - a database error comes out as OracleException.
 using System;
 using System.Collections.Generic;
@@ -188,6 +189,11 @@ namespace Oracle.DataAccess.Client
     public class OracleCommand : IDisposable
     {
         private static readonly Regex DeleteWithoutFrom = new Regex(@"^\s*DELETE\s+(?!FROM\b)", RegexOptions.IgnoreCase);
+        private static readonly Regex Literal = new Regex(@"--[^\n]*|'(?:[^']|'')*'|""[^""]*""|(?<![\w$#.:])\d+(?:\.\d+)?(?=[A-Za-z_])(?![eE][+-]?\d)");
+
+        /// <summary>Oracle's reading of literals: '' is NULL, and a number ends where a word starts.</summary>
+        private static string OracleLiteral(Match m) =>
+            m.Value == "''" ? "NULL" : char.IsDigit(m.Value[0]) ? m.Value + " " : m.Value;
 
         public OracleCommand() { }
         public OracleCommand(string sql, OracleConnection conn) { CommandText = sql; Connection = conn; }
@@ -238,7 +244,7 @@ namespace Oracle.DataAccess.Client
 
         private T Execute<T>(Func<NpgsqlCommand, T> f)
         {
-            string sql = DeleteWithoutFrom.Replace(CommandText, "DELETE FROM ");
+            string sql = Literal.Replace(DeleteWithoutFrom.Replace(CommandText, "DELETE FROM "), OracleLiteral);
             NpgsqlConnection conn = Connection.Npgsql;
             NpgsqlTransaction tx = Connection.Transaction;
             using (var cmd = new NpgsqlCommand(sql, conn, tx))

@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace CydaLio.Lib.CInterface
+{
+    [ServiceContract]
+    public interface ICydaLioServisRaporDizaynListeSV
+    {
+        [OperationContract]
+        CydaLioServisRaporDizaynListeType Liste(CydaLioServisRaporDizaynListeType pType);
+    }
+}
