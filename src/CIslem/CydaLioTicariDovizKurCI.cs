@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Net;
 using System.Xml;
@@ -139,12 +140,12 @@ namespace CydaLio.WS.CIslem
                                                                                   new GalvarexColumn
                                                                                   {
                                                                                       ColAd    = "EFEKTIFALISDOVIZKURU",
-                                                                                      ColValue = islem.AlisDovizKuru
+                                                                                      ColValue = islem.EfektifAlisDovizKuru
                                                                                   },
                                                                                   new GalvarexColumn
                                                                                   {
                                                                                       ColAd    = "EFEKTIFSATISDOVIZKURU",
-                                                                                      ColValue = islem.SatisDovizKuru
+                                                                                      ColValue = islem.EfektifSatisDovizKuru
                                                                                   },
                                                                                   new GalvarexColumn
                                                                                   {
@@ -397,7 +398,7 @@ namespace CydaLio.WS.CIslem
 
             try
             {
-                XmlTextReader xmlRd = new XmlTextReader("http://mb.gov.ct.tr/kur/tarih/" + strEk);
+                XmlTextReader xmlRd = new XmlTextReader((ConfigurationManager.AppSettings["KurAdresi"] ?? "http://mb.gov.ct.tr/kur/tarih/") + strEk);
                 xmlRd.DtdProcessing = DtdProcessing.Ignore;
                 XmlDocument xmlDoc = new XmlDocument();
 
@@ -409,7 +410,8 @@ namespace CydaLio.WS.CIslem
                     // request.
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                    xmlDoc.Load(xmlRd);
+                    // Closing the reader gives its HTTP connection back; the next fetch waits for it.
+                    using (xmlRd) xmlDoc.Load(xmlRd);
                     foreach (XmlNode x in xmlDoc.SelectNodes("/KKTCMB_Doviz_Kurlari/Resmi_Kurlar/Resmi_Kur"))
                     {
                         DataRow dr = dt.NewRow();
