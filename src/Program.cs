@@ -23,10 +23,6 @@ namespace CydaLio.WS
     {
         public static void Main(string[] args)
         {
-            // Under Mono every open host keeps thread-pool threads waiting for its requests: without
-            // this room a request waits about a minute for the pool to grow.
-            ThreadPool.SetMaxThreads(1000, 1000);
-            ThreadPool.SetMinThreads(300, 300);
             Console.WriteLine(KurumHazirla(ConfigurationManager.AppSettings["User"]));
             foreach (ServiceHost host in Hostla(ConfigurationManager.AppSettings["ServisAdresi"]))
                 Console.WriteLine(host.Description.Endpoints[0].Address);
@@ -65,6 +61,10 @@ namespace CydaLio.WS
         public static List<ServiceHost> Hostla(string adres)
         {
             var hostlar = new List<ServiceHost>();
+            // Under Mono every open host keeps thread-pool threads waiting for its requests: without
+            // this room a request waits about a minute for the pool to grow.
+            ThreadPool.SetMaxThreads(1000, 1000);
+            ThreadPool.SetMinThreads(300, 300);
             foreach (Type tip in Assembly.GetExecutingAssembly().GetTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
                 Type[] sozlesmeler = tip.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)).ToArray();
