@@ -120,7 +120,7 @@ namespace CydaLio.WS.CydaLioServis
                      FROM CARI_KART
                      WHERE KARTCINSI = 1 
                            AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + @"
-                           AND REFERANSKODU =" + ObjeDonustur.GalvarexString(pType.CariKodu), User)) <= 0)
+                           AND REFERANSKODU =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexString(pType.CariKodu)), User)) <= 0)
             {
                 nesne.HataAciklama = "Cari Kodu Tanımsız";
                 return nesne;
@@ -278,7 +278,8 @@ namespace CydaLio.WS.CydaLioServis
                         nesne.HataAciklama = "NetTutar 0 dan büyük olmalı";
                         return nesne;
                     }
-                    if (Lib.KdvTutar <= 0)
+                    // A 0 % line carries no VAT: the amount must be positive only when a rate is given.
+                    if (Lib.KdvOrani > 0 && Lib.KdvTutar <= 0)
                     {
                         nesne.HataAciklama = "KdvTutar 0 dan büyük olmalı";
                         return nesne;
