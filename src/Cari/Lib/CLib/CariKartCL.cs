@@ -11,6 +11,7 @@ namespace Cari.Lib.CLib
         public int KartCinsi { get => Al<int>("KARTCINSI"); set => Ver("KARTCINSI", value); }
         public long Kodu { get => Al<long>("KODU"); set => Ver("KODU", value); }
         public string Unvani { get => Al<string>("UNVANI"); set => Ver("UNVANI", value); }
+        public int CariTuru { get => Al<int>("CARITURU"); set => Ver("CARITURU", value); }
         public int PasifMi { get => Al<int>("PASIFMI"); set => Ver("PASIFMI", value); }
         public decimal CariAlisIskonto { get => Al<decimal>("CARIALISISKONTO"); set => Ver("CARIALISISKONTO", value); }
         public decimal CariSatisIskonto { get => Al<decimal>("CARISATISISKONTO"); set => Ver("CARISATISISKONTO", value); }
