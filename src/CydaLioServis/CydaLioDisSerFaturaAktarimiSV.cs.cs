@@ -390,10 +390,11 @@ namespace CydaLio.WS.CydaLioServis
                                 kdvDt.Rows.Add(dr);
                             }
                         }
+                    }
 
-                        // This pass runs after every line, over all rows so far. It recomputes
-                        // each row from its accumulated net amount, so the table after the last
-                        // line is what gets saved. First the row is reset to net-only values: VAT
+                        // This pass runs once, after the line loop, over the amounts summed from
+                        // all lines (with KDVTURU 2 they include VAT, so a second pass would take
+                        // the net out again). First the row is reset to net-only values: VAT
                         // 0 and total equal to net.
                         foreach (DataRow kdvRow in kdvDt.Rows)
                         {
@@ -541,8 +542,6 @@ namespace CydaLio.WS.CydaLioServis
                             return sonuc;
                         }
                         #endregion
-
-                    }
 
                     // All stock lines of the invoice are saved in one call, tied to the header
                     // through FtrFisId under the Fatura module code.
