@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using Cari.WS.CIslem;
 using Fatura.Lib.CLib;
 using Galvarex.Common;
 using GalvarexDestek.Lib.CIstek;

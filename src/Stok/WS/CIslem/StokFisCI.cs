@@ -31,23 +31,15 @@ namespace Stok.WS.CIslem
         {
             string pKurumKodu = paramIstek.KurumKod;
             StokFisCL fis = pFis;
-            StokKayit.Damgala(fis, paramIstek);
-            try
-            {
-                if (fis.Id <= 0 || VtIslem.ExecuteScalar("SELECT COUNT(*) FROM STOK_FIS WHERE ID = :id",
-                        StokKayit.Prm(":id", fis.Id), pKurumKodu).GalvarexLong() == 0)
+            bool kayitVarmi = fis.Id > 0 && VtIslem.ExecuteScalar("SELECT COUNT(*) FROM STOK_FIS WHERE ID = :id",
+                StokKayit.Prm(":id", fis.Id), pKurumKodu).GalvarexLong() > 0;
+            object fisNo = KayitIslem.Kaydet(fis, kayitVarmi, "STOK_FIS", GalvarexIdIslemTuru.OtomatikArttir,
+                new List<GalvarexColumn>
                 {
-                    long fisNo = StokKayit.YeniSatir(fis, "STOK_FIS", GalvarexIdIslemTuru.OtomatikArttir, paramIstek,
-                        StokKayit.Kolon("FIRMAID", fis.FirmaId), StokKayit.Kolon("ISLEMYILI", fis.IslemYili), StokKayit.Kolon("DEPOID", fis.DepoId),
-                        StokKayit.Kolon("ISLEMTURU", fis.IslemTuru), StokKayit.Kolon("FISNO", fis.FisNo));
-                    fis.SetDegisenler(fis.FisNo = fisNo);
-                }
-                VtIslem.ExecuteNonQuery(fis.GetUpdate(), pKurumKodu);
-            }
-            catch (OracleException ex)
-            {
-                fis.SonucAciklama = "Kayıt edilemiyor(StokFisCI)" + ex.Message;
-            }
+                    StokKayit.Kolon("FIRMAID", fis.FirmaId), StokKayit.Kolon("ISLEMYILI", fis.IslemYili), StokKayit.Kolon("DEPOID", fis.DepoId),
+                    StokKayit.Kolon("ISLEMTURU", fis.IslemTuru), StokKayit.Kolon("FISNO", fis.FisNo)
+                }, new List<GalvarexColumn>(), paramIstek, "StokFisCI");
+            if (fisNo != null) fis.SetDegisenler(fis.FisNo = fisNo.GalvarexLong());
             return fis;
         }
     }

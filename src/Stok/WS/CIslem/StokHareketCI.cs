@@ -87,13 +87,13 @@ namespace Stok.WS.CIslem
                     if (oran <= 0) oran = 1;
                     h.SetDegisenler(h.HareketBirimOrani = oran);
                     h.SetDegisenler(h.DepoMiktar = h.Miktar * oran);
-                    StokKayit.Damgala(h, paramIstek);
                     var idPrm = StokKayit.Prm(":id", h.Id);
                     idPrm.Add(new OracleParameter(":fis", fisId));
-                    if (h.Id <= 0 || VtIslem.ExecuteScalar("SELECT COUNT(*) FROM STOK_HAREKET WHERE ID = :id AND " + fisKolon + " = :fis", idPrm, pKurumKodu).GalvarexLong() == 0)
-                        StokKayit.YeniSatir(h, "STOK_HAREKET", GalvarexIdIslemTuru.VtMaxId, paramIstek, StokKayit.Kolon("FIRMAID", h.FirmaId), StokKayit.Kolon(fisKolon, fisId));
-                    VtIslem.ExecuteNonQuery(h.GetUpdate(), pKurumKodu);
+                    bool kayitVarmi = h.Id > 0 && VtIslem.ExecuteScalar("SELECT COUNT(*) FROM STOK_HAREKET WHERE ID = :id AND " + fisKolon + " = :fis", idPrm, pKurumKodu).GalvarexLong() > 0;
+                    KayitIslem.Kaydet(h, kayitVarmi, "STOK_HAREKET", GalvarexIdIslemTuru.VtMaxId,
+                        new List<GalvarexColumn> { StokKayit.Kolon("FIRMAID", h.FirmaId), StokKayit.Kolon(fisKolon, fisId) }, new List<GalvarexColumn>(), paramIstek, "StokHareketCI");
                     sonuc = h;
+                    if (h.SonucAciklama.Length > 0) return h;
                 }
             }
             catch (OracleException ex)

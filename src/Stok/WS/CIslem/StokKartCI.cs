@@ -90,21 +90,10 @@ namespace Stok.WS.CIslem
             string pKurumKodu = paramIstek.KurumKod;
             bool kayitVarmi = pKart.Id > 0 && OkuId(pKart.Id, pKurumKodu).KayitVarmi;
             StokKartCL kart = pKart;
-            StokKayit.Damgala(kart, paramIstek);
-            try
-            {
-                if (!kayitVarmi)
-                {
-                    long kodu = StokKayit.YeniSatir(kart, "STOK_KART", GalvarexIdIslemTuru.OtomatikArttir, paramIstek,
-                        StokKayit.Kolon("FIRMAID", kart.FirmaId), StokKayit.Kolon("KARTCINSI", kart.KartCinsi), StokKayit.Kolon("KODU", kart.Kodu));
-                    kart.SetDegisenler(kart.Kodu = kodu);
-                }
-                VtIslem.ExecuteNonQuery(kart.GetUpdate(), pKurumKodu);
-            }
-            catch (OracleException ex)
-            {
-                kart.SonucAciklama = "Kayıt edilemiyor(StokKartCI)" + ex.Message;
-            }
+            object kodu = KayitIslem.Kaydet(kart, kayitVarmi, "STOK_KART", GalvarexIdIslemTuru.OtomatikArttir,
+                new List<GalvarexColumn> { StokKayit.Kolon("FIRMAID", kart.FirmaId), StokKayit.Kolon("KARTCINSI", kart.KartCinsi), StokKayit.Kolon("KODU", kart.Kodu) },
+                new List<GalvarexColumn>(), paramIstek, "StokKartCI");
+            if (kodu != null) kart.SetDegisenler(kart.Kodu = kodu.GalvarexLong());
             return kart;
         }
 

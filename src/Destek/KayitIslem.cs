@@ -4,12 +4,11 @@ using System.Linq;
 using Galvarex.Common;
 using GalvarexDestek.Lib.CIstek;
 using GalvarexDestek.Lib.CLib;
-using GalvarexDestek.WS.Vt;
 using Oracle.DataAccess.Client;
 
-namespace Cari.WS.CIslem
+namespace GalvarexDestek.WS.Vt
 {
-    /// <summary>The save that the account and invoice posting classes share.</summary>
+    /// <summary>The read and save steps that the sibling modules' record classes share.</summary>
     internal static class KayitIslem
     {
         /// <summary>
