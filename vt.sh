@@ -16,9 +16,9 @@ vt_hazirla() {
         su postgres -c "psql -qc 'CREATE DATABASE cydalio OWNER cydalio'"
 }
 
-# Stops the server by the postmaster's PID, if vt_hazirla started it.
+# Stops the server (fast shutdown) by the postmaster's PID, if vt_hazirla started it.
 vt_durdur() {
     if [ "${VT_BASLATILDI:-0}" = 1 ] && [ -f /var/run/postgresql/15-main.pid ]; then
-        kill "$(head -1 /var/run/postgresql/15-main.pid)" 2>/dev/null || true
+        kill -INT "$(head -1 /var/run/postgresql/15-main.pid)" 2>/dev/null || true
     fi
 }
