@@ -20,15 +20,8 @@ namespace Cari.WS.CIslem
         public CariKartCL OkuId(long pId, string pKurumKodu)
         {
             CariKartCL kart = new CariKartCL();
-            DataTable dt = VtIslem.Oku("SELECT * FROM CARI_KART WHERE ID > 0 AND ID = :id", Prm(":id", pId), pKurumKodu);
-            if (dt.Rows.Count == 0)
-            {
-                kart.SonucAciklama = "Cari kart tanımlı değil(CariKartCI)";
-                return kart;
-            }
-            DataRow r = dt.Rows[0];
-            kart.KayitVarmi = true;
-            kart.SetDegisenler(kart.Id = r["ID"].GalvarexDbLong());
+            DataRow r = KayitIslem.Oku(kart, "CARI_KART", pId, pKurumKodu, "Cari kart tanımlı değil(CariKartCI)");
+            if (r == null) return kart;
             kart.SetDegisenler(kart.FirmaId = r["FIRMAID"].GalvarexDbLong());
             kart.SetDegisenler(kart.KartCinsi = r["KARTCINSI"].GalvarexDbInt());
             kart.SetDegisenler(kart.Kodu = r["KODU"].GalvarexDbLong());
@@ -40,11 +33,6 @@ namespace Cari.WS.CIslem
             kart.SetDegisenler(kart.OzelKod1Id = r["OZELKOD1ID"].GalvarexDbLong());
             kart.SetDegisenler(kart.OzelKod2Id = r["OZELKOD2ID"].GalvarexDbLong());
             kart.SetDegisenler(kart.OzelKod3Id = r["OZELKOD3ID"].GalvarexDbLong());
-            kart.SetDegisenler(kart.IlkKayitKullaniciId = r["ILKKAYITKULLANICIID"].GalvarexDbLong());
-            kart.SetDegisenler(kart.SonKayitKullaniciId = r["SONKAYITKULLANICIID"].GalvarexDbLong());
-            kart.SetDegisenler(kart.IlkKayitTarihi = r["ILKKAYITTARIHI"].GalvarexDbDate());
-            kart.SetDegisenler(kart.SonKayitTarihi = r["SONKAYITTARIHI"].GalvarexDbDate());
-            kart.SetDegisenler(kart.LinkId = r["LINKID"].GalvarexDbLong());
             return kart;
         }
 

@@ -15,15 +15,8 @@ namespace Stok.WS.CIslem
         public StokKartCL OkuId(long pId, string pKurumKodu)
         {
             StokKartCL kart = new StokKartCL();
-            DataTable dt = VtIslem.Oku("SELECT * FROM STOK_KART WHERE ID > 0 AND ID = :id", StokKayit.Prm(":id", pId), pKurumKodu);
-            if (dt.Rows.Count == 0)
-            {
-                kart.SonucAciklama = "Stok kart tanımlı değil(StokKartCI)";
-                return kart;
-            }
-            DataRow r = dt.Rows[0];
-            kart.KayitVarmi = true;
-            kart.SetDegisenler(kart.Id = r["ID"].GalvarexDbLong());
+            DataRow r = KayitIslem.Oku(kart, "STOK_KART", pId, pKurumKodu, "Stok kart tanımlı değil(StokKartCI)");
+            if (r == null) return kart;
             kart.SetDegisenler(kart.FirmaId = r["FIRMAID"].GalvarexDbLong());
             kart.SetDegisenler(kart.KartCinsi = r["KARTCINSI"].GalvarexDbInt());
             kart.SetDegisenler(kart.Kodu = r["KODU"].GalvarexDbLong());
@@ -51,11 +44,6 @@ namespace Stok.WS.CIslem
             kart.SetDegisenler(kart.Barkod1FiyatGrubu = r["BARKOD1FIYATGRUBU"].GalvarexDbInt());
             kart.SetDegisenler(kart.Barkod2FiyatGrubu = r["BARKOD2FIYATGRUBU"].GalvarexDbInt());
             kart.SetDegisenler(kart.Barkod3FiyatGrubu = r["BARKOD3FIYATGRUBU"].GalvarexDbInt());
-            kart.SetDegisenler(kart.IlkKayitKullaniciId = r["ILKKAYITKULLANICIID"].GalvarexDbLong());
-            kart.SetDegisenler(kart.SonKayitKullaniciId = r["SONKAYITKULLANICIID"].GalvarexDbLong());
-            kart.SetDegisenler(kart.IlkKayitTarihi = r["ILKKAYITTARIHI"].GalvarexDbDate());
-            kart.SetDegisenler(kart.SonKayitTarihi = r["SONKAYITTARIHI"].GalvarexDbDate());
-            kart.SetDegisenler(kart.LinkId = r["LINKID"].GalvarexDbLong());
             return kart;
         }
 
