@@ -46,7 +46,7 @@ namespace CydaLio.Tests
             CydaLioCariExcelTransferType T(bool sil, params CariKartCL[] kartlar) => new CydaLioCariExcelTransferType
             { ServisKontrol = I, FirmaId = firma, EskiKayitSil = sil, CariKartCLibList = kartlar.ToList() };
             CariKartCL M(string unvani, string referans, string ozel1 = null, string ozel3 = null) => new CariKartCL
-            { FirmaId = firma, KartCinsi = 1, Unvani = unvani, ReferansKodu = referans, OzelKod1Adi = ozel1, OzelKod3Adi = ozel3 };
+            { FirmaId = firma, KartCinsi = 1, Kodu = 0, Unvani = unvani, ReferansKodu = referans, OzelKod1Adi = ozel1, OzelKod3Adi = ozel3 };
 
             Assert.False(sv.Kayit(T(true, M("Ada Market", "R1", "Bayi"), M("Kıbrıs Ltd", "R2", null, "Girne"), M("Deniz Ticaret", "R3", "Bayi", "Girne"))).IslemSonuc);
             Assert.Equal("Cari ünvanı boş geçilemez(CydaLioCariExcelTransferSV)", sv.Kayit(T(false, M("Yeni Müşteri", "R4"), M(" ", "R5"))).IslemSonucAciklama);
@@ -54,6 +54,7 @@ namespace CydaLio.Tests
 
             DataTable liste = Cariler(firma);
             Assert.Equal(new[] { "Ada Market Ltd", "Deniz Ticaret", "Kıbrıs Ltd" }, liste.Rows.Cast<DataRow>().Select(r => r["UNVANI"].ToString()).OrderBy(s => s).ToArray());
+            Assert.Equal("1", Deger(liste, "REFERANSKODU = 'R1'", "KODU"));
             Assert.Equal(bayi.ToString(), Deger(liste, "REFERANSKODU = 'R1'", "OZELKOD1ID"));
             Assert.Equal(girne.ToString(), Deger(liste, "REFERANSKODU = 'R2'", "OZELKOD3ID"));
             Assert.Equal(new[] { bayi.ToString(), girne.ToString() }, new[] { Deger(liste, "REFERANSKODU = 'R3'", "OZELKOD1ID"), Deger(liste, "REFERANSKODU = 'R3'", "OZELKOD3ID") });
@@ -77,6 +78,8 @@ namespace CydaLio.Tests
             Sube(hedef, 1);
             Sube(hedef, 3);
             long s1 = Sube(kaynak, 1), s2 = Sube(kaynak, 2);
+            VtIslem.ExecuteNonQuery("INSERT INTO FTR_FIS (ID, FIRMAID, CARIKARTID) VALUES (:id, :firma, :kart)", new List<OracleParameter>
+            { new OracleParameter(":id", firma), new OracleParameter(":firma", firma), new OracleParameter(":kart", kaynak) }, TestKurum.Kod);
             new CydaLioCariRootTanitimiSV().Kayit(new CydaLioCariRootTanitimiType
             {
                 ServisKontrol = I, FirmaId = firma,
@@ -93,6 +96,7 @@ namespace CydaLio.Tests
             Assert.Equal(new[] { "1", "3", "4", "5" }, subeler.Rows.Cast<DataRow>().Select(r => r["SIRA"].ToString()).ToArray());
             Assert.Equal(new[] { "4", "5" }, new[] { Deger(subeler, "ID = " + s1, "SIRA"), Deger(subeler, "ID = " + s2, "SIRA") });
             Assert.Equal(0m, VtIslem.ExecuteScalar("SELECT COUNT(*) FROM CYDALIO_CARIROOTDETAY WHERE CARIKARTID = " + kaynak, TestKurum.Kod));
+            Assert.Equal((decimal)hedef, VtIslem.ExecuteScalar("SELECT CARIKARTID FROM FTR_FIS WHERE ID = " + firma, TestKurum.Kod));
 
             var iptal = sv.Iptal(T(kaynak, 0));
             Assert.False(iptal.IslemSonuc);

@@ -24,6 +24,7 @@ namespace Cari.WS.CIslem
             if (r == null) return kart;
             kart.SetDegisenler(kart.FirmaId = r["FIRMAID"].GalvarexDbLong());
             kart.SetDegisenler(kart.KartCinsi = r["KARTCINSI"].GalvarexDbInt());
+            kart.SetDegisenler(kart.CariTuru = r["CARITURU"].GalvarexDbInt());
             kart.SetDegisenler(kart.Kodu = r["KODU"].GalvarexDbLong());
             kart.SetDegisenler(kart.Unvani = r["UNVANI"].GalvarexDbString());
             kart.SetDegisenler(kart.PasifMi = r["PASIFMI"].GalvarexDbInt());
@@ -57,9 +58,9 @@ namespace Cari.WS.CIslem
         }
 
         /// <summary>
-        /// Saves the card: an Id of a stored card is updated, any other gets a new row (its code kept
-        /// when free within the firm and kind, else the next one). The caller's card is returned with
-        /// its Id and code; a database error comes back in SonucAciklama.
+        /// Saves the card: an Id of a stored card is updated (its code kept when none is given), any
+        /// other gets a new row (its code kept when free within the firm and kind, else the next one).
+        /// The caller's card is returned with its Id and code; a database error comes back in SonucAciklama.
         /// </summary>
         public CariKartCL Kayit(CariKartCL pKart, ServisIstek paramIstek)
         {
@@ -71,6 +72,7 @@ namespace Cari.WS.CIslem
             kart.SetDegisenler(kart.SonKayitTarihi = paramIstek.SistemTarih.GalvarexDate());
             kart.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
             kart.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            if (kayitVarmi && kart.Kodu == 0) kart.SetDegisenlerKaldir("KODU");
             try
             {
                 if (!kayitVarmi)
