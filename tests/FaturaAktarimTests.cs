@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Linq;
@@ -9,6 +10,7 @@ using CydaLio.Lib.CLib;
 using CydaLio.WS;
 using CydaLio.WS.CIslem;
 using CydaLio.WS.CydaLioServis;
+using Fatura.Lib.CLib;
 using Galvarex.Common;
 using GalvarexDestek.Lib.CIstek;
 using GalvarexDestek.WS.Vt;
@@ -37,7 +39,7 @@ namespace CydaLio.Tests
                 "DELETE FROM FTR_KDV WHERE FTRFISID IN (SELECT ID FROM FTR_FIS WHERE FIRMAID = 9036); DELETE FROM STOK_HAREKET WHERE FIRMAID = 9036;" +
                 "DELETE FROM CARI_HAREKET WHERE CARIFISID IN (SELECT ID FROM CARI_FIS WHERE FIRMAID = 9036); DELETE FROM CARI_FIS WHERE FIRMAID = 9036;" +
                 "DELETE FROM FTR_FIS WHERE FIRMAID = 9036; DELETE FROM CYDALIO_DISSERKULLANICI WHERE FIRMAID = 9036;" +
-                "DELETE FROM CARI_KART WHERE FIRMAID = 9036; DELETE FROM STOK_KART WHERE FIRMAID = 9036; DELETE FROM CYDALIO_STOKBIRIM WHERE FIRMAID = 9036;" +
+                "DELETE FROM CARI_KART WHERE FIRMAID = 9036; DELETE FROM STOK_KART WHERE FIRMAID = 9036; DELETE FROM CYDALIO_STOKBIRIM WHERE FIRMAID IN (9036, 9037);" +
                 "DELETE FROM CYDALIO_FTRSUBE WHERE FIRMAID = 9036; DELETE FROM CYDALIO_STOKDEPO WHERE FIRMAID = 9036;" +
                 "INSERT INTO STOK_KART (ID, FIRMAID, KARTCINSI, KODU, REFERANSKODU) SELECT (SELECT COALESCE(MAX(ID), 0) FROM STOK_KART) + K, 9036, 1, K, '90360' || K " +
                 "FROM (VALUES (1), (2)) V(K)", Lds);
@@ -128,6 +130,39 @@ namespace CydaLio.Tests
             Assert.Equal("Cari kayıt türü oluşmadı(CydaLioDisSerFaturaAktarimiSV-KY)", Hata("UPDATE LDS_FTRHAREKET SET BIRIMKODU = 36" + hareket));
             Assert.Equal(once, Say());
             Assert.Equal("0", Oku("SELECT COUNT(KAYITFTRFISID) FROM LDS_FTRFIS WHERE ID IN (" + iyi + ", " + kotu + ")"));
+        }
+
+        /// <summary>Matches stay within the request's firm (J30 customer and rep, J36 unit) and aisle steps within their parent (J3).</summary>
+        [Fact]
+        public void FirmaVeUstIcindeEslesir_J30CariPlasiyer_J36Birim_J3Reyon()
+        {
+            ServisIstek I = TestKurum.Istek();
+            long a = TestKurum.YeniFirma(), b = TestKurum.YeniFirma();
+            long Kart(long firma, int cinsi) => new CariKartCI().Kayit(new CariKartCL { FirmaId = firma, KartCinsi = cinsi, Unvani = "Ortak " + cinsi }, I).Id;
+            Kart(a, 1);
+            Kart(a, 2);
+            long musteri = Kart(b, 1);
+            DateTime t = new DateTime(2024, 2, 1);
+            var fis = new FtrFisCL { FirmaId = b, IslemYili = 2024, SubeId = 1, IslemTuru = 54, FaturaTuru = 1, EvrakSeri = "DV", EvrakNo = 1, EvrakTarihi = t, FisTarihi = t,
+                                     VadeTarihi = t, ParaCinsi = "TL", DovizKuru = 1, FaturaTutari = 50, CariUnvani = "Ortak 1", CariParaCinsi = "TL", CariDovizKuru = 1, CariPlasiyerAdi = "Ortak 2" };
+            Assert.Equal("", new CydaLioFaturaExcelTransferSV().Kayit(new CydaLioFaturaExcelTransferType
+            { ServisKontrol = I, FirmaId = b, IslemTuru = 54, CariIslem = 1, FtrFisCLibList = new List<FtrFisCL> { fis } }).IslemSonucAciklama);
+            Assert.Equal(musteri + " " + b, ObjeDonustur.GalvarexString(VtIslem.ExecuteScalar(
+                "SELECT F.CARIKARTID || ' ' || P.FIRMAID FROM FTR_FIS F JOIN CARI_KART P ON P.ID = F.CARIKARTPLASIYERID WHERE F.FIRMAID = " + b, TestKurum.Kod)));
+
+            long lds = Al(903621, 52, 1);
+            new CydaLioStokBirimCI().Kayit(new CydaLioStokBirimCL { FirmaId = 9037, Kodu = 98, Adi = "Koli" }, Istek);
+            VtIslem.ExecuteNonQuery("UPDATE LDS_FTRHAREKET SET BIRIMKODU = 98 WHERE LDSFTRFISID = " + lds, Lds);
+            Assert.Equal("Birim Tanımsız Kodu=(98)", new CydaLioDisSerFaturaAktarimiSV().Kayit(Type(lds)).IslemSonucAciklama);
+
+            var reyon = new CydaLioStokReyonTanitimiSV();
+            CydaLioStokReyonTanitimiType R(long ust, int kodu, string adi = null) => new CydaLioStokReyonTanitimiType
+            { ServisKontrol = I, StokReyonCLib = new CydaLioStokReyonCL { FirmaId = a, ParentId = ust, Kodu = kodu, Adi = adi } };
+            long p1 = reyon.Kayit(R(0, 1, "Üst 1")).StokReyonCLib.Id, p2 = reyon.Kayit(R(0, 2, "Üst 2")).StokReyonCLib.Id;
+            long x = reyon.Kayit(R(p1, 1, "A1")).StokReyonCLib.Id, y = reyon.Kayit(R(p1, 2, "A2")).StokReyonCLib.Id;
+            foreach (int k in new[] { 1, 2, 3 }) reyon.Kayit(R(p2, k, "B" + k));
+            Assert.Equal(new[] { x, y, y }, new[] { reyon.KayitKonumlan("KAYITILK", R(p1, 0)), reyon.KayitKonumlan("KAYITSONRAKI", R(p1, 1)),
+                                                   reyon.KayitKonumlan("KAYITSON", R(p1, 0)) }.Select(r => r.StokReyonCLib.Id));
         }
     }
 }

@@ -234,8 +234,8 @@ namespace CydaLio.WS.CydaLioServis
                         }
 
 
-                        // The unit is matched by code alone, with no firm filter.
-                        stokBirimId = Galvarex.Common.ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT ID FROM CYDALIO_STOKBIRIM WHERE KODU =" + SqlVtIslem.SqlKolonEkle(Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["BIRIMKODU"])), kurumKod));
+                        // The unit is matched by code within the request's firm.
+                        stokBirimId = Galvarex.Common.ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT ID FROM CYDALIO_STOKBIRIM WHERE FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + " AND KODU =" + SqlVtIslem.SqlKolonEkle(Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["BIRIMKODU"])), kurumKod));
 
                         if (stokBirimId <= 0)
                         {

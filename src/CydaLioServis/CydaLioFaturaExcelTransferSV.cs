@@ -124,9 +124,9 @@ namespace CydaLio.WS.CydaLioServis
                         return rType;
                     }
 
-                    // The customer is matched by exact title only. If several accounts share a
-                    // title, the one the database returns is used.
-                    nCariId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariUnvani), pType.ServisKontrol.KurumKod));
+                    // The customer is matched by exact title within the request's firm. If several
+                    // accounts share a title, the one the database returns is used.
+                    nCariId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + " AND UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariUnvani), pType.ServisKontrol.KurumKod));
                     if (nCariId == 0)
                     {
                         _Trans.Dispose();
@@ -145,7 +145,7 @@ namespace CydaLio.WS.CydaLioServis
                     // matching account creates a new one, inside this invoice's transaction.
                     if (!string.IsNullOrWhiteSpace(_FtrFisCL.CariPlasiyerAdi))
                     {
-                        nCariPlasiyerId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE KARTCINSI = 2 AND UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariPlasiyerAdi), pType.ServisKontrol.KurumKod));
+                        nCariPlasiyerId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(ID,0) FROM CARI_KART WHERE FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + " AND KARTCINSI = 2 AND UNVANI =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.CariPlasiyerAdi), pType.ServisKontrol.KurumKod));
                         if (nCariPlasiyerId == 0)
                         {
                             // The new representative gets the next code that SonCariKodu returns

@@ -99,27 +99,25 @@ namespace CydaLio.WS.CydaLioServis
             // mKodu is an int here, while the warehouse service uses long. GalvarexInt converts
             // the scalar below.
             string mKomut = "";int mKodu=0;
-            // The navigation queries filter by firm only, not by ParentId, so moving through
-            // records crosses parent boundaries.
+            // The navigation queries step within the request's firm and ParentId.
             if (pKomut == "KAYITILK")
-                mKomut = "SELECT MIN(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON\r\n                         WHERE ID > 0 \r\n                               AND FIRMAID ="+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.FirmaId);
+                mKomut = "SELECT MIN(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON\r\n                         WHERE ID > 0 \r\n                               AND FIRMAID ="+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.FirmaId)+
+                                       " \r\n                               AND PARENTID =" + SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.ParentId);
 
             if (pKomut == "KAYITONCEKI")
-                mKomut = "SELECT MAX(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0                                \r\n                               AND FIRMAID ="+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.FirmaId)+
+                mKomut = "SELECT MAX(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0                                \r\n                               AND FIRMAID ="+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.FirmaId)+" \r\n                               AND PARENTID =" + SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.ParentId)+
                                        " \r\n                               AND KODU <"+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.Kodu);
 
             if (pKomut == "KAYITSONRAKI")
-                mKomut = "SELECT MIN(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0 \r\n                               AND FIRMAID =" + pType.StokReyonCLib.FirmaId.ToString()+
+                mKomut = "SELECT MIN(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0 \r\n                               AND FIRMAID =" + pType.StokReyonCLib.FirmaId.ToString()+" \r\n                               AND PARENTID =" + SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.ParentId)+
                                        " \r\n                               AND KODU >"+SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.Kodu);
 
             if (pKomut == "KAYITSON")
-                mKomut = "SELECT MAX(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0\r\n                               AND FIRMAID ="+pType.StokReyonCLib.FirmaId.ToString();
+                mKomut = "SELECT MAX(KODU) AS KODU\r\n                         FROM CYDALIO_STOKREYON \r\n                         WHERE ID > 0\r\n                               AND FIRMAID ="+pType.StokReyonCLib.FirmaId.ToString()+" \r\n                               AND PARENTID =" + SqlVtIslem.SqlKolonEkle(pType.StokReyonCLib.ParentId);
 
             
             mKodu= ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar(mKomut, pType.ServisKontrol.KurumKod));
-            // ParentId is passed as 0 here instead of the request's ParentId, unlike the OkuKey
-            // method above.
-            tReturn.StokReyonCLib = new CydaLioStokReyonCI().OkuKey(pType.StokReyonCLib.FirmaId, 0, mKodu, pType.ServisKontrol.KurumKod);
+            tReturn.StokReyonCLib = new CydaLioStokReyonCI().OkuKey(pType.StokReyonCLib.FirmaId, pType.StokReyonCLib.ParentId, mKodu, pType.ServisKontrol.KurumKod);
         
             return tReturn;
         }
