@@ -65,6 +65,7 @@ namespace CydaLio.Tests
             DataSet ds = sv.SabitYukleme(new CydaLioStokBirimTanitimiType { ServisKontrol = TestKurum.Istek(), StokBirimCLib = new CydaLioStokBirimCL { FirmaId = f } }).Data;
             Assert.Equal(new[] { "STOKBIRIM", "STOKEFATURABIRIM" }, ds.Tables.Cast<DataTable>().Select(t => t.TableName));
             Assert.Contains(ds.Tables[1].Rows.Cast<DataRow>(), r => (string)r["KODU"] == "C62");
+            Assert.IsType<DateTime>(VtIslem.ExecuteScalar("SELECT ILKKAYITTARIHI FROM CYDALIO_STOKBIRIM WHERE FIRMAID = " + f, TestKurum.Kod));
         }
 
         [Fact]

@@ -23,11 +23,11 @@ namespace CydaLio.Tests
             return Program.KurumHazirla(kurum);
         }
 
-        /// <summary>A request of user 1 on the prepared test kurum.</summary>
+        /// <summary>A request of user 1 on the prepared test kurum, as a client sends it (no SistemTarih).</summary>
         public static ServisIstek Istek()
         {
             _ = Hazir.Value;
-            return new ServisIstek { KurumKod = Kod, KullaniciId = 1, LinkNo = 1, SistemTarih = DateTime.Now };
+            return new ServisIstek { KurumKod = Kod, KullaniciId = 1, LinkNo = 1 };
         }
 
         /// <summary>A firm id no other test uses, so that tests do not see each other's rows.</summary>

@@ -45,7 +45,8 @@ namespace GalvarexDestek.WS.CIslem
     {
         /// <summary>
         /// Refuses (FaultException) a request that is missing, whose KurumKod names no prepared
-        /// kurum, or whose user is not an unlocked row of that kurum's SERVISKULLANICI.
+        /// kurum, or whose user is not an unlocked row of that kurum's SERVISKULLANICI. A request
+        /// with no SistemTarih gets the current date and time, which the saves stamp as record dates.
         /// </summary>
         public static void IstekKontrol(ServisIstek istek)
         {
@@ -61,6 +62,8 @@ namespace GalvarexDestek.WS.CIslem
             if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(
                     "SELECT COUNT(*) FROM SERVISKULLANICI WHERE ID = :id AND NVL(KILITLI, 0) = 0", prms, kurum)) == 0)
                 throw new FaultException("Kullanıcı tanımsız veya kilitli(" + istek.KullaniciId + ")");
+            if (istek.SistemTarih == null)
+                istek.SistemTarih = DateTime.Now;
         }
     }
 }
