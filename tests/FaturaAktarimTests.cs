@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Linq;
@@ -142,11 +141,9 @@ namespace CydaLio.Tests
             Kart(a, 1);
             Kart(a, 2);
             long musteri = Kart(b, 1);
-            DateTime t = new DateTime(2024, 2, 1);
-            var fis = new FtrFisCL { FirmaId = b, IslemYili = 2024, SubeId = 1, IslemTuru = 54, FaturaTuru = 1, EvrakSeri = "DV", EvrakNo = 1, EvrakTarihi = t, FisTarihi = t,
-                                     VadeTarihi = t, ParaCinsi = "TL", DovizKuru = 1, FaturaTutari = 50, CariUnvani = "Ortak 1", CariParaCinsi = "TL", CariDovizKuru = 1, CariPlasiyerAdi = "Ortak 2" };
-            Assert.Equal("", new CydaLioFaturaExcelTransferSV().Kayit(new CydaLioFaturaExcelTransferType
-            { ServisKontrol = I, FirmaId = b, IslemTuru = 54, CariIslem = 1, FtrFisCLibList = new List<FtrFisCL> { fis } }).IslemSonucAciklama);
+            FtrFisCL fis = FaturaCariIslemTests.Satir(b, "Ortak 1", 54, "TL", 1, "TL", 1, 50m, 1);
+            fis.CariPlasiyerAdi = "Ortak 2";
+            Assert.Equal("", new CydaLioFaturaExcelTransferSV().Kayit(FaturaCariIslemTests.Aktar(b, fis)).IslemSonucAciklama);
             Assert.Equal(musteri + " " + b, ObjeDonustur.GalvarexString(VtIslem.ExecuteScalar(
                 "SELECT F.CARIKARTID || ' ' || P.FIRMAID FROM FTR_FIS F JOIN CARI_KART P ON P.ID = F.CARIKARTPLASIYERID WHERE F.FIRMAID = " + b, TestKurum.Kod)));
 

@@ -45,14 +45,14 @@ namespace CydaLio.Tests
                WHERE F.FIRMAID = " + firma + " ORDER BY F.ID", TestKurum.Kod).Rows.Cast<DataRow>()
             .Select(r => string.Join(" ", r.ItemArray.Select(v => v is decimal d ? d.ToString("0.##", CultureInfo.InvariantCulture) : v))).ToArray();
 
-        private static FtrFisCL Satir(long firma, string unvani, int islemTuru, string para, decimal kur, string cariPara, decimal cariKur, decimal tutar, long evrakNo) => new FtrFisCL
+        internal static FtrFisCL Satir(long firma, string unvani, int islemTuru, string para, decimal kur, string cariPara, decimal cariKur, decimal tutar, long evrakNo) => new FtrFisCL
         {
             FirmaId = firma, IslemYili = 2024, SubeId = 1, IslemTuru = islemTuru, FaturaTuru = 1, EvrakSeri = "DV", EvrakNo = evrakNo,
             EvrakTarihi = T, FisTarihi = T, VadeTarihi = T, Aciklama = "Devir", ParaCinsi = para, DovizKuru = kur, FaturaTutari = tutar,
             CariUnvani = unvani, CariParaCinsi = cariPara, CariDovizKuru = cariKur
         };
 
-        private static CydaLioFaturaExcelTransferType Aktar(long firma, params FtrFisCL[] satirlar) =>
+        internal static CydaLioFaturaExcelTransferType Aktar(long firma, params FtrFisCL[] satirlar) =>
             new CydaLioFaturaExcelTransferType { ServisKontrol = I, FirmaId = firma, IslemTuru = 54, CariIslem = 1, FtrFisCLibList = satirlar.ToList() };
 
         [Fact]
