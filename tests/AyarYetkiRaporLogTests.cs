@@ -164,6 +164,33 @@ namespace CydaLio.Tests
         }
 
         [Fact]
+        public void Rapor_BaskaTablodaDizaynKaydedilirOkunurIptalEdilir_KolonsuzKayit_EsanliKayitlar()
+        {
+            long f = TestKurum.YeniFirma();
+            var sv = new CydaLioServisRaporSV();
+            Dizayn(f, 230, "Fatura", new byte[] { 1 });
+            Sql("CREATE TABLE RAPOR_YEDEK (LIKE CYDALIO_SERVISRAPOR INCLUDING ALL); ALTER TABLE RAPOR_YEDEK RENAME COLUMN ICERIK TO DOSYA");
+            DosyaType Yedek(long id, string adi = null) => new DosyaType { ServisKontrol = I, FirmaId = f, RaporId = 230, DosyaCL = new DosyaCL
+            { TabloAdi = "RAPOR_YEDEK", KolonAdi = "DOSYA", FirmaId = f, RaporId = 230, Id = id, Adi = adi, Icerik = new byte[] { 9, 8 } } };
+            DosyaCL kayit = sv.KayitRapor(Yedek(0, "Yedek")).DosyaCL;
+            Assert.Equal((true, 1L), (kayit.KayitEdildimi, kayit.Id));
+            Assert.Equal(new byte[] { 9, 8 }, sv.OkuRapor(Yedek(1)).DosyaCL.Icerik);
+            Assert.False(sv.IptalRapor(Yedek(1)).IslemSonuc);
+            Assert.Equal(0m, VtIslem.ExecuteScalar("SELECT COUNT(*) FROM RAPOR_YEDEK", I.KurumKod));
+
+            // A design sent with no content column is saved with its other columns.
+            DosyaType bos = sv.KayitRapor(new DosyaType { ServisKontrol = I, FirmaId = f, RaporId = 231, DosyaCL = new DosyaCL { TabloAdi = "CYDALIO_SERVISRAPOR", KolonAdi = "", FirmaId = f, RaporId = 231, Adi = "İçeriksiz" } });
+            Assert.True(bos.DosyaCL.KayitEdildimi, bos.DosyaCL.SonucAciklama);
+            Assert.Equal("İçeriksiz", Satirlar(bos.Data.Tables["RAPORTABLE"]).Single()["ADI"]);
+
+            // Two designs saved at once each get their own row.
+            DosyaCL ikinci = null;
+            Assert.Null(TestKurum.Esanli(() => Dizayn(f, 232, "Birinci", new byte[] { 1 }), () => ikinci = Dizayn(f, 232, "İkinci", new byte[] { 2 }).DosyaCL));
+            Assert.True(ikinci.KayitEdildimi, ikinci.SonucAciklama);
+            Assert.Equal(new object[] { "Birinci", "İkinci" }, Satirlar(new DosyaCI().RaporTable(f, 232, I.KurumKod)).Select(r => r["ADI"]));
+        }
+
+        [Fact]
         public void DizaynListe_KaydedilenDizayniGosterir()
         {
             long f = TestKurum.YeniFirma();
@@ -201,6 +228,12 @@ namespace CydaLio.Tests
                 TahsilatOdemeJson = JsonConvert.SerializeObject(new[] { new TahsilatOdemeBilgisi { OdemeTuru = "Çek" } }),
                 CekDetayJson = JsonConvert.SerializeObject(new[] { new CekDetayBilgisi { CekNo = "C-1" } })
             }.LogYaz(TestKurum.Kod);
+
+            // Two entries written at once are both kept.
+            IslemLog Giris(int saat) => new IslemLog { FirmaId = f, IslemTuru = VtIslemTuru.Guncelleme, IslemTipi = VtIslemTipi.Odeme, IlkKayitKullaniciId = 1,
+                                                       IlkKayitTarihi = new DateTime(2024, 3, 20, saat, 0, 0), IslemJson = JsonConvert.SerializeObject(new BaslikBilgisi { FisNo = saat }) };
+            Assert.Null(TestKurum.Esanli(() => Giris(9).LogYaz(TestKurum.Kod), () => Giris(10).LogYaz(TestKurum.Kod)));
+            Assert.Equal(2, LogListe(f, new DateTime(2024, 3, 20), new DateTime(2024, 3, 21)).Count);
 
             CydaLioIslemLogCL fatura = LogListe(f, new DateTime(2024, 3, 10), new DateTime(2024, 3, 11)).Single();
             Assert.Equal((VtIslemTuru.Kayit, VtIslemTipi.Fatura, "Yönetici", "10.0.0.5"), (fatura.IslemTuru, fatura.IslemTipi, fatura.KullaniciAdi, fatura.IpAdres));

@@ -118,6 +118,14 @@ namespace CydaLio.Tests
             CydaLioCariBirlestirmeType T(long k, long h) => new CydaLioCariBirlestirmeType { ServisKontrol = I, FirmaId = firma, KaynakCariId = k, HedefCariId = h };
             Assert.Equal("Kaynak cari tanımsız(CydaLioCariBirlestirmeSV-KY)", sv.CariBirlestirme(T(-1, a)).IslemSonucAciklama);
             Assert.Equal("Hedef cari tanımsız(CydaLioCariBirlestirmeSV-KY)", sv.CariBirlestirme(T(a, -1)).IslemSonucAciklama);
+
+            // A referencing table that cannot take the target keeps its rows, and the result says so; the rest moves.
+            VtIslem.ExecuteNonQuery("CREATE TABLE CARI_BIRLESTIRMERED (ID NUMERIC(18) PRIMARY KEY, CARIKARTID NUMERIC(18) REFERENCES CARI_KART (ID) CHECK (CARIKARTID <> " + b + "));" +
+                                    "INSERT INTO CARI_BIRLESTIRMERED VALUES (1, " + a + "); INSERT INTO FTR_FIS (ID, FIRMAID, CARIKARTID) SELECT COALESCE(MAX(ID), 0) + 1, " + firma + ", " + a + " FROM FTR_FIS", TestKurum.Kod);
+            CydaLioCariBirlestirmeType kismi = sv.CariBirlestirme(T(a, b));
+            Assert.True(kismi.IslemSonuc);
+            Assert.StartsWith("CARI_BIRLESTIRMERED: ", kismi.IslemSonucAciklama);
+            Assert.Equal((decimal)b, VtIslem.ExecuteScalar("SELECT CARIKARTID FROM FTR_FIS WHERE FIRMAID = " + firma, TestKurum.Kod));
         }
     }
 }

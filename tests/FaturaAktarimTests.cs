@@ -37,19 +37,22 @@ namespace CydaLio.Tests
             VtIslem.ExecuteNonQuery("DELETE FROM LDS_FTRHAREKET WHERE LDSFTRFISID" + fis + "; DELETE FROM LDS_FTRFIS WHERE ID" + fis + ";" +
                 "DELETE FROM FTR_KDV WHERE FTRFISID IN (SELECT ID FROM FTR_FIS WHERE FIRMAID = 9036); DELETE FROM STOK_HAREKET WHERE FIRMAID = 9036;" +
                 "DELETE FROM CARI_HAREKET WHERE CARIFISID IN (SELECT ID FROM CARI_FIS WHERE FIRMAID = 9036); DELETE FROM CARI_FIS WHERE FIRMAID = 9036;" +
-                "DELETE FROM FTR_FIS WHERE FIRMAID = 9036; DELETE FROM CYDALIO_DISSERKULLANICI WHERE FIRMAID = 9036;" +
+                "DELETE FROM FTR_FIS WHERE FIRMAID = 9036; DELETE FROM CYDALIO_DISSERYETKI WHERE DISSERVISKULLANICIID IN (SELECT ID FROM CYDALIO_DISSERKULLANICI WHERE FIRMAID = 9036);" +
+                "DELETE FROM CYDALIO_DISSERKULLANICI WHERE FIRMAID = 9036;" +
                 "DELETE FROM CARI_KART WHERE FIRMAID = 9036; DELETE FROM STOK_KART WHERE FIRMAID = 9036; DELETE FROM CYDALIO_STOKBIRIM WHERE FIRMAID IN (9036, 9037);" +
                 "DELETE FROM CYDALIO_FTRSUBE WHERE FIRMAID = 9036; DELETE FROM CYDALIO_STOKDEPO WHERE FIRMAID = 9036;" +
                 "INSERT INTO STOK_KART (ID, FIRMAID, KARTCINSI, KODU, REFERANSKODU) SELECT (SELECT COALESCE(MAX(ID), 0) FROM STOK_KART) + K, 9036, 1, K, '90360' || K " +
                 "FROM (VALUES (1), (2)) V(K)", Lds);
             new CariKartCI().Kayit(new CariKartCL { FirmaId = Firma, KartCinsi = 1, Unvani = "LDS Müşteri 36", ReferansKodu = "903601" }, Istek);
             new CydaLioStokBirimCI().Kayit(new CydaLioStokBirimCL { FirmaId = Firma, Kodu = 36, Adi = "Adet" }, Istek);
-            return new CydaLioDisSerKullaniciCI().Kayit(new CydaLioDisSerKullaniciCL
+            CydaLioDisSerKullaniciCL kullanici = new CydaLioDisSerKullaniciCI().Kayit(new CydaLioDisSerKullaniciCL
             {
                 FirmaId = Firma, Adi = "lds36", Sifre = "gizli36",
                 VarsayilanSubeId = new CydaLioFaturaSubeCI().Kayit(new CydaLioFaturaSubeCL { FirmaId = Firma, Adi = "LDS 36" }, Istek).Id,
                 VarsayilanDepoId = new CydaLioStokDepoCI().Kayit(new CydaLioStokDepoCL { FirmaId = Firma, Adi = "LDS 36" }, Istek).Id
             }, Istek);
+            VtIslem.ExecuteNonQuery("INSERT INTO CYDALIO_DISSERYETKI (DISSERVISKULLANICIID, YETKISERVISID) VALUES (" + kullanici.Id + ", 1)", Lds);
+            return kullanici;
         }
 
         /// <summary>A line of the given net amount; with KDVTURU 2 its amount to compute from (HesapTutar) includes the VAT.</summary>
@@ -106,6 +109,15 @@ namespace CydaLio.Tests
                    WHERE L.ID = " + ldsId);
             Assert.Equal("52 1 300.00 26.00 326.00 | 2 2 326 | 2:200.00+10.00=210.00 4:100.00+16.00=116.00 | 326.00 0.00", Fatura(satis));
             Assert.Equal("51 2 300.00 26.00 326.00 | 2 1 326 | 2:200.00+10.00=210.00 4:100.00+16.00=116.00 | 0.00 326.00", Fatura(alis));
+
+            // A request that names another branch: the number still follows the header's branch, the user's default.
+            long diger = new CydaLioFaturaSubeCI().Kayit(new CydaLioFaturaSubeCL { FirmaId = Firma, Adi = "LDS 36 diğer" }, Istek).Id;
+            VtIslem.ExecuteNonQuery("INSERT INTO FTR_FIS (ID, FIRMAID, ISLEMYILI, FTRSUBEID, ISLEMTURU, FISNO) SELECT MAX(ID) + 1, 9036, 2024, " + diger + ", 52, 41 FROM FTR_FIS", Lds);
+            long ucuncu = Al(903603, 52, 1);
+            CydaLioDisSerFaturaAktarimiType baskaSube = Type(ucuncu);
+            baskaSube.SubeId = diger;
+            Assert.Equal("", sv.Kayit(baskaSube).IslemSonucAciklama);
+            Assert.Equal("2", Oku("SELECT F.FISNO FROM LDS_FTRFIS L JOIN FTR_FIS F ON F.ID = L.KAYITFTRFISID WHERE L.ID = " + ucuncu));
         }
 
         [Fact]

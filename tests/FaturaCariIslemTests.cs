@@ -101,6 +101,20 @@ namespace CydaLio.Tests
             satis.IslemTuru = 52;
             Assert.Equal("Cari kayıt türü oluşmadı(CydaLioFaturaExcelTransferSV-KY)", sv.Kayit(Aktar(firma, satis)).IslemSonucAciklama);
             Assert.Equal(1, Faturalar());
+
+            // A failed save of the invoice, or of its new sales rep, stops the row: nothing of it stays.
+            FtrFisCL uzunSeri = Iyi(), uzunPlasiyer = Iyi();
+            uzunSeri.EvrakSeri = new string('S', 21);
+            uzunPlasiyer.CariPlasiyerAdi = new string('P', 251);
+            Assert.StartsWith("Kayıt edilemiyor(FtrFisCI)", sv.Kayit(Aktar(firma, uzunSeri)).IslemSonucAciklama);
+            Assert.StartsWith("Kayıt edilemiyor(CariKartCI)", sv.Kayit(Aktar(firma, uzunPlasiyer)).IslemSonucAciklama);
+            Assert.Equal(1, Faturalar());
+
+            // Both currencies local: the amount is posted as it is, also with no account rate.
+            FtrFisCL kursuz = Iyi();
+            kursuz.CariDovizKuru = 0;
+            Assert.Equal("", sv.Kayit(Aktar(firma, kursuz)).IslemSonucAciklama);
+            Assert.Equal("54 54 2 50 0 0 0 TL 0 DV-1", Cari(firma).Last());
         }
 
         /// <summary>A sale invoice of the customer, cancelled unless told otherwise.</summary>
@@ -149,13 +163,17 @@ namespace CydaLio.Tests
             long hareket = Ekle("STOK_HAREKET", stok, iptal, siparis, 5m);
             Assert.Equal("Sipariş başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)", sv.Kayit(Duzenle(firma, iptal)).IslemSonucAciklama);
             VtIslem.ExecuteNonQuery("UPDATE STOK_HAREKET SET DEPOMIKTAR = 4 WHERE ID = " + hareket, TestKurum.Kod);
+            // Another cancelled invoice with 1 of it: each fits alone (6 + 4, 6 + 1), not both together.
+            long ikinci = Fatura(firma, cari, 1, "TL", 1, 10m);
+            Ekle("STOK_HAREKET", stok, ikinci, siparis, 1m);
+            Assert.Equal("Sipariş başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)", sv.Kayit(Duzenle(firma, iptal, ikinci)).IslemSonucAciklama);
 
             // An invoice linked to a voucher of another kind fails the whole list; one linked to no voucher is refused.
             long yanlis = Fatura(firma, cari, 1, "TL", 1, 70m);
             long alisFisi = new CariFisCI().Kayit(new CariFisCL { FirmaId = firma, IslemYili = 2024, IslemTuru = new CariIslemTuru().FtrAlis }, I).Id;
             VtIslem.ExecuteNonQuery("UPDATE FTR_FIS SET CARIFISID = " + alisFisi + " WHERE ID = " + yanlis, TestKurum.Kod);
             Assert.Equal("Fatura cari hareketleri geçersiz. Fişi iptal edip tekrar giriniz(CydaLioFaturaIptalDuzenlemeSV-KY)", sv.Kayit(Duzenle(firma, iptal, yanlis)).IslemSonucAciklama);
-            Assert.Equal(2, IptalListe(firma).Rows.Count);
+            Assert.Equal(3, IptalListe(firma).Rows.Count);
             VtIslem.ExecuteNonQuery("UPDATE FTR_FIS SET CARIFISID = " + (alisFisi + 1000) + " WHERE ID = " + yanlis, TestKurum.Kod);
             Assert.Equal("Cari fişi tanımsız(CydaLioFaturaIptalDuzenlemeSV-KY)", sv.Kayit(Duzenle(firma, yanlis)).IslemSonucAciklama);
             Assert.Equal("Cari kayıt türü oluşmadı(CydaLioFaturaIptalDuzenlemeSV-KY)", sv.Kayit(Duzenle(firma, Fatura(firma, cari, 3, "TL", 1, 10m))).IslemSonucAciklama);

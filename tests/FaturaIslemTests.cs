@@ -49,17 +49,16 @@ namespace CydaLio.Tests
             var ist = new ServisIstek { KurumKod = Lds, KullaniciId = 1, LinkNo = 1, SistemTarih = DateTime.Now };
             new CariKartCI().Kayit(new CariKartCL { FirmaId = 9035, KartCinsi = 1, Unvani = "LDS Müşteri", ReferansKodu = "5001" }, ist);
             new CydaLioStokBirimCI().Kayit(new CydaLioStokBirimCL { FirmaId = 9035, Kodu = 1, Adi = "Adet" }, ist);
-            new CydaLioDisSerKullaniciTanitimiSV().Kayit(new CydaLioDisKullaniciTanitimiType
-            {
-                ServisKontrol = ist,
-                DisKullaniciCLib = new CydaLioDisSerKullaniciCL
+            long sube = new CydaLioFaturaSubeCI().Kayit(new CydaLioFaturaSubeCL { FirmaId = 9035, Adi = "LDS" }, ist).Id;
+            long depo = new CydaLioStokDepoCI().Kayit(new CydaLioStokDepoCL { FirmaId = 9035, Adi = "LDS" }, ist).Id;
+            // User 1 holds a service right; user 2, of the same name and password, holds none.
+            foreach (int yetki in new[] { 1, 0 })
+                new CydaLioDisSerKullaniciTanitimiSV().Kayit(new CydaLioDisKullaniciTanitimiType
                 {
-                    FirmaId = 9035, Adi = "lds", Sifre = "gizli",
-                    VarsayilanSubeId = new CydaLioFaturaSubeCI().Kayit(new CydaLioFaturaSubeCL { FirmaId = 9035, Adi = "LDS" }, ist).Id,
-                    VarsayilanDepoId = new CydaLioStokDepoCI().Kayit(new CydaLioStokDepoCL { FirmaId = 9035, Adi = "LDS" }, ist).Id
-                },
-                DisSerKullaniciYetkiCLib = new List<CydaLioDisSerKullaniciYetkiCL> { new CydaLioDisSerKullaniciYetkiCL { YetkiServisId = 1 } }
-            });
+                    ServisKontrol = ist,
+                    DisKullaniciCLib = new CydaLioDisSerKullaniciCL { FirmaId = 9035, Kodu = 2 - yetki, Adi = "lds", Sifre = "gizli", VarsayilanSubeId = sube, VarsayilanDepoId = depo },
+                    DisSerKullaniciYetkiCLib = Enumerable.Repeat(new CydaLioDisSerKullaniciYetkiCL { YetkiServisId = 1 }, yetki).ToList()
+                });
             return true;
         }
 
@@ -89,9 +88,18 @@ namespace CydaLio.Tests
                                                        "WHERE F.KAYITREFERANSID = 903501 ORDER BY H.ID", Lds);
             Assert.Equal(new object[] { 16m, 16m, 216m, 0m, 0m, 216m }, satirlar.Rows.Cast<DataRow>().SelectMany(r => r.ItemArray));
 
+            Assert.Equal("Yetkiniz Yok", sv.FaturaSil(Fatura(903501, "yanlis")).HataAciklama);
+            Assert.True(sv.FaturaVarlikKontrol(fatura).KayitVarlikKontrol);
             Assert.Equal("", sv.FaturaSil(fatura).HataAciklama);
             Assert.False(sv.FaturaVarlikKontrol(fatura).KayitVarlikKontrol);
             Assert.Equal("Fatura Kaydı Bulunmamaktadır", sv.FaturaSil(fatura).HataAciklama);
+
+            // Two LDS calls at once: each invoice is saved under its own ids.
+            string ikinci = null;
+            Assert.Null(TestKurum.Esanli(() => Assert.Equal("", sv.FaturaKayit(Fatura(903503, "gizli", Satir(0, 0))).HataAciklama),
+                                         () => ikinci = sv.FaturaKayit(Fatura(903504, "gizli", Satir(16, 16))).HataAciklama));
+            Assert.Equal("", ikinci);
+            Assert.Equal(2L, Say("SELECT COUNT(DISTINCT F.ID) FROM LDS_FTRFIS F JOIN LDS_FTRHAREKET H ON H.LDSFTRFISID = F.ID WHERE F.KAYITREFERANSID IN (903503, 903504)", Lds));
 
             // The program hosts the service under its own contract.
             List<ServiceHost> hostlar = Program.Hostla("http://localhost:8745/CydaLio");
@@ -104,7 +112,10 @@ namespace CydaLio.Tests
         {
             var sv = new LDSFaturaIslemSV();
             string Hata(FaturaIslemGType f) => sv.FaturaKayit(f).HataAciklama;
-            Assert.Equal("Yetkiniz Yok", Hata(Fatura(903502, "yanlis", Satir(16, 16))));
+            FaturaIslemGType baskaFirma = Fatura(903502, "gizli", Satir(0, 0)), yetkisiz = Fatura(903502, "gizli", Satir(0, 0));
+            baskaFirma.FirmaId = 9034;
+            yetkisiz.KullaniciKodu = 2;
+            Assert.Equal(new[] { "Yetkiniz Yok", "Yetkiniz Yok", "Yetkiniz Yok" }, new[] { Fatura(903502, "yanlis", Satir(16, 16)), baskaFirma, yetkisiz }.Select(Hata));
             Assert.Equal("Birim Kodu Tanımsız", Hata(Fatura(903502, "gizli", Satir(0, 0), Satir(16, 16, birim: 9))));
             Assert.Equal("Kdv Oranı 0-5-10-16-20 den biri olmalı", Hata(Fatura(903502, "gizli", Satir(18, 18))));
             Assert.Equal("KdvTutar 0 dan büyük olmalı", Hata(Fatura(903502, "gizli", Satir(5, 0))));

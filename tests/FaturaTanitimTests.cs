@@ -33,9 +33,9 @@ namespace CydaLio.Tests
         private static CydaLioFaturaNoIslemleriCL Aralik(long kullanici, string seri, long bas, long bit, long son = 0) =>
             new CydaLioFaturaNoIslemleriCL { KullaniciId = kullanici, FaturaSeri = seri, FaturaBaslangicNo = bas, FaturaBitisNo = bit, FaturaNoSonGirilen = son };
 
+        /// <summary>Saves the branch's ranges; the rows carry no SubeId, as the screen's list has none.</summary>
         private static CydaLioFaturaNoIslemleri FaturaNoKayit(long sube, params CydaLioFaturaNoIslemleriCL[] liste)
         {
-            foreach (var satir in liste) satir.SubeId = sube;
             return new CydaLioFaturaNoIslemleriSV().Kayit(new CydaLioFaturaNoIslemleri { ServisKontrol = TestKurum.Istek(), SubeId = sube, FtrNoIslemList = liste.ToList() });
         }
 
@@ -194,6 +194,8 @@ namespace CydaLio.Tests
             Assert.Equal("Servis Okuma Yetkiniz Yok", DisKullaniciKayit(firma, "lds", "gizli", sube, depo, 1, 2));
 
             long id = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(firma, 1, TestKurum.Kod);
+            string sifre = ObjeDonustur.GalvarexString(VtIslem.ExecuteScalar("SELECT SIFRE FROM CYDALIO_DISSERKULLANICI WHERE ID = " + id, TestKurum.Kod));
+            Assert.True(sifre.Length == 64 && !sifre.Contains("gizli"), sifre);
             string yetkiSay = "SELECT COUNT(*) FROM CYDALIO_DISSERYETKI WHERE DISSERVISKULLANICIID = " + id;
             Assert.Equal(2, Say(yetkiSay));
 

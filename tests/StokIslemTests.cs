@@ -83,7 +83,7 @@ namespace CydaLio.Tests
                 StokKartCL K(long kodu, string adi) { StokKartCL k = Kart(f, kodu, adi, "869" + f + kodu); k.Birim1Id = koli; return k; }
                 var aktar = Aktar(f, K(1, "Çay"), K(2, "Şeker"), K(3, " "));
                 aktar.StokHareketCLibList = new List<StokHareketCL>
-                { new StokHareketCL { StokKodu = 1, Miktar = 10, Fiyat = 2.5m }, new StokHareketCL { StokKodu = 2, Miktar = 4, Fiyat = 1.25m } };
+                { new StokHareketCL { StokKodu = 1, Miktar = 10, Fiyat = 2.5m }, new StokHareketCL { StokKodu = 2, Miktar = 4, Fiyat = 1.25m }, new StokHareketCL { StokKodu = 1, Miktar = 1, Fiyat = 0.3m } };
                 aktar.IslemYili = 2024;
                 aktar.DevirDepoId = 3;
                 aktar.FisTarihi = new DateTime(2024, 1, 1);
@@ -97,7 +97,7 @@ namespace CydaLio.Tests
                 Assert.Equal(koli, Convert.ToInt64(kartlar.Rows[0]["BIRIM1ID"]));
                 DataTable satirlar = VtIslem.ExecuteReader("SELECT H.STOKDEPOID, H.DEPOMIKTAR, F.FISNO, F.ACIKLAMA, F.TOPLAM FROM V_STOKHAREKET H " +
                                                            "JOIN STOK_FIS F ON F.ID = H.FISID WHERE H.FIRMAID = " + f + " ORDER BY HAREKETID", TestKurum.Kod);
-                Assert.Equal(new object[] { 3m, 10m, 1m, "Devir Excel Transfer", 30m }, satirlar.Rows[0].ItemArray);
+                Assert.Equal(new object[] { 3m, 10m, 1m, "Devir Excel Transfer", 30.3m }, satirlar.Rows[0].ItemArray);
                 Assert.Equal(4m, satirlar.Rows[1]["DEPOMIKTAR"]);
 
                 var sil = Aktar(f);
@@ -165,6 +165,10 @@ namespace CydaLio.Tests
             CydaLioStokKoduDegistirmeIslemleriType T(bool iptal) => new CydaLioStokKoduDegistirmeIslemleriType
             { ServisKontrol = I, FirmaId = f, EskiStokKartId = eski, YeniStokKartId = yeni, StokHareketIptalEdilsinMi = iptal };
 
+            // To a card that does not exist nothing moves.
+            var yok = T(false);
+            yok.YeniStokKartId = -1;
+            Assert.Equal("Stok kart tanımlı değil(StokKartCI)", sv.StokBarkodAktar(yok).IslemSonucAciklama);
             Assert.False(sv.StokBarkodAktar(T(false)).IslemSonuc);
             var oku = new CydaLioStokCogaltListeSV();
             StokKartCL Oku(long kodu) => oku.SabitYukleme(new CydaLioStokCogaltListeType { ServisKontrol = I, FirmaId = f, StokKodu = kodu }).StokKartCLib;
@@ -219,6 +223,14 @@ namespace CydaLio.Tests
             var sv = new CydaLioStokBirlestirmeSV();
             Assert.Equal("Kaynak stok tanımsız(CydaLioStokBirlestirmeSV-KY)", sv.StokBirlestirme(new CydaLioStokBirlestirmeType { ServisKontrol = I, KaynakStokId = -1, HedefStokId = a }).IslemSonucAciklama);
             Assert.Equal("Hedef stok tanımsız(CydaLioStokBirlestirmeSV-KY)", sv.StokBirlestirme(new CydaLioStokBirlestirmeType { ServisKontrol = I, KaynakStokId = a, HedefStokId = -1 }).IslemSonucAciklama);
+
+            // A card imported again with its own barcode is updated; a re-import that deletes the old cards takes their barcodes over.
+            Assert.Equal("", new CydaLioStokExcelTransferSV().Kayit(Aktar(f, Kart(f, 1, "A yeni", "869" + f))).IslemSonucAciklama);
+            Assert.Equal("A yeni", new StokKartCI().OkuKey(f, 1, 1, TestKurum.Kod).Adi);
+            var yeniden = Aktar(f, Kart(f, 5, "E", "869" + f));
+            yeniden.EskiKayitSil = true;
+            Assert.Equal("", new CydaLioStokExcelTransferSV().Kayit(yeniden).IslemSonucAciklama);
+            Assert.Equal(new[] { "869" + f }, new StokKartCI().StokKartTable(f, TestKurum.Kod).Rows.Cast<DataRow>().Select(r => r["BARKOD1"]));
         }
     }
 }

@@ -112,6 +112,8 @@ namespace CydaLio.Tests
         public void J6_StokGrupDetay_BaslikAltinda()
         {
             long f = TestKurum.YeniFirma();
+            // The heading's ID is past 1000, as the growing IDs soon are.
+            VtIslem.ExecuteNonQuery("INSERT INTO CYDALIO_STOKGRUP (ID, FIRMAID, PARENTID, KODU, ADI) SELECT GREATEST(MAX(ID), 1000) + 1, 0, 0, 0, 'Eski' FROM CYDALIO_STOKGRUP", TestKurum.Istek().KurumKod);
             var baslik = new CydaLioStokGrupCL { FirmaId = f, Adi = "Gıda" };
             new CydaLioStokGrupBaslikTanitimiSV().Kayit(new CydaLioStokGrupBaslikTanitimiType { ServisKontrol = TestKurum.Istek(), StokGrupCLib = baslik });
             var sv = new CydaLioStokGrupDetayTanitimiSV();
@@ -140,6 +142,9 @@ namespace CydaLio.Tests
             Tanitim<CydaLioPerakendeSatisPaneliKategoriTanitimiType, CydaLioStokGrupCL>((k, a) => new CydaLioStokGrupCL { FirmaId = f, ParentId = 1000, Kodu = (int)k, Adi = a },
                 t => t.SatisPaneliKategoriCLib, (t, c) => t.SatisPaneliKategoriCLib = c, c => c.Kodu,
                 sv.SabitYukleme, sv.SonKategoriKodu, t => t.SonGrupKodu, sv.OkuKey, sv.Kayit, sv.Iptal, sv.KayitKonumlan);
+            // A step asked without the parent lands on a category too.
+            Assert.Equal(6, sv.KayitKonumlan("KAYITILK", new CydaLioPerakendeSatisPaneliKategoriTanitimiType
+            { ServisKontrol = TestKurum.Istek(), SatisPaneliKategoriCLib = new CydaLioStokGrupCL { FirmaId = f } }).SatisPaneliKategoriCLib.Kodu);
         }
 
         [Fact]

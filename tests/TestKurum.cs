@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Transactions;
 using CydaLio.WS;
 using GalvarexDestek.Lib.CIstek;
 using GalvarexDestek.WS.Vt;
@@ -32,5 +33,24 @@ namespace CydaLio.Tests
 
         /// <summary>A firm id no other test uses, so that tests do not see each other's rows.</summary>
         public static long YeniFirma() => Interlocked.Increment(ref _firma);
+
+        /// <summary>
+        /// Two clients at once: the second call runs on its own thread while the first one's
+        /// transaction is still open, and goes on when that commits. Gives what the second threw.
+        /// </summary>
+        public static Exception Esanli(Action birinci, Action ikinci)
+        {
+            Exception hata = null;
+            var ikinciIstemci = new Thread(() => { try { ikinci(); } catch (Exception ex) { hata = ex; } });
+            using (var kapsam = new TransactionScope())
+            {
+                birinci();
+                ikinciIstemci.Start();
+                Thread.Sleep(1000);
+                kapsam.Complete();
+            }
+            ikinciIstemci.Join();
+            return hata;
+        }
     }
 }

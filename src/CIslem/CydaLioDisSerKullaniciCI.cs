@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Web;
 using System.Data;
 using Oracle.DataAccess.Client;
@@ -52,26 +54,54 @@ namespace CydaLio.WS.CIslem
 
         public bool LDSYetkiVarMi(long pFirmaId, string pKullaniciAdi, string pSifre, int pDisServisKullanıcıKodu, string pKurumKodu)
         {
-            if (Galvarex.Common.ObjeDonustur.GalvarexString(pKullaniciAdi.Trim()).Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pSifre.Trim()).Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pDisServisKullanıcıKodu).Length <= 0)
+            if (Galvarex.Common.ObjeDonustur.GalvarexString(pKullaniciAdi).Trim().Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pSifre).Trim().Length <= 0 || Galvarex.Common.ObjeDonustur.GalvarexString(pDisServisKullanıcıKodu).Length <= 0)
             {
                 return false;
             }
             else
             {
-                string mSql = @"SELECT COUNT(ID)
+                // The firm's user of this name and code that holds a service right; the password is
+                // checked against its stored salted hash.
+                string mSql = @"SELECT K.SIFRE
                             FROM CYDALIO_DISSERKULLANICI K
-                                 LEFT JOIN CYDALIO_DISSERYETKI Y ON Y.DISSERVISKULLANICIID = K.ID
+                                 JOIN CYDALIO_DISSERYETKI Y ON Y.DISSERVISKULLANICIID = K.ID
                             WHERE K.ADI =" + SqlVtIslem.SqlKolonEkle(pKullaniciAdi.Trim()) + @"
-                                  AND K.SIFRE =" + SqlVtIslem.SqlKolonEkle(pSifre.Trim()) + @"
+                                  AND K.FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"
                                   AND K.KODU =" + SqlVtIslem.SqlKolonEkle(pDisServisKullanıcıKodu);
-                if (Galvarex.Common.ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar(mSql, pKurumKodu)) > 0)
+                foreach (DataRow dr in VtIslem.ExecuteReader(mSql, pKurumKodu).Rows)
                 {
-                    return true;
+                    if (SifreDogruMu(pSifre.Trim(), Galvarex.Common.ObjeDonustur.GalvarexString(dr["SIFRE"])))
+                    {
+                        return true;
+                    }
                 }
-                else
-                {
-                    return false;
-                }
+                return false;
+            }
+        }
+
+        private const int SifreTurSayisi = 10000;
+
+        /// <summary>The password's salted hash: 16 bytes of salt and 32 of PBKDF2-SHA256, in base64.</summary>
+        private static string SifreOzeti(string pSifre)
+        {
+            using (Rfc2898DeriveBytes ozet = new Rfc2898DeriveBytes(pSifre, 16, SifreTurSayisi, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(ozet.Salt.Concat(ozet.GetBytes(32)).ToArray());
+            }
+        }
+
+        /// <summary>Whether the password gives the stored hash (compared in constant time).</summary>
+        private static bool SifreDogruMu(string pSifre, string pOzet)
+        {
+            byte[] kayitli;
+            try { kayitli = Convert.FromBase64String(pOzet); } catch (FormatException) { return false; }
+            if (kayitli.Length != 48) return false;
+            using (Rfc2898DeriveBytes ozet = new Rfc2898DeriveBytes(pSifre, kayitli.Take(16).ToArray(), SifreTurSayisi, HashAlgorithmName.SHA256))
+            {
+                byte[] hesap = ozet.GetBytes(32);
+                int fark = 0;
+                for (int i = 0; i < 32; i++) fark |= kayitli[16 + i] ^ hesap[i];
+                return fark == 0;
             }
         }
 
@@ -99,6 +129,11 @@ namespace CydaLio.WS.CIslem
 
             //yüklenen CydaLioDisSerKullaniciCL içerisine pIslem den gelen parametreler eklenecek.
             olkl = pIslem;
+            // The password is stored as its salted hash only.
+            if (!string.IsNullOrEmpty(olkl.Sifre))
+            {
+                olkl.SetDegisenler(olkl.Sifre = SifreOzeti(olkl.Sifre));
+            }
             olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
             olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
             olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));

@@ -69,16 +69,15 @@ namespace CydaLio.WS.CIslem
             }
 
         /// <summary>
-        /// Highest code under one parent. The PARENTID &lt; 1000 condition limits results to
-        /// parents below 1000, so for a parent of 1000 or more the result is the same as for an
-        /// empty set.
+        /// Highest code under one parent. Parent 1000 holds the sales-panel categories, so under
+        /// it the result is the same as for an empty set.
         /// </summary>
         public long SonGrupKodu(long pFirmaId, long pParentId, string pKurumKodu)
             {
             return ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU) 
                             FROM CYDALIO_STOKGRUP
                             WHERE ID > 0 
-                                  AND PARENTID < 1000
+                                  AND PARENTID <> 1000
                                   AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"
                                   AND PARENTID =" + SqlVtIslem.SqlKolonEkle(pParentId), pKurumKodu));
             }
@@ -247,6 +246,10 @@ namespace CydaLio.WS.CIslem
             if (strParentId.Length > 0)
                 {
                 strParentId = strParentId.Substring(0, strParentId.Length - 1); //Sondaki virgül atılıyor.
+                }
+            else
+                {
+                strParentId = "NULL"; // No headings: an IN list that matches no row.
                 }
 
             DataTable dt = VtIslem.ExecuteReader(@"SELECT

@@ -280,34 +280,39 @@ namespace CydaLio.WS.CIslem
                     for (int i = 0; i < dtDovizTable.Rows.Count; i++)
                     {
 
-                        // Each row reads MAX(ID)+1 again just before its insert. Two calls running
-                        // at the same time can therefore compute the same Id.
-                        long lnId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT MAX(ID) FROM CYDALIO_TICARIDOVIZKUR", pKurumKodu)) + 1;
-                        try
+                        // Each row reads MAX(ID)+1 just before its insert, under a lock on the table
+                        // that lasts until the row is in, so two calls never compute the same Id.
+                        using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
                         {
-                            VtIslem.ExecuteNonQuery(@"INSERT INTO CYDALIO_TICARIDOVIZKUR (ID,
-                                                                           FIRMAID,
-                                                                           DOVIZTARIHI,
-                                                                           DOVIZCINSI,
-                                                                           ALISDOVIZKURU,
-                                                                           SATISDOVIZKURU,
-                                                                           EFEKTIFALISDOVIZKURU,
-                                                                           EFEKTIFSATISDOVIZKURU
-                                                                          )VALUES(" + SqlVtIslem.SqlKolonEkle(lnId) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(pFirmaId) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(pDovizTarihi) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexString(dtDovizTable.Rows[i]["KODU"])) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["DOVIZALIS"])) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["DOVIZSATIS"])) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["EFEKTIFALIS"])) + @","
-                                                    + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["EFEKTIFSATIS"])) + @")", pKurumKodu);
+                            VtIslem.ExecuteNonQuery("LOCK TABLE CYDALIO_TICARIDOVIZKUR IN EXCLUSIVE MODE", pKurumKodu);
+                            long lnId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT MAX(ID) FROM CYDALIO_TICARIDOVIZKUR", pKurumKodu)) + 1;
+                            try
+                            {
+                                VtIslem.ExecuteNonQuery(@"INSERT INTO CYDALIO_TICARIDOVIZKUR (ID,
+                                                                               FIRMAID,
+                                                                               DOVIZTARIHI,
+                                                                               DOVIZCINSI,
+                                                                               ALISDOVIZKURU,
+                                                                               SATISDOVIZKURU,
+                                                                               EFEKTIFALISDOVIZKURU,
+                                                                               EFEKTIFSATISDOVIZKURU
+                                                                              )VALUES(" + SqlVtIslem.SqlKolonEkle(lnId) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(pFirmaId) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(pDovizTarihi) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexString(dtDovizTable.Rows[i]["KODU"])) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["DOVIZALIS"])) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["DOVIZSATIS"])) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["EFEKTIFALIS"])) + @","
+                                                        + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexDecimal(dtDovizTable.Rows[i]["EFEKTIFSATIS"])) + @")", pKurumKodu);
 
-                        }
-                        catch (OracleException orex)
-                        {
-                            // Only the message is kept; the Oracle exception type and its stack
-                            // trace are lost.
-                            throw new Exception(orex.Message);
+                            }
+                            catch (OracleException orex)
+                            {
+                                // Only the message is kept; the Oracle exception type and its stack
+                                // trace are lost.
+                                throw new Exception(orex.Message);
+                            }
+                            kapsam.Complete();
                         }
                     }
 

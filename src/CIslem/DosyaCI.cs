@@ -54,7 +54,7 @@ namespace CydaLio.WS.CIslem
                 _return.RaporId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["RAPORID"]);
                 _return.SubeId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["SUBEID"]);
                 _return.KullaniciId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["KULLANICIID"]);
-                _return.Icerik = dt.Rows[0]["ICERIK"] as byte[];
+                _return.Icerik = dt.Rows[0][pDosya.KolonAdi.ToUpperInvariant()] as byte[];
                 _return.Adi = Galvarex.Common.ObjeDonustur.GalvarexString(dt.Rows[0]["ADI"]);
                 _return.Aciklama = Galvarex.Common.ObjeDonustur.GalvarexString(dt.Rows[0]["ACIKLAMA"]);
                 _return.MaksimumSatir = Galvarex.Common.ObjeDonustur.GalvarexInt(dt.Rows[0]["MAKSIMUMSATIR"]);
@@ -95,42 +95,53 @@ namespace CydaLio.WS.CIslem
                                                                   KULLANICIID
                                                                  )
                              VALUES (
-                                     (SELECT (NVL(MAX(ID),0) + 1) FROM CYDALIO_SERVISRAPOR)," + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + "," +
+                                     (SELECT (NVL(MAX(ID),0) + 1) FROM " + pDosya.TabloAdi + ")," + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + "," +
                                                                       GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.RaporId) + "," +
                                                                       GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.SubeId) + "," +
                                                                       GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.KullaniciId) +
                                     ")";
                 #endregion
 
+                // The table stays locked from the insert to the read of its id, until this
+                // transaction ends, so two saves neither take the same id nor read each other's.
+                using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
+                {
+                    try
+                    {
+                        GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery("LOCK TABLE " + pDosya.TabloAdi + " IN EXCLUSIVE MODE", pKurumKodu);
+                        GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, pKurumKodu);
+                    }
+                    catch (Oracle.DataAccess.Client.OracleException ex)
+                    {
+                        _return.SonucAciklama = ex.Message; return _return;
+                    }
+
+                    _yeniId = Galvarex.Common.ObjeDonustur.GalvarexLong(GalvarexDestek.WS.Vt.VtIslem.ExecuteScalar("SELECT (NVL(MAX(ID),0)) FROM " + pDosya.TabloAdi, pKurumKodu));
+                    kapsam.Complete();
+                }
+            }
+
+            List<Oracle.DataAccess.Client.OracleParameter> OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>();
+            #region Icerik
+            // With no column named, the record is saved without its content.
+            if (!string.IsNullOrEmpty(pDosya.KolonAdi))
+            {
                 try
                 {
-                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, pKurumKodu);
+                    string strSql = @"UPDATE " + pDosya.TabloAdi + @" SET " + pDosya.KolonAdi + @" = :pICERIK WHERE ID =" + _yeniId;
+
+                    OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>()            {
+                              new Oracle.DataAccess.Client.OracleParameter("pICERIK", Oracle.DataAccess.Client.OracleDbType.Blob)
+                              {
+                                  Value = pDosya.Icerik
+                              } };
+
+                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, OracleParametreleri, pKurumKodu);
                 }
                 catch (Oracle.DataAccess.Client.OracleException ex)
                 {
                     _return.SonucAciklama = ex.Message; return _return;
                 }
-
-                _yeniId = Galvarex.Common.ObjeDonustur.GalvarexLong(GalvarexDestek.WS.Vt.VtIslem.ExecuteScalar("SELECT (NVL(MAX(ID),0)) FROM CYDALIO_SERVISRAPOR", pKurumKodu));
-            }
-
-            List<Oracle.DataAccess.Client.OracleParameter> OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>();
-            #region Icerik
-            try
-            {
-                string strSql = @"UPDATE " + pDosya.TabloAdi + @" SET " + pDosya.KolonAdi + @" = :pICERIK WHERE ID =" + _yeniId;
-
-                OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>()            {
-                          new Oracle.DataAccess.Client.OracleParameter("pICERIK", Oracle.DataAccess.Client.OracleDbType.Blob)
-                          {
-                              Value = pDosya.Icerik
-                          } };
-
-                GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, OracleParametreleri, pKurumKodu);
-            }
-            catch (Oracle.DataAccess.Client.OracleException ex)
-            {
-                _return.SonucAciklama = ex.Message; return _return;
             }
             #endregion
 
@@ -220,10 +231,11 @@ namespace CydaLio.WS.CIslem
             if (pDosya.Id > 0) //Gerçekten silme varsa
             {
                 //Silme Sorgu
+                // From the record's table, or from the report table when the record names none.
 
                 try
                 {
-                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(@"DELETE FROM CYDALIO_SERVISRAPOR WHERE ID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Id), pKurumKodu);
+                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(@"DELETE FROM " + (SqlAdGecerliMi(pDosya.TabloAdi) ? pDosya.TabloAdi : "CYDALIO_SERVISRAPOR") + " WHERE ID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Id), pKurumKodu);
                 }
                 catch (Oracle.DataAccess.Client.OracleException ex)
                 {

@@ -146,51 +146,67 @@ namespace CydaLio.WS.CIslem
             }
 
             /// <summary>
-            /// Inserts this entry on its own connection for the given institution code. If the
-            /// insert throws, Close is not reached.
+            /// Inserts this entry on its own connection for the given institution code, numbered
+            /// MAX(ID) + 1 under a lock on the table that lasts until the transaction (the caller's,
+            /// or its own) ends, so two writers never take the same number. The connection is closed
+            /// whether or not the insert throws.
             /// </summary>
             public void LogYaz(string kurumKod)
             {
-                VtBaglan conn = new VtBaglan();
-                conn.Open(kurumKod);
-
-                using (OracleCommand cmd = new OracleCommand(
-                           @"
-                    INSERT INTO CYDALIO_ISLEMLOG (
-                        ID, 
-                        FIRMAID, LINKID, ISLEMTURU, ISLEMTIPI, 
-                        ISLEMJSON, FATURAJSON, TAHSILATODEMEJSON, HAREKETJSONCLOB, 
-                        IPADRES, ILKKAYITKULLANICIID, SONKAYITKULLANICIID, ILKKAYITTARIHI, CSDETAYJSON
-                    )
-                    VALUES (
-                        (SELECT COALESCE(MAX(ID), 0) + 1 FROM CYDALIO_ISLEMLOG),
-                        :FIRMAID, :LINKID, :ISLEMTURU, :ISLEMTIPI, 
-                        :iSLEMJSON, :fATURAJSON, :TAHSILATODEMEJSON, :HAREKETJSONCLOB, 
-                        :IPADRES, :ILKKAYITKULLANICIID, :SONKAYITKULLANICIID, :ILKKAYITTARIHI, :cSDETAYJSON
-                    )", conn.Conn))
+                using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
                 {
-                    // Parameters are bound by position, in the same order as the VALUES list; the
-                    // differing letter case of the names does not matter for that.
-                    cmd.Parameters.Add("FIRMAID", OracleDbType.Int64).Value = _firmaId;
-                    cmd.Parameters.Add("LINKID", OracleDbType.Int64).Value = _linkId;
-                    cmd.Parameters.Add("ISLEMTURU", OracleDbType.Int64).Value = (int)_islemTuru;
-                    cmd.Parameters.Add("ISLEMTIPI", OracleDbType.Int64).Value = (int)_islemTipi;
-                    // Null text is sent as an empty string, which Oracle stores as NULL anyway.
-                    cmd.Parameters.Add("iSLEMJSON", OracleDbType.Varchar2).Value = _islemJson ?? string.Empty;
-                    cmd.Parameters.Add("fATURAJSON", OracleDbType.Varchar2).Value = _faturaJson ?? string.Empty;
-                    cmd.Parameters.Add("TAHSILATODEMEJSON", OracleDbType.Varchar2).Value = _tahsilatOdemeJson ?? string.Empty;
-                    cmd.Parameters.Add("HAREKETJSONCLOB", OracleDbType.Clob).Value = _hareketJsonClob ?? string.Empty;
-                    cmd.Parameters.Add("IPADRES", OracleDbType.Varchar2, 50).Value = IpAdres ?? string.Empty;
-                    cmd.Parameters.Add("ILKKAYITKULLANICIID", OracleDbType.Int64).Value = _ilkKayitKullaniciId;
-                    // The last-record user column is filled from the first-record user.
-                    // SonKayitKullaniciId and SonKayitTarihi are not written.
-                    cmd.Parameters.Add("SONKAYITKULLANICIID", OracleDbType.Int64).Value = _ilkKayitKullaniciId;
-                    cmd.Parameters.Add("ILKKAYITTARIHI", OracleDbType.Date).Value = _ilkKayitTarihi;
-                    cmd.Parameters.Add("cSDETAYJSON", OracleDbType.Varchar2).Value = _cekDetayJson ?? string.Empty;
+                    VtBaglan conn = new VtBaglan();
+                    conn.Open(kurumKod);
+                    try
+                    {
+                        using (OracleCommand kilit = new OracleCommand("LOCK TABLE CYDALIO_ISLEMLOG IN EXCLUSIVE MODE", conn.Conn))
+                        {
+                            kilit.ExecuteNonQuery();
+                        }
 
-                    cmd.ExecuteNonQuery();
+                        using (OracleCommand cmd = new OracleCommand(
+                                   @"
+                            INSERT INTO CYDALIO_ISLEMLOG (
+                                ID, 
+                                FIRMAID, LINKID, ISLEMTURU, ISLEMTIPI, 
+                                ISLEMJSON, FATURAJSON, TAHSILATODEMEJSON, HAREKETJSONCLOB, 
+                                IPADRES, ILKKAYITKULLANICIID, SONKAYITKULLANICIID, ILKKAYITTARIHI, CSDETAYJSON
+                            )
+                            VALUES (
+                                (SELECT COALESCE(MAX(ID), 0) + 1 FROM CYDALIO_ISLEMLOG),
+                                :FIRMAID, :LINKID, :ISLEMTURU, :ISLEMTIPI, 
+                                :iSLEMJSON, :fATURAJSON, :TAHSILATODEMEJSON, :HAREKETJSONCLOB, 
+                                :IPADRES, :ILKKAYITKULLANICIID, :SONKAYITKULLANICIID, :ILKKAYITTARIHI, :cSDETAYJSON
+                            )", conn.Conn))
+                        {
+                            // Parameters are bound by position, in the same order as the VALUES list; the
+                            // differing letter case of the names does not matter for that.
+                            cmd.Parameters.Add("FIRMAID", OracleDbType.Int64).Value = _firmaId;
+                            cmd.Parameters.Add("LINKID", OracleDbType.Int64).Value = _linkId;
+                            cmd.Parameters.Add("ISLEMTURU", OracleDbType.Int64).Value = (int)_islemTuru;
+                            cmd.Parameters.Add("ISLEMTIPI", OracleDbType.Int64).Value = (int)_islemTipi;
+                            // Null text is sent as an empty string, which Oracle stores as NULL anyway.
+                            cmd.Parameters.Add("iSLEMJSON", OracleDbType.Varchar2).Value = _islemJson ?? string.Empty;
+                            cmd.Parameters.Add("fATURAJSON", OracleDbType.Varchar2).Value = _faturaJson ?? string.Empty;
+                            cmd.Parameters.Add("TAHSILATODEMEJSON", OracleDbType.Varchar2).Value = _tahsilatOdemeJson ?? string.Empty;
+                            cmd.Parameters.Add("HAREKETJSONCLOB", OracleDbType.Clob).Value = _hareketJsonClob ?? string.Empty;
+                            cmd.Parameters.Add("IPADRES", OracleDbType.Varchar2, 50).Value = IpAdres ?? string.Empty;
+                            cmd.Parameters.Add("ILKKAYITKULLANICIID", OracleDbType.Int64).Value = _ilkKayitKullaniciId;
+                            // The last-record user column is filled from the first-record user.
+                            // SonKayitKullaniciId and SonKayitTarihi are not written.
+                            cmd.Parameters.Add("SONKAYITKULLANICIID", OracleDbType.Int64).Value = _ilkKayitKullaniciId;
+                            cmd.Parameters.Add("ILKKAYITTARIHI", OracleDbType.Date).Value = _ilkKayitTarihi;
+                            cmd.Parameters.Add("cSDETAYJSON", OracleDbType.Varchar2).Value = _cekDetayJson ?? string.Empty;
+
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    finally
+                    {
+                        conn.Close();
+                    }
+                    kapsam.Complete();
                 }
-                conn.Close();
             }
         }
 }

@@ -36,10 +36,11 @@ namespace CydaLio.WS.CVt
                 Size = 100,
                 NotNull = true
             });
+            // The password's salted hash (48 bytes in base64), never the password itself.
             VtKolonVarChar2 SIFRE = new VtKolonVarChar2()
             {
                 ColumnName = "SIFRE",
-                Size = 20,
+                Size = 64,
                 NotNull = true
             };
             Tablo.Kolonlar.Add(SIFRE);

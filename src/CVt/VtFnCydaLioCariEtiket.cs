@@ -12,8 +12,8 @@ namespace CydaLio.WS.CVt
             VtView CncFnc = new VtView() { ObjeAd = "FN_CYDALIOCARIETIKET" };
 
             // Returns 1 if the customer has at least one of the comma-separated tag ids, otherwise
-            // 0. Input containing anything other than digits, commas and spaces returns 0 without
-            // running a query. For example, '3, 7' matches tag 3 or tag 7.
+            // 0. An empty (null) list, or one containing anything other than digits, commas and
+            // spaces, returns 0 without running a query. For example, '3, 7' matches tag 3 or tag 7.
             CncFnc.Sql = @"CREATE OR REPLACE FUNCTION FN_CYDALIOCARIETIKET
                           (pCARIKARTID NUMBER, pCARIETIKETLER VARCHAR2) 
                            RETURN NUMBER 
@@ -24,7 +24,7 @@ namespace CydaLio.WS.CVt
                            BEGIN 
                            
                            nAdet:=0;
-                           if NOT REGEXP_LIKE(pCARIETIKETLER, '^[0-9, ]+$') then RETURN 0; end if;
+                           if pCARIETIKETLER IS NULL OR NOT REGEXP_LIKE(pCARIETIKETLER, '^[0-9, ]+$') then RETURN 0; end if;
                            sSql := 'SELECT COUNT(CARIKARTID)   
                                     FROM CYDALIO_CARIKARTETIKET 
                                     WHERE CARIKARTID=' || to_char(pCARIKARTID) || '

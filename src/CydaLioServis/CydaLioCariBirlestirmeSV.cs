@@ -115,15 +115,19 @@ namespace CydaLio.WS.CydaLioServis
                                           WHERE ID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(drSube["ID"])), pType.ServisKontrol.KurumKod);
                             }
                         }
-                        // A failure on a single table is swallowed, so the merge goes on with the
-                        // rest and that table keeps its source references.
+                        // A failure on a single table does not stop the merge of the rest, but the
+                        // result reports it: that table keeps its source references.
                         try
                         {
                             VtIslem.ExecuteNonQuery(@"UPDATE " + pTableName + @" SET 
                                         " + pColumnName + @" = " + SqlVtIslem.SqlKolonEkle(pType.HedefCariId) + @"
                                   WHERE " + pColumnName + @" =" + SqlVtIslem.SqlKolonEkle(pType.KaynakCariId), pType.ServisKontrol.KurumKod);
                         }
-                        catch (Exception) { }
+                        catch (Exception hata)
+                        {
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama += pTableName + ": " + hata.Message + Environment.NewLine;
+                        }
                     }
                 }
                 catch (Exception hata)

@@ -25,22 +25,26 @@ namespace CydaLio.WS.CydaLioServis
             //0.)İşlem kontrol
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
-            //1.)Cari iskonto kayıt
-            foreach (var cariKart in pType.CariKartCLibList)
+            //1.)Cari iskonto kayıt: all rows or none, in one transaction
+            using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
             {
-                try
+                foreach (var cariKart in pType.CariKartCLibList)
                 {
-                    VtIslem.ExecuteNonQuery(@"UPDATE CARI_KART SET
-                                    CARIALISISKONTO =" + SqlVtIslem.SqlKolonEkle(cariKart.CariAlisIskonto) + @",
-                                    CARISATISISKONTO =" + SqlVtIslem.SqlKolonEkle(cariKart.CariSatisIskonto) + @"
-                             WHERE ID =" + SqlVtIslem.SqlKolonEkle(cariKart.Id), pType.ServisKontrol.KurumKod);
+                    try
+                    {
+                        VtIslem.ExecuteNonQuery(@"UPDATE CARI_KART SET
+                                        CARIALISISKONTO =" + SqlVtIslem.SqlKolonEkle(cariKart.CariAlisIskonto) + @",
+                                        CARISATISISKONTO =" + SqlVtIslem.SqlKolonEkle(cariKart.CariSatisIskonto) + @"
+                                 WHERE ID =" + SqlVtIslem.SqlKolonEkle(cariKart.Id), pType.ServisKontrol.KurumKod);
+                    }
+                    catch (OracleException ex)
+                    {
+                        islem.IslemSonuc = true;
+                        islem.IslemSonucAciklama = ex.Message;
+                        return islem;
+                    }
                 }
-                catch (OracleException ex)
-                {
-                    islem.IslemSonuc = true;
-                    islem.IslemSonucAciklama = ex.Message;
-                    return islem;
-                }
+                kapsam.Complete();
             }
 
             return islem;

@@ -126,11 +126,11 @@ namespace CydaLio.WS.CydaLioServis
                     // Otherwise indexing throws and the whole request rolls back.
                     DataTable ldsFtrFisDt = VtIslem.ExecuteReader(@"SELECT * FROM LDS_FTRFIS WHERE ID = " + SqlVtIslem.SqlKolonEkle(ldsFtrFisId), kurumKod);
 
-                    // The next document number is the last number for this firm, year, branch and
-                    // ISLEMTURU plus 1. For example, if the last is 41, the new one is 42. Numbers
-                    // taken earlier in the same request are inside the same transaction, so the
-                    // next invoice sees them.
-                    ftrFisNo = new FtrFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, pType.SubeId, Galvarex.Common.ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]), kurumKod) + 1;
+                    // The next document number is the last number for this firm, year, branch (the
+                    // user's default branch, which the header takes) and ISLEMTURU plus 1. For
+                    // example, if the last is 41, the new one is 42. Numbers taken earlier in the
+                    // same request are inside the same transaction, so the next invoice sees them.
+                    ftrFisNo = new FtrFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, disSerKull.VarsayilanSubeId, Galvarex.Common.ObjeDonustur.GalvarexInt(ldsFtrFisDt.Rows[0]["ISLEMTURU"]), kurumKod) + 1;
                     // The customer is matched by its reference code against account cards of
                     // KARTCINSI 1 in this firm. If no row matches, the result converts to 0 and
                     // the check below stops the transfer.
@@ -147,7 +147,7 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         tran.Dispose();
                         sonuc.IslemSonuc = true;
-                        sonuc.IslemSonucAciklama = "CariKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexLong(ldsFtrFisDt.Rows[0]["CARIKODU"]) + ")";
+                        sonuc.IslemSonucAciklama = "CariKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexString(ldsFtrFisDt.Rows[0]["CARIKODU"]) + ")";
                         return sonuc;
                     }
 
@@ -229,7 +229,7 @@ namespace CydaLio.WS.CydaLioServis
                         {
                             tran.Dispose();
                             sonuc.IslemSonuc = true;
-                            sonuc.IslemSonucAciklama = "StokKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexLong(satirDr["STOKKODU"]) + ")";
+                            sonuc.IslemSonucAciklama = "StokKart Tanımsız Kodu=(" + Galvarex.Common.ObjeDonustur.GalvarexString(satirDr["STOKKODU"]) + ")";
                             return sonuc;
                         }
 

@@ -159,24 +159,39 @@ namespace CydaLio.WS.CydaLioServis
                             nCariPlasiyerCL.KartCinsi = 2;
                             nCariPlasiyerCL.CariTuru = 3;
                             nCariPlasiyerCL.PasifMi = 0;
-                            nCariPlasiyerId = new CariKartCI().Kayit(nCariPlasiyerCL, pType.ServisKontrol).Id;
+                            nCariPlasiyerCL = new CariKartCI().Kayit(nCariPlasiyerCL, pType.ServisKontrol);
+                            if (nCariPlasiyerCL.SonucAciklama.Length > 0)
+                            {
+                                _Trans.Dispose();
+                                rType.IslemSonuc = true;
+                                rType.IslemSonucAciklama = nCariPlasiyerCL.SonucAciklama + "(CydaLioFaturaExcelTransferSV-KY)";
+                                return rType;
+                            }
+                            nCariPlasiyerId = nCariPlasiyerCL.Id;
                         }
                         _FtrFisCL.SetDegisenler(_FtrFisCL.CariKartPlasiyerId = nCariPlasiyerId);
                     }
 
                     // Rows without a number get the highest FISNO plus one. For example, a maximum
-                    // of 120 gives 121. The filter is the request-level IslemTuru, not the row's
-                    // own. Each row commits before the next one reads the maximum, so rows in one
-                    // import get consecutive numbers.
+                    // of 120 gives 121. The filter is the row's own IslemTuru. Each row commits
+                    // before the next one reads the maximum, so rows in one import get consecutive
+                    // numbers.
                     if (_FtrFisCL.FisNo <= 0)
                     {
-                        nYeniFisNo = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(MAX(FISNO),0) FROM FTR_FIS WHERE ISLEMTURU =" + SqlVtIslem.SqlKolonEkle(pType.IslemTuru), pType.ServisKontrol.KurumKod));
+                        nYeniFisNo = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(" SELECT NVL(MAX(FISNO),0) FROM FTR_FIS WHERE ISLEMTURU =" + SqlVtIslem.SqlKolonEkle(_FtrFisCL.IslemTuru), pType.ServisKontrol.KurumKod));
                         _FtrFisCL.SetDegisenler(_FtrFisCL.FisNo = (nYeniFisNo + 1));
                     }
 
                     // rType.FtrFisCLib is replaced on every row. After the loop it holds only the
                     // last saved invoice.
                     rType.FtrFisCLib = new FtrFisCI().Kayit(_FtrFisCL, pType.ServisKontrol);
+                    if (rType.FtrFisCLib.SonucAciklama.Length > 0)
+                    {
+                        _Trans.Dispose();
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = rType.FtrFisCLib.SonucAciklama + "(CydaLioFaturaExcelTransferSV-KY)";
+                        return rType;
+                    }
 
                     // Posts a ledger entry only when the request asks for it with CariIslem 1.
                     if (pType.CariIslem == 1)
@@ -357,10 +372,10 @@ namespace CydaLio.WS.CydaLioServis
                             }
                             else if (sDovizCinsi == "TL" && sHareketDovizCinsi == "TL")
                             {
-                                // When both currencies are local, the amount is still multiplied
-                                // by the account rate. A rate of 1 leaves it unchanged, and no
-                                // foreign amount is set.
-                                nBorc = nTutar * nHareketDovizKuru;
+                                // When both currencies are local, the amount is posted as it is,
+                                // whatever account rate the row carries, and no foreign amount is
+                                // set.
+                                nBorc = nTutar;
                                 nBorc = LinaCommon.LinaSayiYuvarla(nBorc, YuvarlamaSekli.Aritmetik, 2);
                             }
                             else if (sDovizCinsi != "TL" && sHareketDovizCinsi == "TL")
@@ -397,7 +412,7 @@ namespace CydaLio.WS.CydaLioServis
                             }
                             else if (sDovizCinsi == "TL" && sHareketDovizCinsi == "TL")
                             {
-                                nAlacak = nTutar * nHareketDovizKuru;
+                                nAlacak = nTutar;
                                 nAlacak = LinaCommon.LinaSayiYuvarla(nAlacak, YuvarlamaSekli.Aritmetik, 2);
                             }
                             else if (sDovizCinsi != "TL" && sHareketDovizCinsi == "TL")

@@ -86,6 +86,11 @@ namespace CydaLio.WS.CydaLioServis
             decimal dIrsIrsMiktar = 0;
             decimal dFaturaMiktari = 0;
 
+            // What the invoices earlier in this list take from each order and delivery-note line,
+            // since restoring them counts it too.
+            Dictionary<long, decimal> sipAlinanlar = new Dictionary<long, decimal>();
+            Dictionary<long, decimal> irsAlinanlar = new Dictionary<long, decimal>();
+
             // For each stock movement of each invoice, the order and the delivery note it came
             // from must still have room for its quantity, because restoring the invoice counts
             // that quantity again.
@@ -103,7 +108,8 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         // This sum covers only movements on invoices that are not cancelled. The
                         // movement being checked still belongs to a cancelled invoice here, so its
-                        // own quantity is added separately below.
+                        // own quantity, and what earlier invoices of this list take, are added
+                        // separately below.
                         dSipIrsMiktar = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(SUM(DEPOMIKTAR),0)
                                  FROM V_STOKHAREKET
                                  WHERE FATURAIPTAL = 0
@@ -119,12 +125,14 @@ namespace CydaLio.WS.CydaLioServis
                         // Example: an order line of 10, with 6 already used by live invoices and 5
                         // on this movement, gives 10 < 11 and is rejected. With 4 on this movement
                         // it passes, since 10 equals 10.
-                        if (dHareketSipMiktar < dSipIrsMiktar + dFaturMiktari)
+                        sipAlinanlar.TryGetValue(lSipIrsId, out decimal dSipAlinan);
+                        if (dHareketSipMiktar < dSipIrsMiktar + dSipAlinan + dFaturMiktari)
                         {
                             vTypeSonuc.IslemSonuc = true;
                             vTypeSonuc.IslemSonucAciklama = "Sipariş başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)";
                             return vTypeSonuc;
                         }
+                        sipAlinanlar[lSipIrsId] = dSipAlinan + dFaturMiktari;
                     }
 
                     lIrsIrsId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT NVL(IRSHAREKETID,0) FROM V_STOKHAREKET WHERE HAREKETID =" +
@@ -147,12 +155,14 @@ namespace CydaLio.WS.CydaLioServis
                                  FROM V_STOKHAREKET 
                                  WHERE HAREKETID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(TStokHareket.Rows[sh]["ID"])), pType.ServisKontrol.KurumKod));
 
-                        if (dHareketIrsMiktar < dIrsIrsMiktar + dFaturaMiktari)
+                        irsAlinanlar.TryGetValue(lIrsIrsId, out decimal dIrsAlinan);
+                        if (dHareketIrsMiktar < dIrsIrsMiktar + dIrsAlinan + dFaturaMiktari)
                         {
                             vTypeSonuc.IslemSonuc = true;
                             vTypeSonuc.IslemSonucAciklama = "İrsaliye başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)";
                             return vTypeSonuc;
                         }
+                        irsAlinanlar[lIrsIrsId] = dIrsAlinan + dFaturaMiktari;
                     }
                 }
             }

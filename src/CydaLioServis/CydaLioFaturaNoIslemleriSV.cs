@@ -123,15 +123,15 @@ namespace CydaLio.WS.CydaLioServis
 
                         try
                         {
-                            // The insert uses each row's own SubeId, not pType.SubeId, which the
-                            // delete above used.
+                            // The insert uses pType.SubeId, the branch whose rows the delete above
+                            // removed.
                             VtIslem.ExecuteNonQuery(@"INSERT INTO CYDALIO_FTRNO (SUBEID, 
                                                                   KULLANICIID,
                                                                   FATURASERI,
                                                                   FATURABASLANGICNO,
                                                                   FATURANOSONGIRILEN,
                                                                   FATURABITISNO) 
-                                     VALUES(" + SqlVtIslem.SqlKolonEkle(lib.SubeId) + "," + SqlVtIslem.SqlKolonEkle(lib.KullaniciId) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaSeri) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaBaslangicNo) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaNoSonGirilen) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaBitisNo) + ")", pType.ServisKontrol.KurumKod);
+                                     VALUES(" + SqlVtIslem.SqlKolonEkle(pType.SubeId) + "," + SqlVtIslem.SqlKolonEkle(lib.KullaniciId) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaSeri) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaBaslangicNo) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaNoSonGirilen) + "," + SqlVtIslem.SqlKolonEkle(lib.FaturaBitisNo) + ")", pType.ServisKontrol.KurumKod);
                         }
                         catch (OracleException err)
                         {

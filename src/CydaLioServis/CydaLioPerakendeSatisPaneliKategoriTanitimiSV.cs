@@ -143,9 +143,8 @@ namespace CydaLio.WS.CydaLioServis
             // GalvarexInt produces, and OkuKey is then asked for that code.
             int vKodu = Galvarex.Common.ObjeDonustur.GalvarexInt(GalvarexDestek.WS.Vt.VtIslem.ExecuteScalar(aSqlcumle, pType.ServisKontrol.KurumKod));
 
-            // The queries above fix the parent at 1000, but this read uses the ParentId from the
-            // request. The two only agree when the request carries 1000.
-            aCydaLioPerakendeSatisPaneliKategoriTanitimiType.SatisPaneliKategoriCLib = new CydaLioPerakendeSatisPaneliKategoriCI().OkuKey(pType.SatisPaneliKategoriCLib.FirmaId, pType.SatisPaneliKategoriCLib.ParentId, vKodu, pType.ServisKontrol.KurumKod);
+            // The read is under parent 1000 too, the parent the queries above step within.
+            aCydaLioPerakendeSatisPaneliKategoriTanitimiType.SatisPaneliKategoriCLib = new CydaLioPerakendeSatisPaneliKategoriCI().OkuKey(pType.SatisPaneliKategoriCLib.FirmaId, 1000, vKodu, pType.ServisKontrol.KurumKod);
             return aCydaLioPerakendeSatisPaneliKategoriTanitimiType;
         }
     }

@@ -35,7 +35,7 @@ namespace CydaLio.WS.CydaLioServis
             {
                 long raporId;
                 string raporIdler = string.Join(",", pType.RaporIdler.Split(',').Select(x => x.Trim()).Where(x => long.TryParse(x, out raporId)));
-                strSQL += @"AND RAPORID IN (" + raporIdler + ")";
+                strSQL += @"AND RAPORID IN (" + (raporIdler.Length > 0 ? raporIdler : "NULL") + ")"; // no numeric id: no row
             }
             strSQL += "ORDER BY ADI";
             DataTable dtRapor = VtIslem.ExecuteReader(strSQL, pType.ServisKontrol.KurumKod);

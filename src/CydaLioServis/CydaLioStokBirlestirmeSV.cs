@@ -87,13 +87,18 @@ namespace CydaLio.WS.CydaLioServis
                         string columnName = ObjeDonustur.GalvarexString(drKolon["COLUMN_NAME"]);
 
                         //update kısmı try catch olarak alındı foriegn key kısıtlamalarından dolayı
+                        // The table that fails keeps its source references; the result reports it.
                         try
                         {
                             VtIslem.ExecuteNonQuery(@"UPDATE " + tableName + @" SET 
                                         " + columnName + @" = " + SqlVtIslem.SqlKolonEkle(pType.HedefStokId) + @"
                                   WHERE " + columnName + @" =" + SqlVtIslem.SqlKolonEkle(pType.KaynakStokId), pType.ServisKontrol.KurumKod);
                         }
-                        catch (Exception) { }
+                        catch (Exception hata)
+                        {
+                            nesne.IslemSonuc = true;
+                            nesne.IslemSonucAciklama += tableName + ": " + hata.Message + Environment.NewLine;
+                        }
                     }
                 }
                 catch (Exception hata)

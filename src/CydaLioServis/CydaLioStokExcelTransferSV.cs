@@ -95,12 +95,16 @@ namespace CydaLio.WS.CydaLioServis
                     stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok para cinsi dolu olmalıdır"));
                 }
 
+                // A barcode is taken only by another card that stays: not by the card of this code,
+                // which this row updates, and with EskiKayitSil by none, as the firm's cards are
+                // deleted below before these are saved.
+                long mevcutStokKartId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID FROM STOK_KART WHERE ID > 0 AND KARTCINSI = 1 AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(stokKartCL.FirmaId) + " AND KODU =" + SqlVtIslem.SqlKolonEkle(stokKartCL.Kodu), pType.ServisKontrol.KurumKod));
                 if (ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim().Length > 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim() != "0")
                 {
 
                     StokKartCI stokKartCI = new StokKartCI();
 
-                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod1.Trim(), pType.ServisKontrol.KurumKod))
+                    if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod1.Trim(), pType.ServisKontrol.KurumKod))
                     {
                         pTypeR.IslemSonuc = true;
                         pTypeR.IslemSonucAciklama = "Barkod1 Alanındaki " + stokKartCL.Barkod1 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
@@ -113,7 +117,7 @@ namespace CydaLio.WS.CydaLioServis
 
                     StokKartCI stokKartCI = new StokKartCI();
 
-                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod2.Trim(), pType.ServisKontrol.KurumKod))
+                    if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod2.Trim(), pType.ServisKontrol.KurumKod))
                     {
                         pTypeR.IslemSonuc = true;
                         pTypeR.IslemSonucAciklama = "Barkod2 Alanındaki " + stokKartCL.Barkod2 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
@@ -126,7 +130,7 @@ namespace CydaLio.WS.CydaLioServis
                 {
                     StokKartCI stokKartCI = new StokKartCI();
 
-                    if (stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, stokKartCL.Id, stokKartCL.Barkod3.Trim(), pType.ServisKontrol.KurumKod))
+                    if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod3.Trim(), pType.ServisKontrol.KurumKod))
                     {
                         pTypeR.IslemSonuc = true;
                         pTypeR.IslemSonucAciklama = "Barkod3 Alanındaki " + stokKartCL.Barkod3 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
@@ -204,7 +208,7 @@ namespace CydaLio.WS.CydaLioServis
                     decimal tutar = 0;
                     foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
                     {
-                        tutar = tutar + ObjeDonustur.GalvarexDecimal(Decimal.Round(stokHareketCL.Miktar * stokHareketCL.Fiyat, 0));
+                        tutar = tutar + ObjeDonustur.GalvarexDecimal(Decimal.Round(stokHareketCL.Miktar * stokHareketCL.Fiyat, 2));
                     }
 
                     long sonGirisDepoNo = new StokFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, ObjeDonustur.GalvarexInt(pType.DevirDepoId), new StokIslemTuru().Devir, pType.ServisKontrol.KurumKod);

@@ -90,6 +90,14 @@ namespace CydaLio.WS.CydaLioServis
                     aCydaLioStokKoduDegistirmeIslemleriType.IslemSonucAciklama = vStokKartCLEski.SonucAciklama;
                     return aCydaLioStokKoduDegistirmeIslemleriType;
                 }
+                // The new card must exist too, or the old card's barcodes would be cleared for none.
+                StokKartCL vStokKartCLYeni = new StokKartCI().OkuId(pType.YeniStokKartId, pType.ServisKontrol.KurumKod);
+                if (!vStokKartCLYeni.KayitVarmi)
+                {
+                    aCydaLioStokKoduDegistirmeIslemleriType.IslemSonuc = true;
+                    aCydaLioStokKoduDegistirmeIslemleriType.IslemSonucAciklama = vStokKartCLYeni.SonucAciklama;
+                    return aCydaLioStokKoduDegistirmeIslemleriType;
+                }
 
                 try
                 {
@@ -297,16 +305,17 @@ namespace CydaLio.WS.CydaLioServis
 
 
 
-                // If cancelling the old card fails, the error is put on the response, but Complete
-                // still runs. So the moves above are committed even though the result is marked as
-                // failed.
+                // If cancelling the old card fails, the error is put on the response and the moves
+                // above are rolled back with it.
                 if (pType.StokHareketIptalEdilsinMi)
                 {
                     string vDonusStr = new StokKartCI().Iptal(pType.EskiStokKartId, pType.ServisKontrol);
                     if (vDonusStr.Length > 0)
                     {
+                        vTransaction.Dispose();
                         aCydaLioStokKoduDegistirmeIslemleriType.IslemSonuc = true;
                         aCydaLioStokKoduDegistirmeIslemleriType.IslemSonucAciklama = vDonusStr + "(CydaLioStokKoduDegistirmeIslemleriSV)";
+                        return aCydaLioStokKoduDegistirmeIslemleriType;
                     }
                 }
 

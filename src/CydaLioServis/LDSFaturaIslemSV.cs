@@ -186,6 +186,9 @@ namespace CydaLio.WS.CydaLioServis
 
 
                 Int64 Id = 0;
+                // The header and line ids are MAX(ID) + 1: the lock on the header table, held until
+                // this transaction ends, lets one save at a time take them.
+                VtIslem.ExecuteNonQuery("LOCK TABLE LDS_FTRFIS IN EXCLUSIVE MODE", User);
                 Id = ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT NVL(MAX(ID),0) FROM LDS_FTRFIS", User)) + 1;
 
                 try
@@ -390,6 +393,11 @@ namespace CydaLio.WS.CydaLioServis
 
             string User = ConfigurationManager.AppSettings["User"];
 
+            if (new CydaLioDisSerKullaniciCI().LDSYetkiVarMi(pType.FirmaId, pType.KullaniciAdi, pType.KullaniciSifre, pType.KullaniciKodu, User) == false)
+            {
+                nesne.HataAciklama = "Yetkiniz Yok";
+                return nesne;
+            }
             if (pType.KayitReferansId <= 0)
             {
                 nesne.HataAciklama = "Kayıt Referans Id Alınamadı";
