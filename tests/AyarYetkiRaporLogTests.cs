@@ -178,7 +178,11 @@ namespace CydaLio.Tests
             Assert.False(sv.IptalRapor(Yedek(1)).IslemSonuc);
             Assert.Equal(0m, VtIslem.ExecuteScalar("SELECT COUNT(*) FROM RAPOR_YEDEK", I.KurumKod));
 
-            // A design sent with no content column is saved with its other columns.
+            // A design whose content column the table lacks is not saved, and leaves no row; one sent with no content column is saved with its other columns.
+            DosyaType yanlisKolon = sv.KayitRapor(new DosyaType { ServisKontrol = I, FirmaId = f, RaporId = 233, DosyaCL = new DosyaCL
+            { TabloAdi = "CYDALIO_SERVISRAPOR", KolonAdi = "ICERIKX", FirmaId = f, RaporId = 233, Adi = "Yanlış", Icerik = new byte[] { 1 } } });
+            Assert.False(yanlisKolon.DosyaCL.KayitEdildimi);
+            Assert.Empty(yanlisKolon.Data.Tables["RAPORTABLE"].Rows);
             DosyaType bos = sv.KayitRapor(new DosyaType { ServisKontrol = I, FirmaId = f, RaporId = 231, DosyaCL = new DosyaCL { TabloAdi = "CYDALIO_SERVISRAPOR", KolonAdi = "", FirmaId = f, RaporId = 231, Adi = "İçeriksiz" } });
             Assert.True(bos.DosyaCL.KayitEdildimi, bos.DosyaCL.SonucAciklama);
             Assert.Equal("İçeriksiz", Satirlar(bos.Data.Tables["RAPORTABLE"]).Single()["ADI"]);

@@ -67,7 +67,7 @@ namespace CydaLio.Tests
             long sube = Sube(TestKurum.YeniFirma()).Id;
             long diger = Say("SELECT MAX(ID) + 1 FROM SERVISKULLANICI");
             VtIslem.ExecuteNonQuery("INSERT INTO SERVISKULLANICI (ID, ADI, KILITLI) VALUES (" + diger + ", 'Kasiyer', 0)", TestKurum.Kod);
-            var sonuc = FaturaNoKayit(sube, Aralik(1, "A", 100, 500), Aralik(diger, "B", 1000, 2000, 1500), Aralik(1, "", 0, 0));
+            var sonuc = FaturaNoKayit(sube, Aralik(1, "A", 100, 500), Aralik(diger, "B", 1000, 2000, 1500), Aralik(1, "", 0, 0), new CydaLioFaturaNoIslemleriCL());
             Assert.False(sonuc.IslemSonuc, sonuc.IslemSonucAciklama);
 
             var liste = new CydaLioFaturaNoIslemleriSV().Liste(new CydaLioFaturaNoIslemleri { ServisKontrol = TestKurum.Istek(), SubeId = sube });

@@ -84,28 +84,29 @@ namespace CydaLio.WS.CIslem
             if (!string.IsNullOrEmpty(pDosya.KolonAdi) && !SqlAdGecerliMi(pDosya.KolonAdi)) { return _return; }
 
             long _yeniId = pDosya.Id;
-            if (pDosya.Id <= 0)
+            // The insert, the read of its id and the updates below are one transaction, so a
+            // failure leaves no row half written; the table stays locked from the insert until it
+            // ends, so two saves neither take the same id nor read each other's.
+            using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
             {
-                #region INSERT
-                string strSql =
-                    @"INSERT INTO " + pDosya.TabloAdi + @"(ID,
-                                                                  FIRMAID,
-                                                                  RAPORID,
-                                                                  SUBEID,
-                                                                  KULLANICIID
-                                                                 )
-                             VALUES (
-                                     (SELECT (NVL(MAX(ID),0) + 1) FROM " + pDosya.TabloAdi + ")," + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + "," +
-                                                                      GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.RaporId) + "," +
-                                                                      GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.SubeId) + "," +
-                                                                      GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.KullaniciId) +
-                                    ")";
-                #endregion
-
-                // The table stays locked from the insert to the read of its id, until this
-                // transaction ends, so two saves neither take the same id nor read each other's.
-                using (System.Transactions.TransactionScope kapsam = new System.Transactions.TransactionScope())
+                if (pDosya.Id <= 0)
                 {
+                    #region INSERT
+                    string strSql =
+                        @"INSERT INTO " + pDosya.TabloAdi + @"(ID,
+                                                                      FIRMAID,
+                                                                      RAPORID,
+                                                                      SUBEID,
+                                                                      KULLANICIID
+                                                                     )
+                                 VALUES (
+                                         (SELECT (NVL(MAX(ID),0) + 1) FROM " + pDosya.TabloAdi + ")," + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + "," +
+                                                                          GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.RaporId) + "," +
+                                                                          GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.SubeId) + "," +
+                                                                          GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.KullaniciId) +
+                                        ")";
+                    #endregion
+
                     try
                     {
                         GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery("LOCK TABLE " + pDosya.TabloAdi + " IN EXCLUSIVE MODE", pKurumKodu);
@@ -117,57 +118,57 @@ namespace CydaLio.WS.CIslem
                     }
 
                     _yeniId = Galvarex.Common.ObjeDonustur.GalvarexLong(GalvarexDestek.WS.Vt.VtIslem.ExecuteScalar("SELECT (NVL(MAX(ID),0)) FROM " + pDosya.TabloAdi, pKurumKodu));
-                    kapsam.Complete();
                 }
-            }
 
-            List<Oracle.DataAccess.Client.OracleParameter> OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>();
-            #region Icerik
-            // With no column named, the record is saved without its content.
-            if (!string.IsNullOrEmpty(pDosya.KolonAdi))
-            {
+                List<Oracle.DataAccess.Client.OracleParameter> OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>();
+                #region Icerik
+                // With no column named, the record is saved without its content.
+                if (!string.IsNullOrEmpty(pDosya.KolonAdi))
+                {
+                    try
+                    {
+                        string strSql = @"UPDATE " + pDosya.TabloAdi + @" SET " + pDosya.KolonAdi + @" = :pICERIK WHERE ID =" + _yeniId;
+
+                        OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>()            {
+                                  new Oracle.DataAccess.Client.OracleParameter("pICERIK", Oracle.DataAccess.Client.OracleDbType.Blob)
+                                  {
+                                      Value = pDosya.Icerik
+                                  } };
+
+                        GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, OracleParametreleri, pKurumKodu);
+                    }
+                    catch (Oracle.DataAccess.Client.OracleException ex)
+                    {
+                        _return.SonucAciklama = ex.Message; return _return;
+                    }
+                }
+                #endregion
+
+                #region Genel Bilgi
                 try
                 {
-                    string strSql = @"UPDATE " + pDosya.TabloAdi + @" SET " + pDosya.KolonAdi + @" = :pICERIK WHERE ID =" + _yeniId;
+                    string strSqlUpdate = @"UPDATE " + pDosya.TabloAdi + @" SET 
+                                                            FIRMAID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + @",
+                                                            RAPORID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.RaporId) + @",                    
+                                                            SUBEID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.SubeId) + @",
+                                                            KULLANICIID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.KullaniciId) + @",
+                                                            ADI =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Adi) + @",
+                                                            ACIKLAMA =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Aciklama) + @",
+                                                            MAKSIMUMSATIR =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.MaksimumSatir) + @",
+                                                            MAKSIMUMSUTUN =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.MaksimumSutun) + @",
+                                                            VARSAYILANDIZAYNID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.DizaynTipi) + @",
+                                                            VARSAYILANDIZAYNMI=" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.VarsayilanDizaynMi) + @"
+                            WHERE ID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(_yeniId);
 
-                    OracleParametreleri = new List<Oracle.DataAccess.Client.OracleParameter>()            {
-                              new Oracle.DataAccess.Client.OracleParameter("pICERIK", Oracle.DataAccess.Client.OracleDbType.Blob)
-                              {
-                                  Value = pDosya.Icerik
-                              } };
-
-                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSql, OracleParametreleri, pKurumKodu);
+                    GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSqlUpdate, pKurumKodu);
                 }
-                catch (Oracle.DataAccess.Client.OracleException ex)
+                catch (Exception ex)
                 {
                     _return.SonucAciklama = ex.Message; return _return;
                 }
+                #endregion
+                kapsam.Complete();
             }
-            #endregion
-
-            #region Genel Bilgi
-            try
-            {
-                string strSqlUpdate = @"UPDATE " + pDosya.TabloAdi + @" SET 
-                                                        FIRMAID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.FirmaId) + @",
-                                                        RAPORID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.RaporId) + @",                    
-                                                        SUBEID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.SubeId) + @",
-                                                        KULLANICIID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.KullaniciId) + @",
-                                                        ADI =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Adi) + @",
-                                                        ACIKLAMA =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.Aciklama) + @",
-                                                        MAKSIMUMSATIR =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.MaksimumSatir) + @",
-                                                        MAKSIMUMSUTUN =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.MaksimumSutun) + @",
-                                                        VARSAYILANDIZAYNID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.DizaynTipi) + @",
-                                                        VARSAYILANDIZAYNMI=" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(pDosya.VarsayilanDizaynMi) + @"
-                        WHERE ID =" + GalvarexDestek.Lib.Vt.SqlVtIslem.SqlKolonEkle(_yeniId);
-
-                GalvarexDestek.WS.Vt.VtIslem.ExecuteNonQuery(strSqlUpdate, pKurumKodu);
-            }
-            catch (Exception ex)
-            {
-                _return.SonucAciklama = ex.Message; return _return;
-            }
-            #endregion
 
             _return.Id = _yeniId;
             _return.RaporId = pDosya.RaporId;

@@ -43,11 +43,11 @@ namespace CydaLio.WS.CydaLioServis
             }
 
             // Validation runs over the whole list before any write, so a bad row leaves the stored
-            // ranges untouched. Rows without a series, start number and end number are treated as
-            // unused and skipped.
+            // ranges untouched. Rows without a series (empty or none), start number and end number
+            // are treated as unused and skipped.
             foreach (CydaLioFaturaNoIslemleriCL lib in pType.FtrNoIslemList)
             {
-                if (lib.FaturaSeri.Length > 0 && lib.FaturaBaslangicNo > 0 && lib.FaturaBitisNo > 0)
+                if (ObjeDonustur.GalvarexString(lib.FaturaSeri).Length > 0 && lib.FaturaBaslangicNo > 0 && lib.FaturaBitisNo > 0)
                 {
                     if (ObjeDonustur.GalvarexLong(lib.KullaniciId) <= 0)
                     {
@@ -112,7 +112,7 @@ namespace CydaLio.WS.CydaLioServis
                 {
                     // Uses the same filter as the validation pass, so only rows that were checked
                     // are inserted.
-                    if (lib.FaturaSeri.Length > 0 && lib.FaturaBaslangicNo > 0 && lib.FaturaBitisNo > 0)
+                    if (ObjeDonustur.GalvarexString(lib.FaturaSeri).Length > 0 && lib.FaturaBaslangicNo > 0 && lib.FaturaBitisNo > 0)
                     {
                         // With no last-used number yet, it is set to the start number; for range
                         // 100 to 500 the stored value becomes 100.
