@@ -98,7 +98,7 @@ namespace CydaLio.WS.CydaLioServis
                 // A barcode is taken only by another card that stays: not by the card of this code,
                 // which this row updates, and with EskiKayitSil by none, as the firm's cards are
                 // deleted below before these are saved.
-                long mevcutStokKartId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID FROM STOK_KART WHERE ID > 0 AND KARTCINSI = 1 AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(stokKartCL.FirmaId) + " AND KODU =" + SqlVtIslem.SqlKolonEkle(stokKartCL.Kodu), pType.ServisKontrol.KurumKod));
+                long mevcutStokKartId = new StokKartCI().OkuKey(stokKartCL.FirmaId, 1, stokKartCL.Kodu, pType.ServisKontrol.KurumKod).Id;
                 if (ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim().Length > 0 && ObjeDonustur.GalvarexString(stokKartCL.Barkod1).Trim() != "0")
                 {
 
