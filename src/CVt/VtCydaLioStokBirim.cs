@@ -28,20 +28,16 @@ namespace CydaLio.WS.CVt
 
             // FIRMAID and KODU together are unique, so two companies may reuse a unit code but one
             // company may not repeat it.
-            VtIndexObject i1 = new VtUIndex() { Sira = 1, Kolonlar = new List<VtKolon> { tFIRMAID, tKODU } };
-            vt.Indexler.Add(i1);
+            vt.Indexler.Add(new VtUIndex() { Sira = 1, Kolonlar = new List<VtKolon> { tFIRMAID, tKODU } });
 
             // ADI is not unique; this index only speeds name lookups, so duplicate unit names are
             // allowed.
-            VtIndexObject i2 = new VtIndex() { Sira = 1, Kolonlar = new List<VtKolon> { tADI } };
-            vt.Indexler.Add(i2);
+            vt.Indexler.Add(new VtIndex() { Sira = 1, Kolonlar = new List<VtKolon> { tADI } });
 
             // Creating and last-editing users must exist in SERVISKULLANICI.ID.
-            VtKisitlama k1 = new VtKisitlamaForeignKey() { Sira = 1, TabloKolon = vt.IlkKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" };
-            vt.Kisitlamalar.Add(k1);
+            vt.Kisitlamalar.Add(new VtKisitlamaForeignKey() { Sira = 1, TabloKolon = vt.IlkKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" });
 
-            VtKisitlama k2 = new VtKisitlamaForeignKey() { Sira = 2, TabloKolon = vt.SonKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" };
-            vt.Kisitlamalar.Add(k2);
+            vt.Kisitlamalar.Add(new VtKisitlamaForeignKey() { Sira = 2, TabloKolon = vt.SonKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" });
 
             return vt;
         }
