@@ -37,9 +37,8 @@ namespace CydaLio.WS.CVt
                 NotNull = true
             });
 
-            VtKolon kolonHIZLISATISGRUP;
             // Optional flag with precision 1, so it holds a single digit or null.
-            vtTable.Kolonlar.Add(kolonHIZLISATISGRUP = new VtKolonNumber()
+            vtTable.Kolonlar.Add(new VtKolonNumber()
             {
                 ColumnName = "HIZLISATISGRUP",
                 Precision = 1
