@@ -172,7 +172,7 @@ namespace CydaLio.WS.CVt
 
             // IlkKayitKullaniciId and SonKayitKullaniciId are never set in this method, so these
             // two keys rest on VtTable itself creating those audit columns; the other eight keys
-            // point at columns added below.
+            // point at columns added above.
             table.Kisitlamalar.Add(new VtKisitlamaForeignKey { Sira = 1, TabloKolon = table.IlkKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" });
             table.Kisitlamalar.Add(new VtKisitlamaForeignKey { Sira = 2, TabloKolon = table.SonKayitKullaniciId, RefTablo = "SERVISKULLANICI", RefKolon = "ID" });
             // Each card key reuses the same VtKolon instance that was added to Kolonlar, so the
