@@ -18,8 +18,8 @@ namespace CydaLio.WS.CVt
             VtKolon carikartid = new VtKolonNumber("CARIKARTID", 18) {  NotNull=true,PK=true};
             VtTable.Kolonlar.Add(carikartid);
 
-            VtKolon caretiketid = new VtKolonNumber("CARIETIKETID", 18) { NotNull = true, PK = true };
-            VtTable.Kolonlar.Add(caretiketid);
+            VtKolon carietiketid = new VtKolonNumber("CARIETIKETID", 18) { NotNull = true, PK = true };
+            VtTable.Kolonlar.Add(carietiketid);
 
             VtKisitlamaForeignKey kullaniciIlk = new VtKisitlamaForeignKey();
             kullaniciIlk.Sira = 1;
@@ -43,7 +43,7 @@ namespace CydaLio.WS.CVt
             VtTable.Kisitlamalar.Add(cariFK);
             VtKisitlamaForeignKey etiketFK = new VtKisitlamaForeignKey();
             etiketFK.Sira = 4;
-            etiketFK.TabloKolon = caretiketid;
+            etiketFK.TabloKolon = carietiketid;
             etiketFK.RefTablo = "CYDALIO_CARIETIKET";
             etiketFK.RefKolon = "ID";
             VtTable.Kisitlamalar.Add(etiketFK);

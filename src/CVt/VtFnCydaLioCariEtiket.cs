@@ -9,12 +9,12 @@ namespace CydaLio.WS.CVt
     {
         public VtObje LinaVtObje()
         {
-            VtView CncFnc = new VtView() { ObjeAd = "FN_CYDALIOCARIETIKET" };
+            VtView vt = new VtView() { ObjeAd = "FN_CYDALIOCARIETIKET" };
 
             // Returns 1 if the customer has at least one of the comma-separated tag ids, otherwise
             // 0. An empty (null) list, or one containing anything other than digits, commas and
             // spaces, returns 0 without running a query. For example, '3, 7' matches tag 3 or tag 7.
-            CncFnc.Sql = @"CREATE OR REPLACE FUNCTION FN_CYDALIOCARIETIKET
+            vt.Sql = @"CREATE OR REPLACE FUNCTION FN_CYDALIOCARIETIKET
                           (pCARIKARTID NUMBER, pCARIETIKETLER VARCHAR2) 
                            RETURN NUMBER 
                            AS 
@@ -37,7 +37,7 @@ namespace CydaLio.WS.CVt
                            RETURN nDonus;
                            END;";
 
-            return CncFnc;
+            return vt;
         }
     }
 }
