@@ -66,13 +66,13 @@ namespace CydaLio.WS.CIslem
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
             CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL olkl = new CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL();
-            bool yeniKayit = false;
+            bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
                 olkl = OkuId(pIslem.Id, pKurumKodu);
                 if (olkl.KayitVarmi == true)
                 {
-                    yeniKayit = true;
+                    kayitVarmi = true;
                 }
             }
 
@@ -87,7 +87,7 @@ namespace CydaLio.WS.CIslem
             olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             //Yeni kayit ise varsayılan kolonlar eklenecek
-            if (yeniKayit == false)
+            if (kayitVarmi == false)
             {
                 GalvarexIdReturn idr = new GalvarexIdReturn();
                 idr = VtIslem.VtGalvarexId("CYDALIO_CARIHESAPDONEMI",

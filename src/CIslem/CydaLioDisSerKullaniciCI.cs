@@ -117,13 +117,13 @@ namespace CydaLio.WS.CIslem
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
             CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL olkl = new CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL();
-            bool yeniKayit = false;
+            bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
                 olkl = OkuId(pIslem.Id, pKurumKodu);
                 if (olkl.KayitVarmi == true)
                 {
-                    yeniKayit = true;
+                    kayitVarmi = true;
                 }
             }
 
@@ -144,7 +144,7 @@ namespace CydaLio.WS.CIslem
             try
             {
                 //Yeni kayit ise varsayılan kolonlar eklenecek
-                if (yeniKayit == false)
+                if (kayitVarmi == false)
                 {
                     GalvarexIdReturn idr = new GalvarexIdReturn();
                     idr = VtIslem.VtGalvarexId("CYDALIO_DISSERKULLANICI",

@@ -94,13 +94,13 @@ namespace CydaLio.WS.CIslem
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
             CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL olkl = new CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
-            bool yeniKayit = false;
+            bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
                 olkl = OkuId(pIslem.Id, pKurumKodu);
                 if (olkl.KayitVarmi == true)
                 {
-                    yeniKayit = true;
+                    kayitVarmi = true;
                 }
             }
 
@@ -115,7 +115,7 @@ namespace CydaLio.WS.CIslem
             olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             //Yeni kayit ise varsayılan kolonlar eklenecek
-            if (yeniKayit == false)
+            if (kayitVarmi == false)
             {
                 GalvarexIdReturn idr = new GalvarexIdReturn();
                 idr = VtIslem.VtGalvarexId("CYDALIO_FTRMASRAFMERKEZI",
