@@ -13,7 +13,7 @@ namespace CydaLio.WS.CIslem
         #region LINA CARI HESAP DONEMI SQL
         public CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL OkuId(long pId, string pKurumKodu)
         {
-            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL lst = new Lib.CLib.CydaLioCariHesapDonemiCL();
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL hesapDonemi = new Lib.CLib.CydaLioCariHesapDonemiCL();
             string mSql = "SELECT * FROM " +
                           "CYDALIO_CARIHESAPDONEMI " +
                           "WHERE ID > 0 " +
@@ -22,36 +22,36 @@ namespace CydaLio.WS.CIslem
             dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
             if (dt.Rows.Count > 0)
             {
-                lst.KayitVarmi = true;
+                hesapDonemi.KayitVarmi = true;
                 //Yukleme
-                lst.SetDegisenler(lst.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
-                lst.SetDegisenler(lst.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
-                lst.SetDegisenler(lst.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
-                lst.SetDegisenler(lst.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
-                lst.SetDegisenler(lst.Aciklama = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ACIKLAMA"]));
-                lst.SetDegisenler(lst.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                lst.SetDegisenler(lst.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                lst.SetDegisenler(lst.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.Aciklama = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ACIKLAMA"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                hesapDonemi.SetDegisenler(hesapDonemi.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
             }
-            return lst;
+            return hesapDonemi;
         }
 
         public CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL OkuKey(long pFirmaId, 
                                                                     long pKodu,
                                                                     string pKurumKodu)
         {
-            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL lst = new Lib.CLib.CydaLioCariHesapDonemiCL();
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL hesapDonemi = new Lib.CLib.CydaLioCariHesapDonemiCL();
             string mSql = "SELECT ID \r\n                            FROM CYDALIO_CARIHESAPDONEMI\r\n                            WHERE ID > 0 \r\n                                  AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"                                  
                                   AND KODU =" + SqlVtIslem.SqlKolonEkle(pKodu);
             DataTable dt = new DataTable();
             dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
             if (dt.Rows.Count > 0)
             {
-                lst = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
+                hesapDonemi = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
             }
-            return lst;
+            return hesapDonemi;
         }
 
         public long SonCariHesapDonemiKodu( long pFirmaId, string pKurumKodu)
@@ -65,26 +65,26 @@ namespace CydaLio.WS.CIslem
         {
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
-            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL olkl = new CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL();
+            CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL hesapDonemi = new CydaLio.Lib.CLib.CydaLioCariHesapDonemiCL();
             bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
-                olkl = OkuId(pIslem.Id, pKurumKodu);
-                if (olkl.KayitVarmi == true)
+                hesapDonemi = OkuId(pIslem.Id, pKurumKodu);
+                if (hesapDonemi.KayitVarmi == true)
                 {
                     kayitVarmi = true;
                 }
             }
 
             //yüklenen CydaLioCariHesapDonemiCL içerisine pIslem den gelen parametreler eklenecek.
-            olkl = pIslem;
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
-            olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
-            olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+            hesapDonemi = pIslem;
+            hesapDonemi.SetDegisenler(hesapDonemi.LinkId = paramIstek.LinkNo);
+            hesapDonemi.SetDegisenler(hesapDonemi.SonKayitKullaniciId = paramIstek.KullaniciId);
+            hesapDonemi.SetDegisenler(hesapDonemi.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
+            hesapDonemi.SetDegisenler(hesapDonemi.LinkId = paramIstek.LinkNo);
 
-            olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
-            olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            hesapDonemi.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            hesapDonemi.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             //Yeni kayit ise varsayılan kolonlar eklenecek
             if (kayitVarmi == false)
@@ -94,23 +94,23 @@ namespace CydaLio.WS.CIslem
                                                                 new GalvarexColumn() { ColAd = "ID", ColValue = 0 },
                                                                 GalvarexIdIslemTuru.SonId,
                                                                 new List<GalvarexColumn>() {
-                                                                            new GalvarexColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                            
-                                                                            new GalvarexColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                            new GalvarexColumn() { ColAd="FIRMAID", ColValue=hesapDonemi.FirmaId},                                            
+                                                                            new GalvarexColumn() { ColAd="KODU", ColValue=hesapDonemi.Kodu} },
                                                                 new List<GalvarexColumn>() {
-                                                                            new GalvarexColumn() { ColAd="ADI", ColValue=olkl.Adi},
+                                                                            new GalvarexColumn() { ColAd="ADI", ColValue=hesapDonemi.Adi},
                                                                             new GalvarexColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
                                                                             new GalvarexColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
                                                                             pKurumKodu);
 
-                olkl.SetDegisenler(olkl.Id = idr.PkValue);
-                olkl.SetDegisenler(olkl.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));
+                hesapDonemi.SetDegisenler(hesapDonemi.Id = idr.PkValue);
+                hesapDonemi.SetDegisenler(hesapDonemi.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));
             }
 
             //Güncelleme işlemi yapılıyor
-            VtIslem.ExecuteNonQuery(olkl.GetUpdate(), pKurumKodu);
+            VtIslem.ExecuteNonQuery(hesapDonemi.GetUpdate(), pKurumKodu);
 
 
-            return olkl;
+            return hesapDonemi;
         }
 
         public string Iptal(long pId, ServisIstek paramIstek)

@@ -17,7 +17,7 @@ namespace CydaLio.WS.CIslem
 
         public CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL OkuId(long pId, string pKurumKodu)
         {
-            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL lst = new Lib.CLib.CydaLioDisSerKullaniciCL();
+            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL kullanici = new Lib.CLib.CydaLioDisSerKullaniciCL();
             string mSql = "SELECT * FROM " +
                           "CYDALIO_DISSERKULLANICI " +
                           "WHERE ID > 0 " +
@@ -26,21 +26,21 @@ namespace CydaLio.WS.CIslem
             dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
             if (dt.Rows.Count > 0)
             {
-                lst.KayitVarmi = true;
-                lst.SetDegisenler(lst.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
-                lst.SetDegisenler(lst.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
-                lst.SetDegisenler(lst.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
-                lst.SetDegisenler(lst.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
-                lst.SetDegisenler(lst.Sifre = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["SIFRE"]));  
-                lst.SetDegisenler(lst.VarsayilanSubeId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANSUBEID"]));
-                lst.SetDegisenler(lst.VarsayilanDepoId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANDEPOID"]));
-                lst.SetDegisenler(lst.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                lst.SetDegisenler(lst.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                lst.SetDegisenler(lst.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                lst.SetDegisenler(lst.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
+                kullanici.KayitVarmi = true;
+                kullanici.SetDegisenler(kullanici.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                kullanici.SetDegisenler(kullanici.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                kullanici.SetDegisenler(kullanici.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                kullanici.SetDegisenler(kullanici.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                kullanici.SetDegisenler(kullanici.Sifre = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["SIFRE"]));  
+                kullanici.SetDegisenler(kullanici.VarsayilanSubeId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANSUBEID"]));
+                kullanici.SetDegisenler(kullanici.VarsayilanDepoId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["VARSAYILANDEPOID"]));
+                kullanici.SetDegisenler(kullanici.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                kullanici.SetDegisenler(kullanici.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                kullanici.SetDegisenler(kullanici.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                kullanici.SetDegisenler(kullanici.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                kullanici.SetDegisenler(kullanici.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
             }
-            return lst;
+            return kullanici;
         }
 
         public long OkuKeyIdReturn(long pFirmaId,
@@ -116,31 +116,31 @@ namespace CydaLio.WS.CIslem
         {
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
-            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL olkl = new CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL();
+            CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL kullanici = new CydaLio.Lib.CLib.CydaLioDisSerKullaniciCL();
             bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
-                olkl = OkuId(pIslem.Id, pKurumKodu);
-                if (olkl.KayitVarmi == true)
+                kullanici = OkuId(pIslem.Id, pKurumKodu);
+                if (kullanici.KayitVarmi == true)
                 {
                     kayitVarmi = true;
                 }
             }
 
             //yüklenen CydaLioDisSerKullaniciCL içerisine pIslem den gelen parametreler eklenecek.
-            olkl = pIslem;
+            kullanici = pIslem;
             // The password is stored as its salted hash only.
-            if (!string.IsNullOrEmpty(olkl.Sifre))
+            if (!string.IsNullOrEmpty(kullanici.Sifre))
             {
-                olkl.SetDegisenler(olkl.Sifre = SifreOzeti(olkl.Sifre));
+                kullanici.SetDegisenler(kullanici.Sifre = SifreOzeti(kullanici.Sifre));
             }
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
-            olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
-            olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+            kullanici.SetDegisenler(kullanici.LinkId = paramIstek.LinkNo);
+            kullanici.SetDegisenler(kullanici.SonKayitKullaniciId = paramIstek.KullaniciId);
+            kullanici.SetDegisenler(kullanici.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
+            kullanici.SetDegisenler(kullanici.LinkId = paramIstek.LinkNo);
 
-            olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
-            olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            kullanici.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            kullanici.SetDegisenlerKaldir("ILKKAYITTARIHI");
             try
             {
                 //Yeni kayit ise varsayılan kolonlar eklenecek
@@ -151,38 +151,38 @@ namespace CydaLio.WS.CIslem
                                                                     new GalvarexColumn() { ColAd = "ID", ColValue = 0 },
                                                                     GalvarexIdIslemTuru.SonId,
                                                                     new List<GalvarexColumn>() {
-                                                                                new GalvarexColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},                                       
-                                                                                new GalvarexColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                                new GalvarexColumn() { ColAd="FIRMAID", ColValue=kullanici.FirmaId},                                       
+                                                                                new GalvarexColumn() { ColAd="KODU", ColValue=kullanici.Kodu} },
                                                                     new List<GalvarexColumn>() {
-                                                                                new GalvarexColumn() { ColAd="ADI", ColValue=olkl.Adi},
-                                                                                new GalvarexColumn() { ColAd="SIFRE", ColValue=olkl.Sifre},
-                                                                                new GalvarexColumn() { ColAd="VARSAYILANSUBEID", ColValue=olkl.VarsayilanSubeId},
-                                                                                new GalvarexColumn() { ColAd="VARSAYILANDEPOID", ColValue=olkl.VarsayilanDepoId},
+                                                                                new GalvarexColumn() { ColAd="ADI", ColValue=kullanici.Adi},
+                                                                                new GalvarexColumn() { ColAd="SIFRE", ColValue=kullanici.Sifre},
+                                                                                new GalvarexColumn() { ColAd="VARSAYILANSUBEID", ColValue=kullanici.VarsayilanSubeId},
+                                                                                new GalvarexColumn() { ColAd="VARSAYILANDEPOID", ColValue=kullanici.VarsayilanDepoId},
                                                                                 new GalvarexColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
                                                                                 new GalvarexColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
                                                                                 pKurumKodu);
 
-                    olkl.SetDegisenler(olkl.Id = idr.PkValue);
-                    olkl.SetDegisenler(olkl.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));                     
+                    kullanici.SetDegisenler(kullanici.Id = idr.PkValue);
+                    kullanici.SetDegisenler(kullanici.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));                     
                 }
             }
             catch (Exception ex)
             {
-                olkl.SonucAciklama= ex.Message + "(CydaLioDisKullaniciCI)";
-                return olkl;
+                kullanici.SonucAciklama= ex.Message + "(CydaLioDisKullaniciCI)";
+                return kullanici;
             }
             try
             {
                 //Güncelleme işlemi yapılıyor
-                VtIslem.ExecuteNonQuery(olkl.GetUpdate(), pKurumKodu);
+                VtIslem.ExecuteNonQuery(kullanici.GetUpdate(), pKurumKodu);
             }
             catch (Exception ex)
             {
-                olkl.SonucAciklama = ex.Message + "(CydaLioDisKullaniciCI)";
-                return olkl;
+                kullanici.SonucAciklama = ex.Message + "(CydaLioDisKullaniciCI)";
+                return kullanici;
             }
 
-            return olkl;
+            return kullanici;
         }
 
         public string Iptal(long pId, ServisIstek paramIstek)

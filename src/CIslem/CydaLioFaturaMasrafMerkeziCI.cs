@@ -17,7 +17,7 @@ namespace CydaLio.WS.CIslem
         {
             try
             {
-                CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL lst = new Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
+                CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL masrafMerkezi = new Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
                 string mSql = "SELECT * FROM " +
                               "CYDALIO_FTRMASRAFMERKEZI " +
                               "WHERE ID > 0 " +
@@ -26,19 +26,19 @@ namespace CydaLio.WS.CIslem
                 dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
                 if (dt.Rows.Count > 0)
                 {
-                    lst.KayitVarmi = true;
-                    lst.SetDegisenler(lst.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
-                    lst.SetDegisenler(lst.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
-                    lst.SetDegisenler(lst.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
-                    lst.SetDegisenler(lst.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
-                    lst.SetDegisenler(lst.PasifMi = Galvarex.Common.ObjeDonustur.GalvarexDbInt(dt.Rows[0]["PASIFMI"]));
-                    lst.SetDegisenler(lst.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                    lst.SetDegisenler(lst.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                    lst.SetDegisenler(lst.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                    lst.SetDegisenler(lst.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                    lst.SetDegisenler(lst.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
+                    masrafMerkezi.KayitVarmi = true;
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.PasifMi = Galvarex.Common.ObjeDonustur.GalvarexDbInt(dt.Rows[0]["PASIFMI"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                    masrafMerkezi.SetDegisenler(masrafMerkezi.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
                 }
-                return lst;
+                return masrafMerkezi;
             }
             catch (Exception Ex)
             {
@@ -52,7 +52,7 @@ namespace CydaLio.WS.CIslem
         {
             try
             {
-                CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL lst = new Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
+                CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL masrafMerkezi = new Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
                 string mSql = "SELECT ID " +
                               "FROM CYDALIO_FTRMASRAFMERKEZI " +
                               "WHERE ID > 0 " +
@@ -62,9 +62,9 @@ namespace CydaLio.WS.CIslem
                 dt = VtIslem.ExecuteReader(mSql, pKurumKodu);
                 if (dt.Rows.Count > 0)
                 {
-                    lst = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
+                    masrafMerkezi = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
                 }
-                return lst;
+                return masrafMerkezi;
             }
             catch (Exception Ex)
             {
@@ -93,26 +93,26 @@ namespace CydaLio.WS.CIslem
         {
             string pKurumKodu = paramIstek.KurumKod;
             //Varsa yüklüyoruz
-            CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL olkl = new CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
+            CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL masrafMerkezi = new CydaLio.Lib.CLib.CydaLioFaturaMasrafMerkeziCL();
             bool kayitVarmi = false;
             if (pIslem.Id > 0)
             {
-                olkl = OkuId(pIslem.Id, pKurumKodu);
-                if (olkl.KayitVarmi == true)
+                masrafMerkezi = OkuId(pIslem.Id, pKurumKodu);
+                if (masrafMerkezi.KayitVarmi == true)
                 {
                     kayitVarmi = true;
                 }
             }
 
             //yüklenen CydaLioFaturaMasrafMerkeziCL içerisine pIslem den gelen parametreler eklenecek.
-            olkl = pIslem;
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
-            olkl.SetDegisenler(olkl.SonKayitKullaniciId = paramIstek.KullaniciId);
-            olkl.SetDegisenler(olkl.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
-            olkl.SetDegisenler(olkl.LinkId = paramIstek.LinkNo);
+            masrafMerkezi = pIslem;
+            masrafMerkezi.SetDegisenler(masrafMerkezi.LinkId = paramIstek.LinkNo);
+            masrafMerkezi.SetDegisenler(masrafMerkezi.SonKayitKullaniciId = paramIstek.KullaniciId);
+            masrafMerkezi.SetDegisenler(masrafMerkezi.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
+            masrafMerkezi.SetDegisenler(masrafMerkezi.LinkId = paramIstek.LinkNo);
 
-            olkl.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
-            olkl.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            masrafMerkezi.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            masrafMerkezi.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
             //Yeni kayit ise varsayılan kolonlar eklenecek
             if (kayitVarmi == false)
@@ -122,26 +122,26 @@ namespace CydaLio.WS.CIslem
                                                                 new GalvarexColumn() { ColAd = "ID", ColValue = 0 },
                                                                 GalvarexIdIslemTuru.SonId,
                                                                 new List<GalvarexColumn>() {
-                                                                            new GalvarexColumn() { ColAd="FIRMAID", ColValue=olkl.FirmaId},
-                                                                            new GalvarexColumn() { ColAd="KODU", ColValue=olkl.Kodu} },
+                                                                            new GalvarexColumn() { ColAd="FIRMAID", ColValue=masrafMerkezi.FirmaId},
+                                                                            new GalvarexColumn() { ColAd="KODU", ColValue=masrafMerkezi.Kodu} },
                                                                 new List<GalvarexColumn>() {
-                                                                            new GalvarexColumn() { ColAd="ADI", ColValue=olkl.Adi},
-                                                                            new GalvarexColumn() { ColAd="PASIFMI", ColValue=olkl.PasifMi},
+                                                                            new GalvarexColumn() { ColAd="ADI", ColValue=masrafMerkezi.Adi},
+                                                                            new GalvarexColumn() { ColAd="PASIFMI", ColValue=masrafMerkezi.PasifMi},
                                                                             new GalvarexColumn() { ColAd="ILKKAYITKULLANICIID", ColValue=paramIstek.KullaniciId},
                                                                             new GalvarexColumn() { ColAd="ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih }},
                                                                             pKurumKodu);
 
-                olkl.SetDegisenler(olkl.Id = idr.PkValue);
-                olkl.SetDegisenler(olkl.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));
+                masrafMerkezi.SetDegisenler(masrafMerkezi.Id = idr.PkValue);
+                masrafMerkezi.SetDegisenler(masrafMerkezi.Kodu = Galvarex.Common.ObjeDonustur.GalvarexLong(idr.UiValue));
 
 
             }
 
             //Güncelleme işlemi yapılıyor
-            VtIslem.ExecuteNonQuery(olkl.GetUpdate(), pKurumKodu);
+            VtIslem.ExecuteNonQuery(masrafMerkezi.GetUpdate(), pKurumKodu);
 
 
-            return olkl;
+            return masrafMerkezi;
         }
 
         public string Iptal(long pId, ServisIstek paramIstek)
