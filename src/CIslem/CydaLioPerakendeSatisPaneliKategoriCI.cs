@@ -94,14 +94,14 @@ namespace CydaLio.WS.CIslem
         {
             string KurumKodu = paramIstek.KurumKod;
             CydaLioStokGrupCL CydaLioStokGrupCL = new CydaLioStokGrupCL();
-            bool Fl = false;
+            bool KayitVarmi = false;
             if (pIslem.Id > 0)
             {
                 CydaLioStokGrupCL = OkuId(pIslem.Id, KurumKodu);
 
                 if (CydaLioStokGrupCL.KayitVarmi)
                 {
-                    Fl = true;
+                    KayitVarmi = true;
                 }
             }
             // The caller's object replaces the row just read, so only its values are written.
@@ -115,7 +115,7 @@ namespace CydaLio.WS.CIslem
             // Removing these keeps the original creator and date unchanged on update.
             CydaLioStokGrupCL.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
             CydaLioStokGrupCL.SetDegisenlerKaldir("ILKKAYITTARIHI");
-            if (!Fl)
+            if (!KayitVarmi)
             {
                 GalvarexIdReturn GalvarexIdReturn = new GalvarexIdReturn();
                 GalvarexIdReturn = VtIslem.VtGalvarexId("CYDALIO_STOKGRUP",

@@ -100,16 +100,16 @@ namespace CydaLio.WS.CIslem
         {
             string KurumKodu = paramIstek.KurumKod;
             CydaLioProjeOzelKodCL CydaLioProjeOzelKodCL = new CydaLioProjeOzelKodCL();
-            bool Fl = false;
+            bool KayitVarmi = false;
             if (pIslem.Id > 0)
             {
-                // The row read here serves only to set Fl; the object is replaced by pIslem on the
-                // next step, so stored values never overwrite the caller's.
+                // The row read here serves only to set KayitVarmi; the object is replaced by pIslem
+                // on the next step, so stored values never overwrite the caller's.
                 CydaLioProjeOzelKodCL = OkuId(pIslem.Id, KurumKodu);
 
                 if (CydaLioProjeOzelKodCL.KayitVarmi)
                 {
-                    Fl = true;
+                    KayitVarmi = true;
                 }
             }
             CydaLioProjeOzelKodCL = pIslem;
@@ -124,7 +124,7 @@ namespace CydaLio.WS.CIslem
             // below.
             CydaLioProjeOzelKodCL.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
             CydaLioProjeOzelKodCL.SetDegisenlerKaldir("ILKKAYITTARIHI");
-            if (!Fl)
+            if (!KayitVarmi)
             {
                 GalvarexIdReturn GalvarexIdReturn = new GalvarexIdReturn();
                 // Allocates the primary key and inserts the row, checking FIRMAID, TUR, TIP and
