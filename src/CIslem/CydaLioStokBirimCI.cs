@@ -14,7 +14,7 @@ namespace CydaLio.WS.CIslem
         {
             // When no row matches, a blank object is returned with KayitVarmi left unset rather
             // than null, so callers test KayitVarmi.
-            CydaLioStokBirimCL X = new CydaLioStokBirimCL();
+            CydaLioStokBirimCL birim = new CydaLioStokBirimCL();
             // Every query in this class filters on ID > 0, so rows with a zero or negative ID are
             // never read, listed or deleted.
             string sql = "SELECT * " +
@@ -26,20 +26,20 @@ namespace CydaLio.WS.CIslem
             dt = VtIslem.ExecuteReader(sql, pKurumKodu);
             if (dt.Rows.Count > 0)
             {
-                X.KayitVarmi = true;
-                X.SetDegisenler(X.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
-                X.SetDegisenler(X.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
-                X.SetDegisenler(X.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
-                X.SetDegisenler(X.BirimCinsi = Galvarex.Common.ObjeDonustur.GalvarexDbInt(dt.Rows[0]["BIRIMCINSI"]));
-                X.SetDegisenler(X.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
-                X.SetDegisenler(X.EFaturaKodu = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["EFATURAKODU"]));
-                X.SetDegisenler(X.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-                X.SetDegisenler(X.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-                X.SetDegisenler(X.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-                X.SetDegisenler(X.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-                X.SetDegisenler(X.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
+                birim.KayitVarmi = true;
+                birim.SetDegisenler(birim.Id = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                birim.SetDegisenler(birim.FirmaId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                birim.SetDegisenler(birim.Kodu = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["KODU"]));
+                birim.SetDegisenler(birim.BirimCinsi = Galvarex.Common.ObjeDonustur.GalvarexDbInt(dt.Rows[0]["BIRIMCINSI"]));
+                birim.SetDegisenler(birim.Adi = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+                birim.SetDegisenler(birim.EFaturaKodu = Galvarex.Common.ObjeDonustur.GalvarexDbString(dt.Rows[0]["EFATURAKODU"]));
+                birim.SetDegisenler(birim.IlkKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                birim.SetDegisenler(birim.SonKayitKullaniciId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                birim.SetDegisenler(birim.IlkKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                birim.SetDegisenler(birim.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                birim.SetDegisenler(birim.LinkId = Galvarex.Common.ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
             }
-            return X;
+            return birim;
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace CydaLio.WS.CIslem
                                               long pKodu,
                                               string pKurumKodu)
         {
-            CydaLioStokBirimCL X = new CydaLioStokBirimCL();
+            CydaLioStokBirimCL birim = new CydaLioStokBirimCL();
             string sql = "SELECT ID " +
                             "FROM CYDALIO_STOKBIRIM " +
                             "WHERE ID > 0 " +
@@ -61,9 +61,9 @@ namespace CydaLio.WS.CIslem
             dt = VtIslem.ExecuteReader(sql, pKurumKodu);
             if (dt.Rows.Count > 0)
             {
-                X = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
+                birim = OkuId(Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
             }
-            return X;
+            return birim;
         }
         /// <summary>
         /// MAX(KODU) yields no value when the company has no units; the result is whatever
@@ -79,28 +79,28 @@ namespace CydaLio.WS.CIslem
         public CydaLioStokBirimCL Kayit(CydaLioStokBirimCL pIslem, ServisIstek paramIstek)
         {
             string pKurumKodu=paramIstek.KurumKod;
-            CydaLioStokBirimCL X = new CydaLioStokBirimCL();
+            CydaLioStokBirimCL birim = new CydaLioStokBirimCL();
             bool kayitvarmi = false;
             if (pIslem.Id > 0)
             {
-                X = OkuId(pIslem.Id, pKurumKodu);
-                if (X.KayitVarmi == true)
+                birim = OkuId(pIslem.Id, pKurumKodu);
+                if (birim.KayitVarmi == true)
                 {
                     kayitvarmi = true;
                 }
             }
             // The caller's object replaces the one just read, which served only to decide between
             // insert and update; a positive Id with no matching row is still treated as new.
-            X = pIslem;
-            X.SetDegisenler(X.LinkId = paramIstek.LinkNo);
-            X.SetDegisenler(X.SonKayitKullaniciId = paramIstek.KullaniciId);
-            X.SetDegisenler(X.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
-            X.SetDegisenler(X.LinkId = paramIstek.LinkNo);
+            birim = pIslem;
+            birim.SetDegisenler(birim.LinkId = paramIstek.LinkNo);
+            birim.SetDegisenler(birim.SonKayitKullaniciId = paramIstek.KullaniciId);
+            birim.SetDegisenler(birim.SonKayitTarihi = Galvarex.Common.ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
+            birim.SetDegisenler(birim.LinkId = paramIstek.LinkNo);
             // The first-save user and date are dropped from the changed set, so an update never
             // overwrites who created the row or when. For new rows they are written by the id
             // allocation below instead.
-            X.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
-            X.SetDegisenlerKaldir("ILKKAYITTARIHI");
+            birim.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+            birim.SetDegisenlerKaldir("ILKKAYITTARIHI");
             try
             {
                 // New rows get their Id and Kodu from VtGalvarexId with Sonrakikodu, keyed on
@@ -109,18 +109,18 @@ namespace CydaLio.WS.CIslem
                 if (kayitvarmi == false)
                 {
 
-                    GalvarexIdReturn Id= new GalvarexIdReturn();
-                    Id = VtIslem.VtGalvarexId("CYDALIO_STOKBIRIM",
+                    GalvarexIdReturn idReturn= new GalvarexIdReturn();
+                    idReturn = VtIslem.VtGalvarexId("CYDALIO_STOKBIRIM",
                                                               new GalvarexColumn { ColAd = "ID", ColValue = 0 },
                                                               GalvarexIdIslemTuru.Sonrakikodu,
                                                               new List<GalvarexColumn>
                                                               {
-                                                                new GalvarexColumn { ColAd = "FIRMAID", ColValue=X.FirmaId },
-                                                                new GalvarexColumn { ColAd = "KODU", ColValue=X.Kodu },
+                                                                new GalvarexColumn { ColAd = "FIRMAID", ColValue=birim.FirmaId },
+                                                                new GalvarexColumn { ColAd = "KODU", ColValue=birim.Kodu },
                                                               },
                                                               new List<GalvarexColumn>
                                                               {
-                                                                new GalvarexColumn { ColAd = "ADI", ColValue=X.Adi },
+                                                                new GalvarexColumn { ColAd = "ADI", ColValue=birim.Adi },
                                                                 new GalvarexColumn { ColAd = "ILKKAYITKULLANICIID",ColValue=paramIstek.KullaniciId },
                                                                 new GalvarexColumn { ColAd = "ILKKAYITTARIHI", ColValue=paramIstek.SistemTarih}
                                                               },
@@ -128,27 +128,27 @@ namespace CydaLio.WS.CIslem
 
                     // Id and Kodu are marked as changed so the update that follows writes the
                     // allocated values.
-                    X.SetDegisenler(X.Id = Id.PkValue);
-                    X.SetDegisenler(X.Kodu= Galvarex.Common.ObjeDonustur.GalvarexLong(Id.UiValue));
+                    birim.SetDegisenler(birim.Id = idReturn.PkValue);
+                    birim.SetDegisenler(birim.Kodu= Galvarex.Common.ObjeDonustur.GalvarexLong(idReturn.UiValue));
                 }
             }
             catch (Exception ex)
             {
-                X.SonucAciklama = ex.Message + "(StokBirimCI)";
-                return X;
+                birim.SonucAciklama = ex.Message + "(StokBirimCI)";
+                return birim;
             }
             try
             {
                 // This runs for both new and existing rows. For a new row it fills in the
                 // remaining columns after allocation has created it.
-                VtIslem.ExecuteNonQuery(X.GetUpdate(), pKurumKodu);
+                VtIslem.ExecuteNonQuery(birim.GetUpdate(), pKurumKodu);
             }
             catch (Exception ex)
             {
-                X.SonucAciklama = ex.Message + "(StokBirimCI)";
-                return X;
+                birim.SonucAciklama = ex.Message + "(StokBirimCI)";
+                return birim;
             }
-            return X;
+            return birim;
         }
 
         /// <summary>
