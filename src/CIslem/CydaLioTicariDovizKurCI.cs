@@ -217,7 +217,7 @@ namespace CydaLio.WS.CIslem
 
             // Only the value 1 turns fetching on. Any other value returns whatever is already
             // stored.
-            if (ObjeDonustur.GalvarexInt(ObjeDonustur.GalvarexInt(parametre.DovizKuruCekilsin)) == 1)
+            if (ObjeDonustur.GalvarexInt(parametre.DovizKuruCekilsin) == 1)
             {
                 // Fetching happens only when the date has no rows at all. If the date already has
                 // even one currency, the missing ones are not filled in.
