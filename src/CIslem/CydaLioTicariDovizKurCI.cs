@@ -74,20 +74,20 @@ namespace CydaLio.WS.CIslem
         /// </summary>
         public CydaLioTicariDovizKurCL Kayit(List<CydaLioTicariDovizKurCL> pIslem, ServisIstek paramIstek)
         {
-            string    firmaKod = paramIstek.KurumKod;
+            string    kurumKod = paramIstek.KurumKod;
             // Only the read from the last item that had a positive Id is returned. An empty list,
             // or a list with no positive Ids, returns an empty object.
-            CydaLioTicariDovizKurCL kayitVarmi = new CydaLioTicariDovizKurCL();
+            CydaLioTicariDovizKurCL eskiKayit = new CydaLioTicariDovizKurCL();
 
             
 
             foreach (CydaLioTicariDovizKurCL islem in pIslem)
             {
-                bool sonuc = false;
+                bool kayitVarmi = false;
                 if (islem.Id > 0)
                 {
-                    kayitVarmi = OkuId(islem.Id, firmaKod);
-                    if (kayitVarmi.KayitVarmi) sonuc = true;
+                    eskiKayit = OkuId(islem.Id, kurumKod);
+                    if (eskiKayit.KayitVarmi) kayitVarmi = true;
                 }
 
                 islem.SetDegisenler(islem.LinkId = paramIstek.LinkNo);
@@ -98,7 +98,7 @@ namespace CydaLio.WS.CIslem
                 islem.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
                 islem.SetDegisenlerKaldir("ILKKAYITTARIHI");
 
-                if (!sonuc)
+                if (!kayitVarmi)
                 {
                     GalvarexIdReturn lnidRet = new GalvarexIdReturn();
                     // The new row's Id is drawn with VtMaxId, keyed on company, date and currency.
@@ -157,18 +157,18 @@ namespace CydaLio.WS.CIslem
                                                                                       ColAd    = "ILKKAYITTARIHI",
                                                                                       ColValue = paramIstek.SistemTarih
                                                                                   }
-                                                                              }, firmaKod);
+                                                                              }, kurumKod);
                     // The generated key goes back onto the item so that the update after it
                     // targets the row just inserted.
                     islem.SetDegisenler(islem.Id = lnidRet.PkValue);
                 }
                 // This runs for both new and existing items, because the insert above writes only
                 // the key columns and initial values.
-                VtIslem.ExecuteNonQuery(islem.GetUpdate(), firmaKod);
+                VtIslem.ExecuteNonQuery(islem.GetUpdate(), kurumKod);
 
             }
 
-            return kayitVarmi;
+            return eskiKayit;
 
         }
         #endregion KayitIslemleri
@@ -183,12 +183,12 @@ namespace CydaLio.WS.CIslem
         public string Iptal(long pId, ServisIstek paramIstek)
         {
             string    sonuc     = "";
-            string    firmaKod = paramIstek.KurumKod;
+            string    kurumKod = paramIstek.KurumKod;
             if (pId > 0)
             {
                 try
                 {
-                    VtIslem.ExecuteNonQuery("DELETE FROM CYDALIO_TICARIDOVIZKUR WHERE ID > 0 AND ID =" + SqlVtIslem.SqlKolonEkle(pId), firmaKod);
+                    VtIslem.ExecuteNonQuery("DELETE FROM CYDALIO_TICARIDOVIZKUR WHERE ID > 0 AND ID =" + SqlVtIslem.SqlKolonEkle(pId), kurumKod);
                 }
                 catch (OracleException ex)
                 {
