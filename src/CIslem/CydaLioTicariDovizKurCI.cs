@@ -33,34 +33,34 @@ namespace CydaLio.WS.CIslem
         /// </summary>
         public CydaLioTicariDovizKurCL OkuId(long pId, string pKurumKodu)
         {
-            CydaLioTicariDovizKurCL ayar = new CydaLioTicariDovizKurCL();
+            CydaLioTicariDovizKurCL kur = new CydaLioTicariDovizKurCL();
 
             string sorgu;
             sorgu = "SELECT * FROM CYDALIO_TICARIDOVIZKUR WHERE ID > 0 AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
 
-            DataTable dr = null;
-            dr = VtIslem.ExecuteReader(sorgu, pKurumKodu);
+            DataTable dt = null;
+            dt = VtIslem.ExecuteReader(sorgu, pKurumKodu);
 
-            if (dr.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
-                ayar.KayitVarmi = true;
+                kur.KayitVarmi = true;
                 // Each value goes through SetDegisenler so that GetUpdate later writes these
                 // columns.
-                ayar.SetDegisenler(ayar.Id                    = ObjeDonustur.GalvarexDbLong(dr.Rows[0]["ID"]));
-                ayar.SetDegisenler(ayar.FirmaId               = ObjeDonustur.GalvarexDbLong(dr.Rows[0]["FIRMAID"]));
-                ayar.SetDegisenler(ayar.DovizTarihi           = ObjeDonustur.GalvarexDbDate(dr.Rows[0]["DOVIZTARIHI"]));
-                ayar.SetDegisenler(ayar.DovizCinsi            = ObjeDonustur.GalvarexDbString(dr.Rows[0]["DOVIZCINSI"]));
-                ayar.SetDegisenler(ayar.AlisDovizKuru         = ObjeDonustur.GalvarexDbDecimal(dr.Rows[0]["ALISDOVIZKURU"]));
-                ayar.SetDegisenler(ayar.SatisDovizKuru        = ObjeDonustur.GalvarexDbDecimal(dr.Rows[0]["SATISDOVIZKURU"]));
-                ayar.SetDegisenler(ayar.EfektifAlisDovizKuru  = ObjeDonustur.GalvarexDbDecimal(dr.Rows[0]["EFEKTIFALISDOVIZKURU"]));
-                ayar.SetDegisenler(ayar.EfektifSatisDovizKuru = ObjeDonustur.GalvarexDbDecimal(dr.Rows[0]["EFEKTIFSATISDOVIZKURU"]));
-                ayar.SetDegisenler(ayar.IlkKayitKullaniciId   = ObjeDonustur.GalvarexDbLong(dr.Rows[0]["ILKKAYITKULLANICIID"]));
-                ayar.SetDegisenler(ayar.SonKayitKullaniciId   = ObjeDonustur.GalvarexDbLong(dr.Rows[0]["SONKAYITKULLANICIID"]));
-                ayar.SetDegisenler(ayar.IlkKayitTarihi        = ObjeDonustur.GalvarexDbDate(dr.Rows[0]["ILKKAYITTARIHI"]));
-                ayar.SetDegisenler(ayar.SonKayitTarihi        = ObjeDonustur.GalvarexDbDate(dr.Rows[0]["SONKAYITTARIHI"]));
-                ayar.SetDegisenler(ayar.LinkId                = ObjeDonustur.GalvarexDbLong(dr.Rows[0]["LINKID"]));
+                kur.SetDegisenler(kur.Id                    = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+                kur.SetDegisenler(kur.FirmaId               = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+                kur.SetDegisenler(kur.DovizTarihi           = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["DOVIZTARIHI"]));
+                kur.SetDegisenler(kur.DovizCinsi            = ObjeDonustur.GalvarexDbString(dt.Rows[0]["DOVIZCINSI"]));
+                kur.SetDegisenler(kur.AlisDovizKuru         = ObjeDonustur.GalvarexDbDecimal(dt.Rows[0]["ALISDOVIZKURU"]));
+                kur.SetDegisenler(kur.SatisDovizKuru        = ObjeDonustur.GalvarexDbDecimal(dt.Rows[0]["SATISDOVIZKURU"]));
+                kur.SetDegisenler(kur.EfektifAlisDovizKuru  = ObjeDonustur.GalvarexDbDecimal(dt.Rows[0]["EFEKTIFALISDOVIZKURU"]));
+                kur.SetDegisenler(kur.EfektifSatisDovizKuru = ObjeDonustur.GalvarexDbDecimal(dt.Rows[0]["EFEKTIFSATISDOVIZKURU"]));
+                kur.SetDegisenler(kur.IlkKayitKullaniciId   = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+                kur.SetDegisenler(kur.SonKayitKullaniciId   = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+                kur.SetDegisenler(kur.IlkKayitTarihi        = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+                kur.SetDegisenler(kur.SonKayitTarihi        = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+                kur.SetDegisenler(kur.LinkId                = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
             }
-            return ayar;
+            return kur;
 
         }
         #endregion OkuIdIslemleri
@@ -251,16 +251,16 @@ namespace CydaLio.WS.CIslem
                             if (pDovizTarihi != null)
                             {
                                 DataTable dtKur = new DataTable();
-                                DateTime dt2 = pDovizTarihi.Value;
+                                DateTime kurTarihi = pDovizTarihi.Value;
                                 // Looks back up to 10 days to cover weekends and holidays. If the
                                 // date is a Monday with no Monday feed, for example, Sunday and
                                 // then Saturday are tried, down to 9 days earlier. Whatever rate
                                 // is found is still stored under the requested date.
                                 for (int j = 0; j < 10; j++)
                                 {
-                                    dtKur = KurOkuKKTCMB(ObjeDonustur.GalvarexString(drDoviz[i]["CINSI"]), ObjeDonustur.GalvarexDate(dt2));
+                                    dtKur = KurOkuKKTCMB(ObjeDonustur.GalvarexString(drDoviz[i]["CINSI"]), ObjeDonustur.GalvarexDate(kurTarihi));
                                     if (dtKur.Rows.Count > 0) break;
-                                    dt2 = dt2.AddDays(-1);
+                                    kurTarihi = kurTarihi.AddDays(-1);
                                 }
 
                                 if (dtKur.Rows.Count > 0)
