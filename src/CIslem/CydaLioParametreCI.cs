@@ -40,14 +40,14 @@ namespace CydaLio.WS.CIslem
                 // keeps its default.
                 pCydaLioParametreCL.KayitVarmi = true;
 
-               // lgFirmaId, liData and strData are reused as scratch holders for every long, int
-               // and string column below, not only for the column their names suggest. Each value
-               // is passed to SetDegisenler right after it is assigned.
-               long lgFirmaId;
+               // lgData, liData and strData are reused as scratch holders for every long, int and
+               // string column below. Each value is passed to SetDegisenler right after it is
+               // assigned.
+               long lgData;
                 // Every property assignment is followed by SetDegisenler with the same value. A
                 // new column added here should follow the same pair, or it will differ from its
                 // neighbours in what SetDegisenler receives.
-                pCydaLioParametreCL.FirmaId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FIRMAID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
+                pCydaLioParametreCL.FirmaId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FIRMAID"]);pCydaLioParametreCL.SetDegisenler(lgData);
                int liData;
                 pCydaLioParametreCL.KdvTuru = liData = ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["KDVTURU"]);pCydaLioParametreCL.SetDegisenler(liData);
                 pCydaLioParametreCL.SatisFaturaTuru =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["SATISFATURATURU"]);pCydaLioParametreCL.SetDegisenler(liData);
@@ -113,12 +113,10 @@ namespace CydaLio.WS.CIslem
                 pCydaLioParametreCL.StokReferansKodlu =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["STOKREFERANSKODLU"]);pCydaLioParametreCL.SetDegisenler(liData);
                 pCydaLioParametreCL.StokYetkiliSubedeGorunsun =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["STOKYETKILISUBEDEGORUNSUN"]);pCydaLioParametreCL.SetDegisenler(liData);
                 pCydaLioParametreCL.FaturaKapatmaGunu =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["FATURAKAPATMAGUNU"]);pCydaLioParametreCL.SetDegisenler(liData);
-                // lgFirmaId is reused here for cash-account ids, so after this point it no longer
-                // holds the company id.
-                pCydaLioParametreCL.FaturaMahsupKasaTLId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASATLID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
-                pCydaLioParametreCL.FaturaMahsupKasaEURId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAEURID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
-                pCydaLioParametreCL.FaturaMahsupKasaUSDId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAUSDID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
-                pCydaLioParametreCL.FaturaMahsupKasaGBPId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAGBPID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
+                pCydaLioParametreCL.FaturaMahsupKasaTLId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASATLID"]);pCydaLioParametreCL.SetDegisenler(lgData);
+                pCydaLioParametreCL.FaturaMahsupKasaEURId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAEURID"]);pCydaLioParametreCL.SetDegisenler(lgData);
+                pCydaLioParametreCL.FaturaMahsupKasaUSDId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAUSDID"]);pCydaLioParametreCL.SetDegisenler(lgData);
+                pCydaLioParametreCL.FaturaMahsupKasaGBPId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["FTRMAHSUPKASAGBPID"]);pCydaLioParametreCL.SetDegisenler(lgData);
                
                 pCydaLioParametreCL.FaturaBarkodlu =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["FATURABARKODLU"]);pCydaLioParametreCL.SetDegisenler(liData);
                 pCydaLioParametreCL.FaturaReferansKodlu =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["FATURAREFERANSKODLU"]);pCydaLioParametreCL.SetDegisenler(liData);
@@ -150,8 +148,8 @@ namespace CydaLio.WS.CIslem
                 pCydaLioParametreCL.ProjeDetayOzelKod6Adi =strData= ObjeDonustur.GalvarexDbString(vtab.Rows[0]["PROJEDETAYOZELKOD6ADI"]);pCydaLioParametreCL.SetDegisenler(strData);
                 pCydaLioParametreCL.FaturaEntegrasyonSeri =strData= ObjeDonustur.GalvarexDbString(vtab.Rows[0]["FATURAENTEGRASYONSERI"]);pCydaLioParametreCL.SetDegisenler(strData);
                 pCydaLioParametreCL.IrsaliyeEntegrasyonSeri =strData= ObjeDonustur.GalvarexDbString(vtab.Rows[0]["IRSALIYEENTEGRASYONSERI"]);pCydaLioParametreCL.SetDegisenler(strData);
-                pCydaLioParametreCL.IrsaliyeEntegrasyonStokBirimId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["IRSALIYEENTEGRASYONSTOKBIRIMID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
-                pCydaLioParametreCL.IrsaliyeEntegrasyonUsteYuvarlamaStokId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["IRSALIYEENTUSTEYUVARLAMASTOKID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
+                pCydaLioParametreCL.IrsaliyeEntegrasyonStokBirimId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["IRSALIYEENTEGRASYONSTOKBIRIMID"]);pCydaLioParametreCL.SetDegisenler(lgData);
+                pCydaLioParametreCL.IrsaliyeEntegrasyonUsteYuvarlamaStokId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["IRSALIYEENTUSTEYUVARLAMASTOKID"]);pCydaLioParametreCL.SetDegisenler(lgData);
                 pCydaLioParametreCL.SatisFiyatiAlisFiyatindanDusukseUyar =liData= ObjeDonustur.GalvarexDbInt(vtab.Rows[0]["SATISFYTALISFYTDANDUSUKSEUYAR"]);pCydaLioParametreCL.SetDegisenler(liData);
                 pCydaLioParametreCL.FaturaIlaveTutarAdi =strData= ObjeDonustur.GalvarexDbString(vtab.Rows[0]["FATURAILAVETUTARADI"]);pCydaLioParametreCL.SetDegisenler(strData);
               
@@ -246,11 +244,11 @@ namespace CydaLio.WS.CIslem
 
                 // The audit columns are loaded so they can be shown. Kayit does not write them in
                 // its INSERT, so after a save they hold whatever the table assigns by default.
-                pCydaLioParametreCL.IlkKayitKullaniciId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["ILKKAYITKULLANICIID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
-                pCydaLioParametreCL.SonKayitKullaniciId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["SONKAYITKULLANICIID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
+                pCydaLioParametreCL.IlkKayitKullaniciId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["ILKKAYITKULLANICIID"]);pCydaLioParametreCL.SetDegisenler(lgData);
+                pCydaLioParametreCL.SonKayitKullaniciId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["SONKAYITKULLANICIID"]);pCydaLioParametreCL.SetDegisenler(lgData);
                 pCydaLioParametreCL.SetDegisenler(pCydaLioParametreCL.IlkKayitTarihi = ObjeDonustur.GalvarexDbDate(vtab.Rows[0]["ILKKAYITTARIHI"]));
                 pCydaLioParametreCL.SetDegisenler(pCydaLioParametreCL.SonKayitTarihi = ObjeDonustur.GalvarexDbDate(vtab.Rows[0]["SONKAYITTARIHI"]));
-                pCydaLioParametreCL.LinkId =lgFirmaId= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["LINKID"]);pCydaLioParametreCL.SetDegisenler(lgFirmaId);
+                pCydaLioParametreCL.LinkId =lgData= ObjeDonustur.GalvarexDbLong(vtab.Rows[0]["LINKID"]);pCydaLioParametreCL.SetDegisenler(lgData);
             }
 
             // Returns the populated object, or a default one with KayitVarmi false when the row is
