@@ -81,13 +81,12 @@ namespace CydaLio.WS.CIslem
 		}
 		public long SonOzelKodu(long pFirmaId, long pTip, string pKurumKodu)
 		{
-			long sonOzelKodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
+			return ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT MAX(KODU)
                             FROM CYDALIO_CARIOZELKOD
                             WHERE ID > 0 
                                   AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pFirmaId) + @"
                                   AND TIP =" + SqlVtIslem.SqlKolonEkle(pTip)
 											 , pKurumKodu));
-			return sonOzelKodu;
 		}
 		/// <summary>
 		/// Saves one code. An Id above zero that matches a stored row is only updated; any other Id
