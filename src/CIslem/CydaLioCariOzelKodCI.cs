@@ -13,7 +13,7 @@ namespace CydaLio.WS.CIslem
 
 		public CydaLioCariOzelKodCL OkuId(long pId, string pKurumKodu)
 		{
-			CydaLioCariOzelKodCL resSs = new CydaLioCariOzelKodCL();
+			CydaLioCariOzelKodCL ozelKod = new CydaLioCariOzelKodCL();
 			// The ID > 0 condition skips rows with zero or negative ids, and every query in this
 			// class uses it.
 			string sqlComm = "SELECT * FROM CYDALIO_CARIOZELKOD WHERE ID > 0 AND ID =" + SqlVtIslem.SqlKolonEkle(pId);
@@ -21,20 +21,20 @@ namespace CydaLio.WS.CIslem
 			dt = VtIslem.ExecuteReader(sqlComm, pKurumKodu);
 			if (dt.Rows.Count > 0)
 			{
-				resSs.KayitVarmi = true;
-				resSs.SetDegisenler(resSs.Id = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
-				resSs.SetDegisenler(resSs.FirmaId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
-				resSs.SetDegisenler(resSs.Tip = ObjeDonustur.GalvarexDbInt(dt.Rows[0]["TIP"]));
-				resSs.SetDegisenler(resSs.Kodu = ObjeDonustur.GalvarexDbInt(dt.Rows[0]["KODU"]));
-				resSs.SetDegisenler(resSs.Adi = ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
-				resSs.SetDegisenler(resSs.IlkKayitKullaniciId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
-				resSs.SetDegisenler(resSs.SonKayitKullaniciId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
-				resSs.SetDegisenler(resSs.IlkKayitTarihi = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
-				resSs.SetDegisenler(resSs.SonKayitTarihi = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
-				resSs.SetDegisenler(resSs.LinkId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
+				ozelKod.KayitVarmi = true;
+				ozelKod.SetDegisenler(ozelKod.Id = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ID"]));
+				ozelKod.SetDegisenler(ozelKod.FirmaId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["FIRMAID"]));
+				ozelKod.SetDegisenler(ozelKod.Tip = ObjeDonustur.GalvarexDbInt(dt.Rows[0]["TIP"]));
+				ozelKod.SetDegisenler(ozelKod.Kodu = ObjeDonustur.GalvarexDbInt(dt.Rows[0]["KODU"]));
+				ozelKod.SetDegisenler(ozelKod.Adi = ObjeDonustur.GalvarexDbString(dt.Rows[0]["ADI"]));
+				ozelKod.SetDegisenler(ozelKod.IlkKayitKullaniciId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["ILKKAYITKULLANICIID"]));
+				ozelKod.SetDegisenler(ozelKod.SonKayitKullaniciId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["SONKAYITKULLANICIID"]));
+				ozelKod.SetDegisenler(ozelKod.IlkKayitTarihi = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["ILKKAYITTARIHI"]));
+				ozelKod.SetDegisenler(ozelKod.SonKayitTarihi = ObjeDonustur.GalvarexDbDate(dt.Rows[0]["SONKAYITTARIHI"]));
+				ozelKod.SetDegisenler(ozelKod.LinkId = ObjeDonustur.GalvarexDbLong(dt.Rows[0]["LINKID"]));
 			}
 
-			return resSs;
+			return ozelKod;
 		}
 		/// <summary>
 		/// Only the first matching row is used. The full record is then read again by Id, and
@@ -42,7 +42,7 @@ namespace CydaLio.WS.CIslem
 		/// </summary>
 		public CydaLioCariOzelKodCL OkuKey(long pFirmaId, long pTip, int pKodu, string pKurumKodu)
 		{
-			CydaLioCariOzelKodCL resSs = new CydaLioCariOzelKodCL();
+			CydaLioCariOzelKodCL ozelKod = new CydaLioCariOzelKodCL();
 			string sqlComm = @"SELECT ID 
                             FROM CYDALIO_CARIOZELKOD
                             WHERE ID > 0 
@@ -53,17 +53,17 @@ namespace CydaLio.WS.CIslem
 			dt = VtIslem.ExecuteReader(sqlComm, pKurumKodu);
 			if (dt.Rows.Count > 0)
 			{
-				resSs = OkuId(ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
+				ozelKod = OkuId(ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
 			}
 
-			return resSs;
+			return ozelKod;
 		}
 		/// <summary>
 		/// Same as OkuKey, but it matches on the exact name within the company and type.
 		/// </summary>
 		public CydaLioCariOzelKodCL OkuByAdi(long pFirmaId, long pTip, string pAdi, string pKurumKodu)
 		{
-			CydaLioCariOzelKodCL resSs = new CydaLioCariOzelKodCL();
+			CydaLioCariOzelKodCL ozelKod = new CydaLioCariOzelKodCL();
 			string sqlComm = @"SELECT ID 
                             FROM CYDALIO_CARIOZELKOD
                             WHERE ID > 0 
@@ -74,10 +74,10 @@ namespace CydaLio.WS.CIslem
 			dt = VtIslem.ExecuteReader(sqlComm, pKurumKodu);
 			if (dt.Rows.Count > 0)
 			{
-				resSs = OkuId(ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
+				ozelKod = OkuId(ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]), pKurumKodu);
 			}
 
-			return resSs;
+			return ozelKod;
 		}
 		public long SonOzelKodu(long pFirmaId, long pTip, string pKurumKodu)
 		{
@@ -95,12 +95,12 @@ namespace CydaLio.WS.CIslem
 		public CydaLioCariOzelKodCL Kayit(CydaLioCariOzelKodCL pIslem, GalvarexDestek.Lib.CIstek.ServisIstek paramIstek)
 		{
 			string pKurumKodu = paramIstek.KurumKod;
-			CydaLioCariOzelKodCL resSs = new CydaLioCariOzelKodCL();
+			CydaLioCariOzelKodCL ozelKod = new CydaLioCariOzelKodCL();
 			bool kayitVarmi = false;
 			if (pIslem.Id > 0)
 			{
-				resSs = OkuId(pIslem.Id, pKurumKodu);
-				if (resSs.KayitVarmi == true)
+				ozelKod = OkuId(pIslem.Id, pKurumKodu);
+				if (ozelKod.KayitVarmi == true)
 				{
 					kayitVarmi = true;
 				}
@@ -108,16 +108,16 @@ namespace CydaLio.WS.CIslem
 
 			// The caller's own object is changed and returned, so the caller sees the new Id and
 			// code.
-			resSs = pIslem;
-			resSs.SetDegisenler(resSs.LinkId = paramIstek.LinkNo);
-			resSs.SetDegisenler(resSs.SonKayitKullaniciId = paramIstek.KullaniciId);
-			resSs.SetDegisenler(resSs.SonKayitTarihi = ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
-			resSs.SetDegisenler(resSs.LinkId = paramIstek.LinkNo);
+			ozelKod = pIslem;
+			ozelKod.SetDegisenler(ozelKod.LinkId = paramIstek.LinkNo);
+			ozelKod.SetDegisenler(ozelKod.SonKayitKullaniciId = paramIstek.KullaniciId);
+			ozelKod.SetDegisenler(ozelKod.SonKayitTarihi = ObjeDonustur.GalvarexDate(paramIstek.SistemTarih));
+			ozelKod.SetDegisenler(ozelKod.LinkId = paramIstek.LinkNo);
 			// The first-save user and date are removed from the changed columns so that later
 			// updates never overwrite them. For a new row they are written by the insert below
 			// instead.
-			resSs.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
-			resSs.SetDegisenlerKaldir("ILKKAYITTARIHI");
+			ozelKod.SetDegisenlerKaldir("ILKKAYITKULLANICIID");
+			ozelKod.SetDegisenlerKaldir("ILKKAYITTARIHI");
 			if (kayitVarmi == false)
 			{
 				GalvarexIdReturn lnRet = new GalvarexIdReturn();
@@ -128,18 +128,18 @@ namespace CydaLio.WS.CIslem
 				{
 					ColAd = "ID",
 					ColValue = 0
-				}, GalvarexIdIslemTuru.Ekle, new System.Collections.Generic.List<GalvarexColumn>() { new GalvarexColumn() { ColAd = "FIRMAID", ColValue = resSs.FirmaId }, new GalvarexColumn() { ColAd = "TIP", ColValue = resSs.Tip }, new GalvarexColumn() { ColAd = "KODU", ColValue = resSs.Kodu } }
-											  , new System.Collections.Generic.List<GalvarexColumn>() { new GalvarexColumn() { ColAd = "ADI", ColValue = resSs.Adi }, new GalvarexColumn() { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId }, new GalvarexColumn() { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih } },
+				}, GalvarexIdIslemTuru.Ekle, new System.Collections.Generic.List<GalvarexColumn>() { new GalvarexColumn() { ColAd = "FIRMAID", ColValue = ozelKod.FirmaId }, new GalvarexColumn() { ColAd = "TIP", ColValue = ozelKod.Tip }, new GalvarexColumn() { ColAd = "KODU", ColValue = ozelKod.Kodu } }
+											  , new System.Collections.Generic.List<GalvarexColumn>() { new GalvarexColumn() { ColAd = "ADI", ColValue = ozelKod.Adi }, new GalvarexColumn() { ColAd = "ILKKAYITKULLANICIID", ColValue = paramIstek.KullaniciId }, new GalvarexColumn() { ColAd = "ILKKAYITTARIHI", ColValue = paramIstek.SistemTarih } },
 											  pKurumKodu);
 
-				resSs.SetDegisenler(resSs.Id = lnRet.PkValue);
-				resSs.SetDegisenler(resSs.Kodu = ObjeDonustur.GalvarexInt(lnRet.UiValue));
+				ozelKod.SetDegisenler(ozelKod.Id = lnRet.PkValue);
+				ozelKod.SetDegisenler(ozelKod.Kodu = ObjeDonustur.GalvarexInt(lnRet.UiValue));
 			}
 
 			// This runs for both new and existing rows. It writes every column still marked as
 			// changed, including the stamps set above.
-			VtIslem.ExecuteNonQuery(resSs.GetUpdate(), pKurumKodu);
-			return resSs;
+			VtIslem.ExecuteNonQuery(ozelKod.GetUpdate(), pKurumKodu);
+			return ozelKod;
 		}
 		/// <summary>
 		/// Returns an empty string on success or when pId is zero or less. On an Oracle error it
