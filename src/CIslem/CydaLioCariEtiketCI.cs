@@ -190,10 +190,10 @@ namespace CydaLio.WS.CIslem
             {
                 long cId = Galvarex.Common.ObjeDonustur.GalvarexLong(REtiket["ID"]);
                 // One query per tag, so the cost grows with the number of tags in the company.
-                var vEskiVarmi = CariEtiketSecilenlerOkuKey(pFirmaId, pCariKartId, cId, pKurumKodu);
+                var vSecili = CariEtiketSecilenlerOkuKey(pFirmaId, pCariKartId, cId, pKurumKodu);
                 // ONAY is set to 0 first because the added column starts as DBNull on every row.
                 REtiket["ONAY"] = 0;
-                if (vEskiVarmi)
+                if (vSecili)
                     REtiket["ONAY"] = 1;
             }
 
