@@ -279,7 +279,7 @@ namespace CydaLio.WS.CIslem
 
         public long VarsayilanRaporDizaynId(long pFirmaId, long pRaporId, string pKurumKodu)
         {
-            long _yeniId = 0;
+            long _dizaynId = 0;
 
             DataTable dt = GalvarexDestek.WS.Vt.VtIslem.ExecuteReader(@"SELECT ID
                        FROM CYDALIO_SERVISRAPOR
@@ -291,15 +291,15 @@ namespace CydaLio.WS.CIslem
 
             if (dt.Rows.Count > 0)
             {
-                _yeniId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]);
+                _dizaynId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]);
             }
 
-            return _yeniId;
+            return _dizaynId;
         }
 
         public long VarsayilanRaporDizaynIdCoklu(long pFirmaId, string pRaporIdler, string pKurumKodu)
         {
-            long _yeniId = 0;
+            long _dizaynId = 0;
 
             DataTable dt = GalvarexDestek.WS.Vt.VtIslem.ExecuteReader(@"SELECT ID
                        FROM CYDALIO_SERVISRAPOR
@@ -311,10 +311,10 @@ namespace CydaLio.WS.CIslem
 
             if (dt.Rows.Count > 0)
             {
-                _yeniId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]);
+                _dizaynId = Galvarex.Common.ObjeDonustur.GalvarexLong(dt.Rows[0]["ID"]);
             }
 
-            return _yeniId;
+            return _dizaynId;
         }
     }
 }
