@@ -63,36 +63,36 @@ namespace CydaLio.WS.CydaLioServis
             {
                 if (ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Equals("") || ObjeDonustur.GalvarexString(stokKartCL.Adi).Trim().Length > 100)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok Adı karakter sayısı 0-101 arasında olmalıdır"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Stok Adı karakter sayısı 0-101 arasında olmalıdır");
                 }
                 if (stokKartCL.Birim1Id <= 0)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok Birim1 tanımsız"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Stok Birim1 tanımsız");
                 }
                 if (stokKartCL.SatisKdvId <= 0)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Satış KDV oranı tanımsız"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Satış KDV oranı tanımsız");
                 }
                 if (stokKartCL.AlisKdvId <= 0)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Alış KDV oranı tanımsız"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Alış KDV oranı tanımsız");
                 }
 
                 if (ObjeDonustur.GalvarexLong(stokKartCL.Kodu) <= 0)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok kodu dolu olmalıdır"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Stok kodu dolu olmalıdır");
                 }
 
 
                 if (ObjeDonustur.GalvarexString(stokKartCL.StokParaCinsi).Trim().Length <= 0)
                 {
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHatali = 1));
-                    stokKartCL.SetDegisenler((object)(stokKartCL.StokExcelTransferHataAciklama = "Stok para cinsi dolu olmalıdır"));
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHatali = 1);
+                    stokKartCL.SetDegisenler(stokKartCL.StokExcelTransferHataAciklama = "Stok para cinsi dolu olmalıdır");
                 }
 
                 // A barcode is taken only by another card that stays: not by the card of this code,
@@ -165,13 +165,13 @@ namespace CydaLio.WS.CydaLioServis
                 foreach (StokKartCL stokKartCL in pType.StokKartCLibList)
                 {
                     if (stokKartCL.StokExcelTransferHatali == 1)
-                        dtHataList.Rows.Add((object)stokKartCL.ReferansKodu, (object)stokKartCL.Adi, (object)stokKartCL.StokExcelTransferHataAciklama);
+                        dtHataList.Rows.Add(stokKartCL.ReferansKodu, stokKartCL.Adi, stokKartCL.StokExcelTransferHataAciklama);
                     else
                     {
                         try
                         {
                             long stokKartId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                 FROM STOK_KART\r\n                                 WHERE ID > 0\r\n                                       AND KARTCINSI = 1 \r\n                                       AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(stokKartCL.FirmaId) + " \r\n                                       AND KODU =" + SqlVtIslem.SqlKolonEkle(stokKartCL.Kodu), pType.ServisKontrol.KurumKod));
-                            stokKartCL.SetDegisenler((object)(stokKartCL.Id = stokKartId));
+                            stokKartCL.SetDegisenler(stokKartCL.Id = stokKartId);
                             StokKartCL sonuc = new StokKartCI().Kayit(stokKartCL, pType.ServisKontrol);
                             if (sonuc.SonucAciklama.Length > 0)
                             {
@@ -203,7 +203,7 @@ namespace CydaLio.WS.CydaLioServis
                     foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
                     {
                         stokKartKodu = ObjeDonustur.GalvarexLong(new StokKartCI().OkuKey(pType.FirmaId, 1, stokHareketCL.StokKodu, pType.ServisKontrol.KurumKod).Id);
-                        stokHareketCL.SetDegisenler((object)(stokHareketCL.StokKartId = stokKartKodu));
+                        stokHareketCL.SetDegisenler(stokHareketCL.StokKartId = stokKartKodu);
                     }
                     decimal tutar = 0;
                     foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
@@ -216,28 +216,28 @@ namespace CydaLio.WS.CydaLioServis
 
 
                     StokFisCL stokFisCL = new StokFisCL();
-                    stokFisCL.SetDegisenler((object)(stokFisCL.Id = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.FirmaId = pType.FirmaId));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IslemYili = pType.IslemYili));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.DepoId = ObjeDonustur.GalvarexInt(pType.DevirDepoId)));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IslemTuru = new StokIslemTuru().Devir));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.FisNo = sonGirisDepoNo + 1));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.FisTarihi = pType.FisTarihi));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.VadeTarihi = pType.FisTarihi));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.Aciklama = "Devir Excel Transfer"));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.KdvTuru = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskTuru = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.DetayIskTuru = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskOran1 = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskOran2 = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskDeger = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.FisToplam = tutar));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskToplam = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.IskYuvarlama = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.Tutar = tutar));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.Kdv = 0));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.Toplam = tutar));
-                    stokFisCL.SetDegisenler((object)(stokFisCL.FaturaTutari = tutar));
+                    stokFisCL.SetDegisenler(stokFisCL.Id = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.FirmaId = pType.FirmaId);
+                    stokFisCL.SetDegisenler(stokFisCL.IslemYili = pType.IslemYili);
+                    stokFisCL.SetDegisenler(stokFisCL.DepoId = ObjeDonustur.GalvarexInt(pType.DevirDepoId));
+                    stokFisCL.SetDegisenler(stokFisCL.IslemTuru = new StokIslemTuru().Devir);
+                    stokFisCL.SetDegisenler(stokFisCL.FisNo = sonGirisDepoNo + 1);
+                    stokFisCL.SetDegisenler(stokFisCL.FisTarihi = pType.FisTarihi);
+                    stokFisCL.SetDegisenler(stokFisCL.VadeTarihi = pType.FisTarihi);
+                    stokFisCL.SetDegisenler(stokFisCL.Aciklama = "Devir Excel Transfer");
+                    stokFisCL.SetDegisenler(stokFisCL.KdvTuru = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.IskTuru = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.DetayIskTuru = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.IskOran1 = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.IskOran2 = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.IskDeger = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.FisToplam = tutar);
+                    stokFisCL.SetDegisenler(stokFisCL.IskToplam = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.IskYuvarlama = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.Tutar = tutar);
+                    stokFisCL.SetDegisenler(stokFisCL.Kdv = 0);
+                    stokFisCL.SetDegisenler(stokFisCL.Toplam = tutar);
+                    stokFisCL.SetDegisenler(stokFisCL.FaturaTutari = tutar);
 
                     stokFisCL = new StokFisCI().Kayit(stokFisCL, pType.ServisKontrol);
                     if (stokFisCL.SonucAciklama.Length > 0)
@@ -260,7 +260,7 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         scope.Dispose();
                         pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = (string)sonuc.SonucAciklama;
+                        pTypeR.IslemSonucAciklama = sonuc.SonucAciklama;
                         return pTypeR;
                     }
                 }
@@ -308,9 +308,9 @@ namespace CydaLio.WS.CydaLioServis
                         return pTypeR;
                     }
 
-                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.FirmaId = pType.FirmaId));
-                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.Kodu = siraNo));
-                    cydaLioStokBirimCL.SetDegisenler((object)(cydaLioStokBirimCL.Adi = item));
+                    cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.FirmaId = pType.FirmaId);
+                    cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.Kodu = siraNo);
+                    cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.Adi = item);
 
                     pTypeR.StokBirimCLib = new CydaLioStokBirimCI().Kayit(cydaLioStokBirimCL, pType.ServisKontrol);
 
@@ -372,11 +372,11 @@ namespace CydaLio.WS.CydaLioServis
                             return pTypeR;
                         }
 
-                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Id = 0));
-                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.FirmaId = pType.FirmaId));
-                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.ParentId = 0));
-                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Kodu = siraNo));
-                        cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Adi = item));
+                        cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Id = 0);
+                        cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.FirmaId = pType.FirmaId);
+                        cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.ParentId = 0);
+                        cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Kodu = siraNo);
+                        cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = item);
 
                         pTypeR.StokGrupBaslikCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
 
@@ -465,11 +465,11 @@ namespace CydaLio.WS.CydaLioServis
                                 return pTypeR;
                             }
 
-                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Id = 0L));
-                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.FirmaId = pType.FirmaId));
-                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.ParentId = grupBaslikId));
-                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Kodu = siraNo));
-                            cydaLioStokGrupCL.SetDegisenler((object)(cydaLioStokGrupCL.Adi = item2));
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Id = 0L);
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.FirmaId = pType.FirmaId);
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.ParentId = grupBaslikId);
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Kodu = siraNo);
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = item2);
 
                             pTypeR.StokGrupDetayCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
 
@@ -532,11 +532,11 @@ namespace CydaLio.WS.CydaLioServis
                             return pTypeR;
                         }
 
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Id = 0L));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Tip = 1));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Kodu = siraNo));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Adi = item));
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Id = 0L);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Tip = 1);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Kodu = siraNo);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Adi = item);
 
                         pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
 
@@ -598,11 +598,11 @@ namespace CydaLio.WS.CydaLioServis
                             return pTypeR;
                         }
 
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Id = 0L));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Tip = 2));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Kodu = siraNo));
-                        cydaLioStokOzelKodCL.SetDegisenler((object)(cydaLioStokOzelKodCL.Adi = item));
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Id = 0L);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.FirmaId = pType.FirmaId);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Tip = 2);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Kodu = siraNo);
+                        cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Adi = item);
 
                         pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
 
