@@ -82,7 +82,7 @@ namespace CydaLio.WS.CydaLioServis
             // Discount, tax base and VAT total columns for rates 5, 10, 16 and 20 are added as
             // constant 0 placeholders, so the header schema has fields that V_FTRFIS and CARI_KART
             // do not supply.
-            DataTable dt1 = VtIslem.ExecuteReader("SELECT VF.*,CK.*,\r\n" +
+            DataTable dtFtrBaslik = VtIslem.ExecuteReader("SELECT VF.*,CK.*,\r\n" +
                                         "                            0 AS ISK1TOPLAM,0 AS ISK2TOPLAM,0 AS MATRAHKDV5,\r\n" +
                                         "                            0 AS MATRAHKDV10,0 AS MATRAHKDV16,0 AS MATRAHKDV20,\r\n" +
                                         "                            0 AS KDV5,0 AS KDV10,0 AS KDV16,0 AS KDV20\r\n"+
@@ -90,168 +90,168 @@ namespace CydaLio.WS.CydaLioServis
                                         "                          LEFT JOIN CARI_KART CK ON CK.ID = VF.CARIKARTID\r\n" +
                                         "                     WHERE FTRFISID = 0",
                 pType.ServisKontrol.KurumKod);
-            dt1.TableName = "FTRBASLIK";
-            tReturn.Data.Tables.Add(dt1);
+            dtFtrBaslik.TableName = "FTRBASLIK";
+            tReturn.Data.Tables.Add(dtFtrBaslik);
             
-            // The dt2 variable is reused for each table below. This works only because each
-            // instance is added to the DataSet before dt2 is reassigned.
-            DataTable dt2 = VtIslem.ExecuteReader("SELECT H.*,'' AS FTROZELKODADI1,'' AS FTROZELKODADI2,'' AS FTROZELKODADI\r\n"+
+            // The dtTablo variable is reused for each table below. This works only because each
+            // instance is added to the DataSet before dtTablo is reassigned.
+            DataTable dtTablo = VtIslem.ExecuteReader("SELECT H.*,'' AS FTROZELKODADI1,'' AS FTROZELKODADI2,'' AS FTROZELKODADI\r\n"+
                     "                     FROM V_STOKHAREKET H\r\n" +
                     "                     WHERE H.HAREKETID = 0",
                    pType.ServisKontrol.KurumKod);
 
-            dt2.TableName ="FATURADETAY";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName ="FATURADETAY";
+            tReturn.Data.Tables.Add(dtTablo);
 
             // This table keeps whatever name FtrHareketTable gives it. A name that duplicates one
             // already in the DataSet would make the Add call throw.
-            dt2 = new StokHareketCI().FtrHareketTable(0,pType.ServisKontrol.KurumKod);
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo = new StokHareketCI().FtrHareketTable(0,pType.ServisKontrol.KurumKod);
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM FTR_KDV WHERE FTRFISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM FTR_KDV WHERE FTRFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "FTRKDV";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "FTRKDV";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT SK.*,0 AS SONALISFIYATI,0 AS SONSATISFIYATI\r\n" +
+            dtTablo = VtIslem.ExecuteReader("SELECT SK.*,0 AS SONALISFIYATI,0 AS SONSATISFIYATI\r\n" +
                                         "                     FROM STOK_KART SK \r\n" +
                                         "                     WHERE SK.ID = 0",
                                          pType.ServisKontrol.KurumKod);
-            dt2.TableName = "STOKFIYAT";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "STOKFIYAT";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_KASAHAREKET WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_KASAHAREKET WHERE FISID = 0",
                 pType.ServisKontrol.KurumKod);
-            dt2.TableName = "KASAHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "KASAHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_BANKAHAREKET WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_BANKAHAREKET WHERE FISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "BANKAHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "BANKAHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
             // The check, promissory-note and endorsement tables share the V_CSDETAY layout but are
             // separate tables, so each report design binds to its own name.
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "CEKHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "CEKHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "SENETHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "SENETHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "CEKCIROHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "CEKCIROHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_CSDETAY WHERE FISID = 0",
                     pType.ServisKontrol.KurumKod);
-            dt2.TableName = "SENETCIROHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "SENETCIROHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
             // Balance columns are constant placeholders. CARIDURUM and CARIHAREKET have the same
             // schema under different names.
-            dt2 = VtIslem.ExecuteReader("SELECT C.*,0 AS BORC,0 AS ALACAK,0 AS BORCBAKIYE,\r\n"+
+            dtTablo = VtIslem.ExecuteReader("SELECT C.*,0 AS BORC,0 AS ALACAK,0 AS BORCBAKIYE,\r\n"+
                                         "                            0 AS ALACAKBAKIYE,0 AS BAKIYE,'' AS BAKIYETURU   \r\n"+
                                         "                     FROM V_CARIKART C\r\n" +
                                         "                     WHERE ID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "CARIDURUM";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "CARIDURUM";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT C.*,0 AS BORC,0 AS ALACAK,0 AS BORCBAKIYE,\r\n" +
+            dtTablo = VtIslem.ExecuteReader("SELECT C.*,0 AS BORC,0 AS ALACAK,0 AS BORCBAKIYE,\r\n" +
                                         "                            0 AS ALACAKBAKIYE,0 AS BAKIYE,'' AS BAKIYETURU   \r\n" +
                                         "                     FROM V_CARIKART C\r\n" +
                                         "                     WHERE ID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "CARIHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "CARIHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
             // CARIBORC and CARIALACAK differ only by ISLEMTURU 11 versus 12, and with ID = 0 both
             // are empty.
-            DataTable dt3 = VtIslem.ExecuteReader("SELECT * FROM CARI_FIS WHERE ID = 0 AND ISLEMTURU = 11",
+            DataTable dtCariBorc = VtIslem.ExecuteReader("SELECT * FROM CARI_FIS WHERE ID = 0 AND ISLEMTURU = 11",
                    pType.ServisKontrol.KurumKod);
-            dt3.TableName = "CARIBORC";
-            tReturn.Data.Tables.Add(dt3);
+            dtCariBorc.TableName = "CARIBORC";
+            tReturn.Data.Tables.Add(dtCariBorc);
 
-            DataTable dt4 = VtIslem.ExecuteReader("SELECT * FROM CARI_FIS WHERE ID = 0 AND ISLEMTURU = 12",
+            DataTable dtCariAlacak = VtIslem.ExecuteReader("SELECT * FROM CARI_FIS WHERE ID = 0 AND ISLEMTURU = 12",
                    pType.ServisKontrol.KurumKod);
-            dt4.TableName = "CARIALACAK";
-            tReturn.Data.Tables.Add(dt4);
+            dtCariAlacak.TableName = "CARIALACAK";
+            tReturn.Data.Tables.Add(dtCariAlacak);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_FTRFIS WHERE FTRFISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_FTRFIS WHERE FTRFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "FTRLISTE";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "FTRLISTE";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_SIPHAREKET WHERE SIPFISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_SIPHAREKET WHERE SIPFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "SIPHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "SIPHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM V_TEKLIFHAREKET WHERE TEKLIFFISID = 0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM V_TEKLIFHAREKET WHERE TEKLIFFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "TEKLIFHAREKET";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "TEKLIFHAREKET";
+            tReturn.Data.Tables.Add(dtTablo);
 
             // This uses a comma join with no join condition. With the zero-key filter it still
             // returns no rows, but it does return every column of both sources.
-            dt2 = VtIslem.ExecuteReader("SELECT F.*,O.*, '' AS TAHSILATTURUADI\r\n"+
+            dtTablo = VtIslem.ExecuteReader("SELECT F.*,O.*, '' AS TAHSILATTURUADI\r\n"+
                                         "                     FROM V_CARIACIKPERSONELMAASFIS F, CARI_PERSONELODEMEHAREKET O\r\n" +
                                         "                     WHERE O.CARIPERSONELODEMEBASLIKID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "CARIMAASODEME";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "CARIMAASODEME";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n"+
+            dtTablo = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n"+
                                             "                     FROM V_FTRACIKFATURALAR F WHERE FTRFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "ACIKSATISFATURA";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "ACIKSATISFATURA";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n" +
+            dtTablo = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n" +
                                                         "                     FROM V_FTRACIKFATURALAR F WHERE FTRFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "ACIKGIDERFATURA";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "ACIKGIDERFATURA";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            dt2 = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n" +
+            dtTablo = VtIslem.ExecuteReader("SELECT F.*,'' AS CARIOZELKOD1ADI,'' AS CARIOZELKOD2ADI\r\n" +
                                                         "                     FROM V_FTRACIKFATURALAR F WHERE FTRFISID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt2.TableName = "ACIKALISFATURA";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "ACIKALISFATURA";
+            tReturn.Data.Tables.Add(dtTablo);
 
-            DataTable dt5 = VtIslem.ExecuteReader("SELECT * FROM PERAKENDE_FISHAREKET WHERE ID = 0",
+            DataTable dtPerakende = VtIslem.ExecuteReader("SELECT * FROM PERAKENDE_FISHAREKET WHERE ID = 0",
                    pType.ServisKontrol.KurumKod);
-            dt5.TableName = "PERAKENDEHIZLISATIS";
-            tReturn.Data.Tables.Add(dt5);
+            dtPerakende.TableName = "PERAKENDEHIZLISATIS";
+            tReturn.Data.Tables.Add(dtPerakende);
             
-            DataTable dt6 = VtIslem.ExecuteReader("SELECT * FROM V_TAKSITLISATISSOZLESME WHERE TAKSITLISATISSOZLESMEID = 0",
+            DataTable dtTaksitliSozlesme = VtIslem.ExecuteReader("SELECT * FROM V_TAKSITLISATISSOZLESME WHERE TAKSITLISATISSOZLESMEID = 0",
                                 pType.ServisKontrol.KurumKod);
-            dt6.TableName = "TAKSITLISATISSOZLESME";
-            tReturn.Data.Tables.Add(dt6);
+            dtTaksitliSozlesme.TableName = "TAKSITLISATISSOZLESME";
+            tReturn.Data.Tables.Add(dtTaksitliSozlesme);
 
-            // Copy keeps the schema of dt6. A table can belong to only one DataSet, so reusing dt6
-            // under several names requires these copies.
-            DataTable dt7 = dt6.Copy();
-            dt7.TableName = "TAKSITLISATISCARIEKSTRE";
-            tReturn.Data.Tables.Add(dt7);
+            // Copy keeps the schema of dtTaksitliSozlesme. A table can belong to only one DataSet,
+            // so reusing dtTaksitliSozlesme under several names requires these copies.
+            DataTable dtCariEkstre = dtTaksitliSozlesme.Copy();
+            dtCariEkstre.TableName = "TAKSITLISATISCARIEKSTRE";
+            tReturn.Data.Tables.Add(dtCariEkstre);
 
-            DataTable dt8 = dt6.Copy();
-            dt8.TableName = "TAKSITLISATISCARIEKSTREGECIKMELI";
-            tReturn.Data.Tables.Add(dt8);
+            DataTable dtCariEkstreGecikmeli = dtTaksitliSozlesme.Copy();
+            dtCariEkstreGecikmeli.TableName = "TAKSITLISATISCARIEKSTREGECIKMELI";
+            tReturn.Data.Tables.Add(dtCariEkstreGecikmeli);
 
-            DataTable dt9 = dt6.Copy();
-            dt9.TableName = "TAKSITLISATISSATIS";
-            tReturn.Data.Tables.Add(dt9);
+            DataTable dtTaksitliSatis = dtTaksitliSozlesme.Copy();
+            dtTaksitliSatis.TableName = "TAKSITLISATISSATIS";
+            tReturn.Data.Tables.Add(dtTaksitliSatis);
 
-            dt2 = VtIslem.ExecuteReader("SELECT * FROM TEKNIK_SERVISKART WHERE ID=0",
+            dtTablo = VtIslem.ExecuteReader("SELECT * FROM TEKNIK_SERVISKART WHERE ID=0",
                   pType.ServisKontrol.KurumKod);
-            dt2.TableName = "SERVISKART";
-            tReturn.Data.Tables.Add(dt2);
+            dtTablo.TableName = "SERVISKART";
+            tReturn.Data.Tables.Add(dtTablo);
 
             return tReturn;
         }
