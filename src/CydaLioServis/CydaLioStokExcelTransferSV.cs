@@ -23,19 +23,19 @@ namespace CydaLio.WS.CydaLioServis
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
-            DataTable dtBirim = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-            pTypeR.Data.Tables.Add(dtBirim);
+            DataTable dtTablo = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+            pTypeR.Data.Tables.Add(dtTablo);
 
-            dtBirim = new CydaLioYetkilerCI().DepoYetkiTable(pType.FirmaId, pType.ServisKontrol.KullaniciId, false, pType.ServisKontrol.KurumKod);
-            pTypeR.Data.Tables.Add(dtBirim);
+            dtTablo = new CydaLioYetkilerCI().DepoYetkiTable(pType.FirmaId, pType.ServisKontrol.KullaniciId, false, pType.ServisKontrol.KurumKod);
+            pTypeR.Data.Tables.Add(dtTablo);
 
-            dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
-            dtBirim.TableName = "STOKOZELKOD1";
-            pTypeR.Data.Tables.Add(dtBirim);
+            dtTablo = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
+            dtTablo.TableName = "STOKOZELKOD1";
+            pTypeR.Data.Tables.Add(dtTablo);
 
-            dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
-            dtBirim.TableName = "STOKOZELKOD2";
-            pTypeR.Data.Tables.Add(dtBirim);
+            dtTablo = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
+            dtTablo.TableName = "STOKOZELKOD2";
+            pTypeR.Data.Tables.Add(dtTablo);
 
             CydaLioParametreCL cydaLioParametreCL = new CydaLioParametreCL();
             cydaLioParametreCL = new CydaLioParametreCI().OkuId(pType.FirmaId, pType.ServisKontrol.KurumKod);
@@ -197,13 +197,13 @@ namespace CydaLio.WS.CydaLioServis
                 pTypeR.Data.Tables.Add(dtHataListCopy);
 
 
-                long stokKartKodu = 0;
+                long hareketStokKartId = 0;
                 if (pType.StokHareketCLibList.Count > 0)
                 {
                     foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
                     {
-                        stokKartKodu = ObjeDonustur.GalvarexLong(new StokKartCI().OkuKey(pType.FirmaId, 1, stokHareketCL.StokKodu, pType.ServisKontrol.KurumKod).Id);
-                        stokHareketCL.SetDegisenler(stokHareketCL.StokKartId = stokKartKodu);
+                        hareketStokKartId = ObjeDonustur.GalvarexLong(new StokKartCI().OkuKey(pType.FirmaId, 1, stokHareketCL.StokKodu, pType.ServisKontrol.KurumKod).Id);
+                        stokHareketCL.SetDegisenler(stokHareketCL.StokKartId = hareketStokKartId);
                     }
                     decimal tutar = 0;
                     foreach (StokHareketCL stokHareketCL in pType.StokHareketCLibList)
@@ -211,7 +211,7 @@ namespace CydaLio.WS.CydaLioServis
                         tutar = tutar + ObjeDonustur.GalvarexDecimal(Decimal.Round(stokHareketCL.Miktar * stokHareketCL.Fiyat, 2));
                     }
 
-                    long sonGirisDepoNo = new StokFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, ObjeDonustur.GalvarexInt(pType.DevirDepoId), new StokIslemTuru().Devir, pType.ServisKontrol.KurumKod);
+                    long sonDevirFisNo = new StokFisCI().SonFisNo(pType.FirmaId, pType.IslemYili, ObjeDonustur.GalvarexInt(pType.DevirDepoId), new StokIslemTuru().Devir, pType.ServisKontrol.KurumKod);
 
 
 
@@ -221,7 +221,7 @@ namespace CydaLio.WS.CydaLioServis
                     stokFisCL.SetDegisenler(stokFisCL.IslemYili = pType.IslemYili);
                     stokFisCL.SetDegisenler(stokFisCL.DepoId = ObjeDonustur.GalvarexInt(pType.DevirDepoId));
                     stokFisCL.SetDegisenler(stokFisCL.IslemTuru = new StokIslemTuru().Devir);
-                    stokFisCL.SetDegisenler(stokFisCL.FisNo = sonGirisDepoNo + 1);
+                    stokFisCL.SetDegisenler(stokFisCL.FisNo = sonDevirFisNo + 1);
                     stokFisCL.SetDegisenler(stokFisCL.FisTarihi = pType.FisTarihi);
                     stokFisCL.SetDegisenler(stokFisCL.VadeTarihi = pType.FisTarihi);
                     stokFisCL.SetDegisenler(stokFisCL.Aciklama = "Devir Excel Transfer");
@@ -389,9 +389,9 @@ namespace CydaLio.WS.CydaLioServis
                         }
                     }
                 }
-                DataTable dtBirim = new CydaLioStokGrupCI().GrupBaslikTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-                dtBirim.TableName = "STOKGRUPBASLIK";
-                pTypeR.Data.Tables.Add(dtBirim);
+                DataTable dtGrupBaslik = new CydaLioStokGrupCI().GrupBaslikTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+                dtGrupBaslik.TableName = "STOKGRUPBASLIK";
+                pTypeR.Data.Tables.Add(dtGrupBaslik);
 
                 scope.Complete();
             }
@@ -409,7 +409,7 @@ namespace CydaLio.WS.CydaLioServis
             int siraNo = 0;
 
 
-            System.Collections.Generic.List<long> stokGrupBaslikIdist = new System.Collections.Generic.List<long>();
+            System.Collections.Generic.List<long> stokGrupBaslikIdList = new System.Collections.Generic.List<long>();
 
             using (TransactionScope scope = new TransactionScope())
             {
@@ -434,15 +434,15 @@ namespace CydaLio.WS.CydaLioServis
                         return pTypeR;
                     }
 
-                    stokGrupBaslikIdist.Add(grupBaslikId);
+                    stokGrupBaslikIdList.Add(grupBaslikId);
 
 
-                    foreach (string item2 in item.Value)
+                    foreach (string detayAdi in item.Value)
                     {
 
                         CydaLioStokGrupCL cydaLioStokGrupCL = new CydaLioStokGrupCL();
 
-                        if (item2.Trim().Length <= 0 || item2.Trim().Equals(""))
+                        if (detayAdi.Trim().Length <= 0 || detayAdi.Trim().Equals(""))
                         {
                             scope.Dispose();
                             pTypeR.IslemSonuc = true;
@@ -450,7 +450,7 @@ namespace CydaLio.WS.CydaLioServis
                             return pTypeR;
                         }
 
-                        if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = " + SqlVtIslem.SqlKolonEkle(grupBaslikId) + " AND ADI = " + SqlVtIslem.SqlKolonEkle(item2), pType.ServisKontrol.KurumKod)) <= 0)
+                        if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = " + SqlVtIslem.SqlKolonEkle(grupBaslikId) + " AND ADI = " + SqlVtIslem.SqlKolonEkle(detayAdi), pType.ServisKontrol.KurumKod)) <= 0)
                         {
 
                             try
@@ -469,7 +469,7 @@ namespace CydaLio.WS.CydaLioServis
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.FirmaId = pType.FirmaId);
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.ParentId = grupBaslikId);
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Kodu = siraNo);
-                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = item2);
+                            cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = detayAdi);
 
                             pTypeR.StokGrupDetayCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
 
@@ -483,9 +483,9 @@ namespace CydaLio.WS.CydaLioServis
                         }
                     }
                 }
-                DataTable dtBirim = new CydaLioStokGrupCI().GrupDetayTable(pType.FirmaId, stokGrupBaslikIdist, pType.ServisKontrol.KurumKod);
-                dtBirim.TableName = "STOKGRUPDETAY";
-                pTypeR.Data.Tables.Add(dtBirim);
+                DataTable dtGrupDetay = new CydaLioStokGrupCI().GrupDetayTable(pType.FirmaId, stokGrupBaslikIdList, pType.ServisKontrol.KurumKod);
+                dtGrupDetay.TableName = "STOKGRUPDETAY";
+                pTypeR.Data.Tables.Add(dtGrupDetay);
 
                 scope.Complete();
             }
@@ -549,9 +549,9 @@ namespace CydaLio.WS.CydaLioServis
                         }
                     }
                 }
-                DataTable dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
-                dtBirim.TableName = "STOKOZELKOD1";
-                pTypeR.Data.Tables.Add(dtBirim);
+                DataTable dtOzelKod = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
+                dtOzelKod.TableName = "STOKOZELKOD1";
+                pTypeR.Data.Tables.Add(dtOzelKod);
 
                 scope.Complete();
             }
@@ -615,9 +615,9 @@ namespace CydaLio.WS.CydaLioServis
                         }
                     }
                 }
-                DataTable dtBirim = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
-                dtBirim.TableName = "STOKOZELKOD2";
-                pTypeR.Data.Tables.Add(dtBirim);
+                DataTable dtOzelKod = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
+                dtOzelKod.TableName = "STOKOZELKOD2";
+                pTypeR.Data.Tables.Add(dtOzelKod);
 
                 scope.Complete();
             }
