@@ -39,12 +39,12 @@ namespace CydaLio.WS.CydaLioServis
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             //--DISSERKULLANICI
-            DataTable kullaniciTable = new CydaLioDisSerKullaniciCI().KullaniciTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-            sonuc.Data.Tables.Add(kullaniciTable);
+            DataTable tablo = new CydaLioDisSerKullaniciCI().KullaniciTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
+            sonuc.Data.Tables.Add(tablo);
 
             //--LISTE
-            kullaniciTable = this.ListeTable(pType.ServisKontrol.KurumKod);
-            sonuc.Data.Tables.Add(kullaniciTable);
+            tablo = this.ListeTable(pType.ServisKontrol.KurumKod);
+            sonuc.Data.Tables.Add(tablo);
 
             return sonuc;
         }
@@ -716,27 +716,27 @@ namespace CydaLio.WS.CydaLioServis
                     // type plus 1.
                     long cariFisNo = new CariFisCI().SonFisNo(fis.FirmaId, fis.IslemYili, islemTuru, pType.ServisKontrol.KurumKod) + 1;
 
-                    CariFisCL CariFisCLTmp = new CariFisCL();
+                    CariFisCL cariFis = new CariFisCL();
 
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.Id = 0);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.FirmaId = fis.FirmaId);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.IslemYili = fis.IslemYili);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.IslemTuru = islemTuru);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.FisNo = cariFisNo);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.FisTarihi = fis.FisTarihi);
-                    CariFisCLTmp.SetDegisenler(CariFisCLTmp.Aciklama = fis.Aciklama);
+                    cariFis.SetDegisenler(cariFis.Id = 0);
+                    cariFis.SetDegisenler(cariFis.FirmaId = fis.FirmaId);
+                    cariFis.SetDegisenler(cariFis.IslemYili = fis.IslemYili);
+                    cariFis.SetDegisenler(cariFis.IslemTuru = islemTuru);
+                    cariFis.SetDegisenler(cariFis.FisNo = cariFisNo);
+                    cariFis.SetDegisenler(cariFis.FisTarihi = fis.FisTarihi);
+                    cariFis.SetDegisenler(cariFis.Aciklama = fis.Aciklama);
 
 
-                    CariFisCLTmp = new CariFisCI().Kayit(CariFisCLTmp, pType.ServisKontrol);
-                    if (CariFisCLTmp.SonucAciklama.Length > 0)
+                    cariFis = new CariFisCI().Kayit(cariFis, pType.ServisKontrol);
+                    if (cariFis.SonucAciklama.Length > 0)
                     {
                         tran.Dispose();
                         sonuc.IslemSonuc = true;
-                        sonuc.IslemSonucAciklama = CariFisCLTmp.SonucAciklama; 
+                        sonuc.IslemSonucAciklama = cariFis.SonucAciklama; 
                         return sonuc;
                     }
 
-                    long cariKartId1 = fis.CariKartId;
+                    long fisCariKartId = fis.CariKartId;
                     long cariHareketId = fis.CariHareketId;
                     DateTime? islemTarihi = fis.FisTarihi;
                     DateTime? vadeTarihi = fis.FisTarihi;
@@ -790,7 +790,7 @@ namespace CydaLio.WS.CydaLioServis
 
                         cariHareketCL.SetDegisenler(cariHareketCL.Id = 0);
                         cariHareketCL.SetDegisenler(cariHareketCL.IslemTarihi = ObjeDonustur.GalvarexDate(islemTarihi));
-                        cariHareketCL.SetDegisenler(cariHareketCL.CariKartId = cariKartId1);
+                        cariHareketCL.SetDegisenler(cariHareketCL.CariKartId = fisCariKartId);
                         cariHareketCL.SetDegisenler(cariHareketCL.VadeTarihi = ObjeDonustur.GalvarexDate(vadeTarihi));
                         cariHareketCL.SetDegisenler(cariHareketCL.Aciklama = fis.Aciklama);
                         cariHareketCL.SetDegisenler(cariHareketCL.BelgeNo = ObjeDonustur.GalvarexString(belgeNo));
@@ -805,7 +805,7 @@ namespace CydaLio.WS.CydaLioServis
 
                         // The final true argument goes to CariHareketCI.Kayit. The entry is
                         // attached to the account slip just saved.
-                        cariHareketCL = new CariHareketCI().Kayit((CariFisCLTmp.Id), hareketList, pType.ServisKontrol, true);
+                        cariHareketCL = new CariHareketCI().Kayit((cariFis.Id), hareketList, pType.ServisKontrol, true);
                         if (cariHareketCL.SonucAciklama.Length > 0)
                         {
                             tran.Dispose();
@@ -822,7 +822,7 @@ namespace CydaLio.WS.CydaLioServis
                     {
                         // Links the invoice header to its account slip and entry.
                         VtIslem.ExecuteNonQuery(@"UPDATE FTR_FIS SET                                    
-                                         CARIFISID =" + SqlVtIslem.SqlKolonEkle(CariFisCLTmp.Id) + @",
+                                         CARIFISID =" + SqlVtIslem.SqlKolonEkle(cariFis.Id) + @",
                                          CARIHAREKETID =" + SqlVtIslem.SqlKolonEkle(cariHareketId) + @"
                                  WHERE ID =" + SqlVtIslem.SqlKolonEkle(fis.Id), pType.ServisKontrol.KurumKod);
                     }
@@ -851,13 +851,13 @@ namespace CydaLio.WS.CydaLioServis
                     #endregion
 
                     //--LISTE
-                    DataTable kullaniciTable = this.ListeTable(pType.ServisKontrol.KurumKod);
+                    DataTable listeTable = this.ListeTable(pType.ServisKontrol.KurumKod);
                     // The pending list is refreshed after each invoice. The earlier copy is
                     // removed first, because the DataSet refuses a second table with the same
                     // name.
-                    if (sonuc.Data.Tables.Contains(kullaniciTable.TableName))
-                        sonuc.Data.Tables.Remove(kullaniciTable.TableName);
-                    sonuc.Data.Tables.Add(kullaniciTable);
+                    if (sonuc.Data.Tables.Contains(listeTable.TableName))
+                        sonuc.Data.Tables.Remove(listeTable.TableName);
+                    sonuc.Data.Tables.Add(listeTable);
                     //--LISTE
 
                 }
