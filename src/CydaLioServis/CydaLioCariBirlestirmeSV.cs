@@ -99,19 +99,19 @@ namespace CydaLio.WS.CydaLioServis
                          ORDER BY A.TABLE_NAME, A.COLUMN_NAME ", pType.ServisKontrol.KurumKod);
                     foreach (DataRow drFK in dtGetFKs.Rows)
                     {
-                        string pTableName = ObjeDonustur.GalvarexString(drFK["TABLE_NAME"]);
-                        string pColumnName = ObjeDonustur.GalvarexString(drFK["COLUMN_NAME"]);
+                        string tableName = ObjeDonustur.GalvarexString(drFK["TABLE_NAME"]);
+                        string columnName = ObjeDonustur.GalvarexString(drFK["COLUMN_NAME"]);
                         // Branch rows are renumbered first so that, after the move, the source
                         // branches follow the target's highest SIRA. For example, with a target
                         // maximum of 3 and two source branches, they become 4 and 5.
-                        if (pTableName == "CARI_KARTSUBE" && pColumnName == "CARIKARTID")
+                        if (tableName == "CARI_KARTSUBE" && columnName == "CARIKARTID")
                         {
-                            int pSira = ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT MAX(SIRA) FROM CARI_KARTSUBE WHERE CARIKARTID =" + SqlVtIslem.SqlKolonEkle(pType.HedefCariId), pType.ServisKontrol.KurumKod));
+                            int sira = ObjeDonustur.GalvarexInt(VtIslem.ExecuteScalar("SELECT MAX(SIRA) FROM CARI_KARTSUBE WHERE CARIKARTID =" + SqlVtIslem.SqlKolonEkle(pType.HedefCariId), pType.ServisKontrol.KurumKod));
                             foreach (DataRow drSube in new CariKartSubeCI().CariKartSubeTable(pType.KaynakCariId, pType.ServisKontrol.KurumKod).Rows)
                             {
-                                pSira++;
+                                sira++;
                                 VtIslem.ExecuteNonQuery(@"UPDATE CARI_KARTSUBE SET
-                                           SIRA =" + SqlVtIslem.SqlKolonEkle(pSira) + @"
+                                           SIRA =" + SqlVtIslem.SqlKolonEkle(sira) + @"
                                           WHERE ID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(drSube["ID"])), pType.ServisKontrol.KurumKod);
                             }
                         }
@@ -119,14 +119,14 @@ namespace CydaLio.WS.CydaLioServis
                         // result reports it: that table keeps its source references.
                         try
                         {
-                            VtIslem.ExecuteNonQuery(@"UPDATE " + pTableName + @" SET 
-                                        " + pColumnName + @" = " + SqlVtIslem.SqlKolonEkle(pType.HedefCariId) + @"
-                                  WHERE " + pColumnName + @" =" + SqlVtIslem.SqlKolonEkle(pType.KaynakCariId), pType.ServisKontrol.KurumKod);
+                            VtIslem.ExecuteNonQuery(@"UPDATE " + tableName + @" SET 
+                                        " + columnName + @" = " + SqlVtIslem.SqlKolonEkle(pType.HedefCariId) + @"
+                                  WHERE " + columnName + @" =" + SqlVtIslem.SqlKolonEkle(pType.KaynakCariId), pType.ServisKontrol.KurumKod);
                         }
                         catch (Exception hata)
                         {
                             rType.IslemSonuc = true;
-                            rType.IslemSonucAciklama += pTableName + ": " + hata.Message + Environment.NewLine;
+                            rType.IslemSonucAciklama += tableName + ": " + hata.Message + Environment.NewLine;
                         }
                     }
                 }
