@@ -244,14 +244,14 @@ namespace CydaLio.WS.CydaLioServis
                                 rType.IslemSonucAciklama = "Cari fişi tanımsız(CydaLioFaturaExcelTransferSV-KY)";
                                 return rType;
                             }
-                            bool bOzellikSecimi = false;
+                            bool bCariFisFarkli = false;
                             if (rType.FtrFisCLib.FirmaId != _CariFisCLCek.FirmaId)
-                                bOzellikSecimi = true;
+                                bCariFisFarkli = true;
                             if (rType.FtrFisCLib.IslemYili != _CariFisCLCek.IslemYili)
-                                bOzellikSecimi = true;
+                                bCariFisFarkli = true;
                             if (nKayitTuru != _CariFisCLCek.IslemTuru)
-                                bOzellikSecimi = true;
-                            if (bOzellikSecimi == true)
+                                bCariFisFarkli = true;
+                            if (bCariFisFarkli == true)
                             {
                                 _Trans.Dispose();
                                 rType.IslemSonuc = true;
