@@ -83,12 +83,12 @@ namespace CydaLio.WS.CydaLioServis
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // The cancel call returns an empty string on success and the error text otherwise.
-            string text = new CydaLioFaturaMasrafMerkeziCI().Iptal(pType.FtrMasrafMerkeziCLib.Id, pType.ServisKontrol);
+            string iptalSonuc = new CydaLioFaturaMasrafMerkeziCI().Iptal(pType.FtrMasrafMerkeziCLib.Id, pType.ServisKontrol);
 
-            if (text.Length > 0)
+            if (iptalSonuc.Length > 0)
             {
                 pFaturaMasrafMerkeziTanitimiType.IslemSonuc = true;
-                pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = text + "(CydaLioFaturaMasrafMerkeziSV-IP)";
+                pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = iptalSonuc + "(CydaLioFaturaMasrafMerkeziSV-IP)";
                 return pFaturaMasrafMerkeziTanitimiType;
             }
 
