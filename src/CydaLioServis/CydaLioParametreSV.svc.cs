@@ -71,17 +71,17 @@ namespace CydaLio.WS.CydaLioServis
                 {
                     // This check is not filtered by firm, so today's headers from every firm
                     // count.
-                    DataTable dr = VtIslem.ExecuteReader(@"SELECT TAKSITLIKAPATMAKODU 
+                    DataTable dt = VtIslem.ExecuteReader(@"SELECT TAKSITLIKAPATMAKODU 
                              FROM TAKSITLISATIS_BASLIK
                              WHERE KAYITTARIHI >= TO_DATE('" + BasTarih + @" 00:00:00', 'DD/MM/YYYY HH24:MI:SS')
                                    AND KAYITTARIHI <= TO_DATE('" + BtsTarih + @" 23:59:59', 'DD/MM/YYYY HH24:MI:SS')", pType.ServisKontrol.KurumKod);
-                    if (dr.Rows.Count > 0)
+                    if (dt.Rows.Count > 0)
                     {
-                        for (int i = 0; i < dr.Rows.Count; i++)
+                        for (int i = 0; i < dt.Rows.Count; i++)
                         {
                             // A null or non-positive closing code marks the daily cash report as
                             // not taken. One such row is enough to block the save.
-                            if (ObjeDonustur.GalvarexLong(dr.Rows[i]["TAKSITLIKAPATMAKODU"]) <= 0)
+                            if (ObjeDonustur.GalvarexLong(dt.Rows[i]["TAKSITLIKAPATMAKODU"]) <= 0)
                             {
                                 Ts.Dispose();
                                 Veri.IslemSonuc = true;
