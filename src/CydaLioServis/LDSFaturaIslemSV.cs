@@ -420,12 +420,12 @@ namespace CydaLio.WS.CydaLioServis
 
             using (TransactionScope kontrolTran = new TransactionScope())
             {
-                Int64 IdCrmHrkt = 0;
-                IdCrmHrkt = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID FROM LDS_FTRFIS WHERE KAYITREFERANSID =" + SqlVtIslem.SqlKolonEkle(pType.KayitReferansId), User));
+                Int64 IdFis = 0;
+                IdFis = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID FROM LDS_FTRFIS WHERE KAYITREFERANSID =" + SqlVtIslem.SqlKolonEkle(pType.KayitReferansId), User));
 
                 try
                 {
-                    VtIslem.ExecuteNonQuery("DELETE LDS_FTRHAREKET WHERE LDSFTRFISID =" + SqlVtIslem.SqlKolonEkle(IdCrmHrkt), User);
+                    VtIslem.ExecuteNonQuery("DELETE LDS_FTRHAREKET WHERE LDSFTRFISID =" + SqlVtIslem.SqlKolonEkle(IdFis), User);
                 }
                 catch (OracleException hata)
                 {
@@ -435,7 +435,7 @@ namespace CydaLio.WS.CydaLioServis
                 }
                 try
                 {
-                    VtIslem.ExecuteNonQuery("DELETE LDS_FTRFIS WHERE ID =" + SqlVtIslem.SqlKolonEkle(IdCrmHrkt), User);
+                    VtIslem.ExecuteNonQuery("DELETE LDS_FTRFIS WHERE ID =" + SqlVtIslem.SqlKolonEkle(IdFis), User);
                 }
                 catch (OracleException hata)
                 {
