@@ -132,8 +132,8 @@ namespace CydaLio.WS.CydaLioServis
                                AND FIRMAID =" + pType.CariHesapDonemiCLib.FirmaId.ToString();
             }
             // ID > 0 in every query leaves out rows whose ID is zero or negative.
-            long pKodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
-            rType.CariHesapDonemiCLib = new CydaLioCariHesapDonemiCI().OkuKey(pType.CariHesapDonemiCLib.FirmaId, pKodu, pType.ServisKontrol.KurumKod);
+            long kodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
+            rType.CariHesapDonemiCLib = new CydaLioCariHesapDonemiCI().OkuKey(pType.CariHesapDonemiCLib.FirmaId, kodu, pType.ServisKontrol.KurumKod);
             return rType;
         }
     }

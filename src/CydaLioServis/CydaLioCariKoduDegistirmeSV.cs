@@ -35,36 +35,36 @@ namespace CydaLio.WS.CydaLioServis
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             // The new code is looked up among sales-type customers of the firm. If it is already
             // taken, the request is refused before any write.
-            CariKartCL pCariKartCLib = new CariKartCI().OkuKey(pType.FirmaId, (int)ECariSatisSekli.Satis, pType.CariKodu, pType.ServisKontrol.KurumKod);
-            if (pCariKartCLib.KayitVarmi)
+            CariKartCL cariKartCLib = new CariKartCI().OkuKey(pType.FirmaId, (int)ECariSatisSekli.Satis, pType.CariKodu, pType.ServisKontrol.KurumKod);
+            if (cariKartCLib.KayitVarmi)
             {
                 rType.IslemSonuc = true;
                 rType.IslemSonucAciklama = "Yeni vereceğiniz kod dolu başka bir kod ile değiştiriniz";
                 return rType;
             }
-            pCariKartCLib = new CariKartCI().OkuId(pType.CariId, pType.ServisKontrol.KurumKod);
-            if (!pCariKartCLib.KayitVarmi)
+            cariKartCLib = new CariKartCI().OkuId(pType.CariId, pType.ServisKontrol.KurumKod);
+            if (!cariKartCLib.KayitVarmi)
             {
                 rType.IslemSonuc = true;
-                rType.IslemSonucAciklama = pCariKartCLib.SonucAciklama;
+                rType.IslemSonucAciklama = cariKartCLib.SonucAciklama;
                 return rType;
             }
             using (TransactionScope tsI = new TransactionScope())
             {
                 // The assignment expression passes the new code to SetDegisenler while it also
                 // stores it on the record, marking it as changed for the save.
-                pCariKartCLib.SetDegisenler(pCariKartCLib.Kodu = ObjeDonustur.GalvarexLong(pType.CariKodu));
-                pCariKartCLib = new CariKartCI().Kayit(pCariKartCLib, pType.ServisKontrol);
+                cariKartCLib.SetDegisenler(cariKartCLib.Kodu = ObjeDonustur.GalvarexLong(pType.CariKodu));
+                cariKartCLib = new CariKartCI().Kayit(cariKartCLib, pType.ServisKontrol);
                 // A non-empty SonucAciklama from the save means failure, and disposing the scope
                 // rolls it back.
-                if (pCariKartCLib.SonucAciklama.Length > 0)
+                if (cariKartCLib.SonucAciklama.Length > 0)
                 {
                     tsI.Dispose();
                     rType.IslemSonuc = true;
-                    rType.IslemSonucAciklama = pCariKartCLib.SonucAciklama;
+                    rType.IslemSonucAciklama = cariKartCLib.SonucAciklama;
                     return rType;
                 }
-                DataTable cariTable = CariGlobalTable(pCariKartCLib.FirmaId, pType.ServisKontrol.KurumKod);
+                DataTable cariTable = CariGlobalTable(cariKartCLib.FirmaId, pType.ServisKontrol.KurumKod);
                 rType.Data.Tables.Add(cariTable);
                 tsI.Complete();
             }

@@ -19,67 +19,67 @@ namespace CydaLio.WS.CydaLioServis
     {
         public CydaLioFaturaMasrafMerkeziTanitimiType SonMasrafMerkeziKodu(CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             // Returns the last cost centre code of the firm, which the client can use to suggest
             // the next code.
-            pFaturaMasrafMerkeziTanitimiType.SonMasrafMerkeziKodu = new CydaLioFaturaMasrafMerkeziCI().SonMasrafMerkeziKodu(pType.FtrMasrafMerkeziCLib.FirmaId, pType.ServisKontrol.KurumKod);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.SonMasrafMerkeziKodu = new CydaLioFaturaMasrafMerkeziCI().SonMasrafMerkeziKodu(pType.FtrMasrafMerkeziCLib.FirmaId, pType.ServisKontrol.KurumKod);
+            return faturaMasrafMerkeziTanitimiType;
         }
 
         public CydaLioFaturaMasrafMerkeziTanitimiType OkuKey(CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
-            pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().OkuKey(pType.FtrMasrafMerkeziCLib.FirmaId, pType.FtrMasrafMerkeziCLib.Kodu, pType.ServisKontrol.KurumKod);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().OkuKey(pType.FtrMasrafMerkeziCLib.FirmaId, pType.FtrMasrafMerkeziCLib.Kodu, pType.ServisKontrol.KurumKod);
+            return faturaMasrafMerkeziTanitimiType;
         }
 
         public CydaLioFaturaMasrafMerkeziTanitimiType Kayit(CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // A name that is null, empty or only spaces is rejected before anything is saved.
             if (ObjeDonustur.GalvarexString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Length <= 0 || ObjeDonustur.GalvarexString(pType.FtrMasrafMerkeziCLib.Adi).Trim().Equals(""))
             {
-                pFaturaMasrafMerkeziTanitimiType.IslemSonuc = true;
-                pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = "Masraf Merkezi Adı Boş Geçilemez! (CydaLioFaturaMasrafMerkeziTanitimiSV-KY)";
-                return pFaturaMasrafMerkeziTanitimiType;
+                faturaMasrafMerkeziTanitimiType.IslemSonuc = true;
+                faturaMasrafMerkeziTanitimiType.IslemSonucAciklama = "Masraf Merkezi Adı Boş Geçilemez! (CydaLioFaturaMasrafMerkeziTanitimiSV-KY)";
+                return faturaMasrafMerkeziTanitimiType;
             }
 
-            pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().Kayit(pType.FtrMasrafMerkeziCLib, pType.ServisKontrol);
+            faturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().Kayit(pType.FtrMasrafMerkeziCLib, pType.ServisKontrol);
 
             // The save reports failure through SonucAciklama on the returned object rather than by
             // throwing; any non-empty text is passed on as the error.
-            if (pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib.SonucAciklama.Length > 0)
+            if (faturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib.SonucAciklama.Length > 0)
             {
-                pFaturaMasrafMerkeziTanitimiType.IslemSonuc = true;
-                pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib.SonucAciklama + "(CydaLioFaturaMasrafMerkeziTanitimiSV-KY)";
-                return pFaturaMasrafMerkeziTanitimiType;
+                faturaMasrafMerkeziTanitimiType.IslemSonuc = true;
+                faturaMasrafMerkeziTanitimiType.IslemSonucAciklama = faturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib.SonucAciklama + "(CydaLioFaturaMasrafMerkeziTanitimiSV-KY)";
+                return faturaMasrafMerkeziTanitimiType;
             }
 
             // After a successful save the firm's full cost centre list is sent back so the client
             // can refresh its grid without a second call.
             DataTable dataTable = new CydaLioFaturaMasrafMerkeziCI().MasrafMerkeziTable(pType.FtrMasrafMerkeziCLib.FirmaId, pType.ServisKontrol.KurumKod);
             dataTable.TableName = "FTRMASRAFMERKEZI";
-            pFaturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
+            return faturaMasrafMerkeziTanitimiType;
         }
 
         public CydaLioFaturaMasrafMerkeziTanitimiType FtrMasrafMerkeziTable(CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             DataTable dataTable = new CydaLioFaturaMasrafMerkeziCI().MasrafMerkeziTable(pType.FtrMasrafMerkeziCLib.FirmaId, pType.ServisKontrol.KurumKod);
             dataTable.TableName = "FTRMASRAFMERKEZI";
-            pFaturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
+            return faturaMasrafMerkeziTanitimiType;
         }
 
         public CydaLioFaturaMasrafMerkeziTanitimiType Iptal(CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // The cancel call returns an empty string on success and the error text otherwise.
@@ -87,15 +87,15 @@ namespace CydaLio.WS.CydaLioServis
 
             if (iptalSonuc.Length > 0)
             {
-                pFaturaMasrafMerkeziTanitimiType.IslemSonuc = true;
-                pFaturaMasrafMerkeziTanitimiType.IslemSonucAciklama = iptalSonuc + "(CydaLioFaturaMasrafMerkeziSV-IP)";
-                return pFaturaMasrafMerkeziTanitimiType;
+                faturaMasrafMerkeziTanitimiType.IslemSonuc = true;
+                faturaMasrafMerkeziTanitimiType.IslemSonucAciklama = iptalSonuc + "(CydaLioFaturaMasrafMerkeziSV-IP)";
+                return faturaMasrafMerkeziTanitimiType;
             }
 
             DataTable dataTable = new CydaLioFaturaMasrafMerkeziCI().MasrafMerkeziTable(pType.FtrMasrafMerkeziCLib.FirmaId, pType.ServisKontrol.KurumKod);
             dataTable.TableName = "FTRMASRAFMERKEZI";
-            pFaturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.Data.Tables.Add(dataTable);
+            return faturaMasrafMerkeziTanitimiType;
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace CydaLio.WS.CydaLioServis
         /// </summary>
         public CydaLioFaturaMasrafMerkeziTanitimiType KayitKonumlan(string pKomut, CydaLioFaturaMasrafMerkeziTanitimiType pType)
         {
-            CydaLioFaturaMasrafMerkeziTanitimiType pFaturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
+            CydaLioFaturaMasrafMerkeziTanitimiType faturaMasrafMerkeziTanitimiType = new CydaLioFaturaMasrafMerkeziTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             string sqlsorgu = "";
 
@@ -146,8 +146,8 @@ namespace CydaLio.WS.CydaLioServis
             // MIN or MAX over no rows returns NULL, for example "next" from the last code;
             // GalvarexLong then turns it into a number and OkuKey is called with that value.
             long kodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(sqlsorgu, pType.ServisKontrol.KurumKod));
-            pFaturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().OkuKey(pType.FtrMasrafMerkeziCLib.FirmaId, kodu, pType.ServisKontrol.KurumKod);
-            return pFaturaMasrafMerkeziTanitimiType;
+            faturaMasrafMerkeziTanitimiType.FtrMasrafMerkeziCLib = new CydaLioFaturaMasrafMerkeziCI().OkuKey(pType.FtrMasrafMerkeziCLib.FirmaId, kodu, pType.ServisKontrol.KurumKod);
+            return faturaMasrafMerkeziTanitimiType;
         }
     }
 }

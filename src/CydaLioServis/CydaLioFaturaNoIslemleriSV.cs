@@ -19,27 +19,27 @@ namespace CydaLio.WS.CydaLioServis
     {
         public CydaLioFaturaNoIslemleri SabitYukleme(CydaLioFaturaNoIslemleri pType)
         {
-            CydaLioFaturaNoIslemleri pFaturaNoIslemleri = new CydaLioFaturaNoIslemleri();
+            CydaLioFaturaNoIslemleri faturaNoIslemleri = new CydaLioFaturaNoIslemleri();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // Loads the firm's branches so the client can choose which branch's ranges to edit.
             DataTable dataSubeTablo = new CydaLioFaturaSubeCI().SubeTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-            pFaturaNoIslemleri.Data.Tables.Add(dataSubeTablo);
+            faturaNoIslemleri.Data.Tables.Add(dataSubeTablo);
 
-            return pFaturaNoIslemleri;
+            return faturaNoIslemleri;
         }
 
         public CydaLioFaturaNoIslemleri Kayit(CydaLioFaturaNoIslemleri pType)
         {
-            CydaLioFaturaNoIslemleri pFaturaNoIslemleri = new CydaLioFaturaNoIslemleri();
+            CydaLioFaturaNoIslemleri faturaNoIslemleri = new CydaLioFaturaNoIslemleri();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // A branch is required, because saving replaces every range row of that branch.
             if (ObjeDonustur.GalvarexLong(pType.SubeId) <= 0)
             {
-                pFaturaNoIslemleri.IslemSonuc = true;
-                pFaturaNoIslemleri.IslemSonucAciklama = "Şube Tanımsız(CydaLioFaturaNoIslemleriSV-KY)";
-                return pFaturaNoIslemleri;
+                faturaNoIslemleri.IslemSonuc = true;
+                faturaNoIslemleri.IslemSonucAciklama = "Şube Tanımsız(CydaLioFaturaNoIslemleriSV-KY)";
+                return faturaNoIslemleri;
             }
 
             // Validation runs over the whole list before any write, so a bad row leaves the stored
@@ -51,9 +51,9 @@ namespace CydaLio.WS.CydaLioServis
                 {
                     if (ObjeDonustur.GalvarexLong(lib.KullaniciId) <= 0)
                     {
-                        pFaturaNoIslemleri.IslemSonuc = true;
-                        pFaturaNoIslemleri.IslemSonucAciklama = "KullanıcıId Tanımsız(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
-                        return pFaturaNoIslemleri;
+                        faturaNoIslemleri.IslemSonuc = true;
+                        faturaNoIslemleri.IslemSonucAciklama = "KullanıcıId Tanımsız(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
+                        return faturaNoIslemleri;
                     }
 
                     // The start number must be strictly below the end number; for example 100 to
@@ -61,9 +61,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (lib.FaturaBaslangicNo >= lib.FaturaBitisNo)
                     {
                         string hataMesaji = lib.FaturaBaslangicNo == lib.FaturaBitisNo ? "Fatura Başlangıç Numarası Bitiş Numarasına Eşit Olamaz!" : "Fatura Başlangıç Numarası Bitiş Numarasından Büyük Olamaz!";
-                        pFaturaNoIslemleri.IslemSonuc = true;
-                        pFaturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
-                        return pFaturaNoIslemleri;
+                        faturaNoIslemleri.IslemSonuc = true;
+                        faturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
+                        return faturaNoIslemleri;
                     }
 
                     // A last-used number, when given, must lie within the range itself; for
@@ -74,17 +74,17 @@ namespace CydaLio.WS.CydaLioServis
                         if (lib.FaturaNoSonGirilen < lib.FaturaBaslangicNo)
                         {
                             string hataMesaji = lib.FaturaNoSonGirilen.ToString() + "Son Girilen Fatura Numarası, Fatura Başlangıç Numarasından Küçük Olamaz!";
-                            pFaturaNoIslemleri.IslemSonuc = true;
-                            pFaturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
-                            return pFaturaNoIslemleri;
+                            faturaNoIslemleri.IslemSonuc = true;
+                            faturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
+                            return faturaNoIslemleri;
                         }
 
                         if (lib.FaturaNoSonGirilen > lib.FaturaBitisNo)
                         {
                             string hataMesaji = "Son Girilen Fatura Numarası, Fatura Bitiş Numarasından Büyük Olamaz!";
-                            pFaturaNoIslemleri.IslemSonuc = true;
-                            pFaturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
-                            return pFaturaNoIslemleri;
+                            faturaNoIslemleri.IslemSonuc = true;
+                            faturaNoIslemleri.IslemSonucAciklama = hataMesaji + "(CydaLioFaturaNoIslemleriSV-KY)(Kullanıcı = " + lib.KullaniciAdi + ")";
+                            return faturaNoIslemleri;
                         }
                     }
                 }
@@ -103,9 +103,9 @@ namespace CydaLio.WS.CydaLioServis
                 catch (OracleException err)
                 {
                     fSCOPE.Dispose();
-                    pFaturaNoIslemleri.IslemSonuc = true;
-                    pFaturaNoIslemleri.IslemSonucAciklama = err.Message;
-                    return pFaturaNoIslemleri;
+                    faturaNoIslemleri.IslemSonuc = true;
+                    faturaNoIslemleri.IslemSonucAciklama = err.Message;
+                    return faturaNoIslemleri;
                 }
 
                 foreach (CydaLioFaturaNoIslemleriCL lib in pType.FtrNoIslemList)
@@ -136,9 +136,9 @@ namespace CydaLio.WS.CydaLioServis
                         catch (OracleException err)
                         {
                             fSCOPE.Dispose();
-                            pFaturaNoIslemleri.IslemSonuc = true;
-                            pFaturaNoIslemleri.IslemSonucAciklama = err.Message;
-                            return pFaturaNoIslemleri;
+                            faturaNoIslemleri.IslemSonuc = true;
+                            faturaNoIslemleri.IslemSonucAciklama = err.Message;
+                            return faturaNoIslemleri;
                         }
                     }
                 }
@@ -146,18 +146,18 @@ namespace CydaLio.WS.CydaLioServis
             }
 
             DataTable dataKullaniciTablo = ListeDuzenle(pType.SubeId, pType.ServisKontrol.KurumKod);
-            pFaturaNoIslemleri.Data.Tables.Add(dataKullaniciTablo);
+            faturaNoIslemleri.Data.Tables.Add(dataKullaniciTablo);
 
-            return pFaturaNoIslemleri;
+            return faturaNoIslemleri;
         }
 
         public CydaLioFaturaNoIslemleri Liste(CydaLioFaturaNoIslemleri pType)
         {
-            CydaLioFaturaNoIslemleri pFaturaNoIslemleri = new CydaLioFaturaNoIslemleri();
+            CydaLioFaturaNoIslemleri faturaNoIslemleri = new CydaLioFaturaNoIslemleri();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             DataTable dataKullaniciTablo = ListeDuzenle(pType.SubeId, pType.ServisKontrol.KurumKod);
-            pFaturaNoIslemleri.Data.Tables.Add(dataKullaniciTablo);
-            return pFaturaNoIslemleri;
+            faturaNoIslemleri.Data.Tables.Add(dataKullaniciTablo);
+            return faturaNoIslemleri;
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace CydaLio.WS.CydaLioServis
         /// </summary>
         public CydaLioFaturaOdemeIptalDuzenlemeType Liste(CydaLioFaturaOdemeIptalDuzenlemeType pType)
         {
-            CydaLioFaturaOdemeIptalDuzenlemeType pFaturaOdemeIptalDuzenlemeType = new CydaLioFaturaOdemeIptalDuzenlemeType();
+            CydaLioFaturaOdemeIptalDuzenlemeType faturaOdemeIptalDuzenlemeType = new CydaLioFaturaOdemeIptalDuzenlemeType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
             DataTable dataTable = VtIslem.ExecuteReader(@"SELECT B.ID AS FTRODEMEBASLIKID,B.CARIKARTID,B.FISNO,CK.UNVANI AS CARIUNVANI,B.FISTARIHI,
                             B.MAKBUZSERI,B.MAKBUZNO,B.ACIKLAMA
@@ -36,8 +36,8 @@ namespace CydaLio.WS.CydaLioServis
                            AND B.FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + @"
                      ORDER BY B.FISTARIHI DESC ", pType.ServisKontrol.KurumKod);
             dataTable.TableName = "FTRODEMEIPTALLISTE";
-            pFaturaOdemeIptalDuzenlemeType.Data.Tables.Add(dataTable);
-            return pFaturaOdemeIptalDuzenlemeType;
+            faturaOdemeIptalDuzenlemeType.Data.Tables.Add(dataTable);
+            return faturaOdemeIptalDuzenlemeType;
         }
 
         /// <summary>
@@ -47,16 +47,16 @@ namespace CydaLio.WS.CydaLioServis
         /// </summary>
         public CydaLioFaturaOdemeIptalDuzenlemeType Kayit(CydaLioFaturaOdemeIptalDuzenlemeType pType)
         {
-            CydaLioFaturaOdemeIptalDuzenlemeType pFaturaOdemeIptalDuzenlemeType = new CydaLioFaturaOdemeIptalDuzenlemeType();
+            CydaLioFaturaOdemeIptalDuzenlemeType faturaOdemeIptalDuzenlemeType = new CydaLioFaturaOdemeIptalDuzenlemeType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             // An empty selection is answered with IslemSonuc = true and a message, without opening
             // a transaction.
             if (pType.FtrOdemeBaslikIdList.Count <= 0)
             {
-                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Ödeme/tahsilat makbuzları seçilmemiş(CydaLioFaturaOdemeIptalDuzenlemeSV)";
-                return pFaturaOdemeIptalDuzenlemeType;
+                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Ödeme/tahsilat makbuzları seçilmemiş(CydaLioFaturaOdemeIptalDuzenlemeSV)";
+                return faturaOdemeIptalDuzenlemeType;
             }
 
             // The scope is completed only after the loop has run for every receipt; any early
@@ -71,9 +71,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (ftrOdemeBaslikID <= 0)
                     {
                         ts.Dispose();
-                        pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                        pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Makbuz Bulunamadı(CydaLioFaturaOdemeIptalDuzenlemeSV-KY)";
-                        return pFaturaOdemeIptalDuzenlemeType;
+                        faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                        faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Makbuz Bulunamadı(CydaLioFaturaOdemeIptalDuzenlemeSV-KY)";
+                        return faturaOdemeIptalDuzenlemeType;
                     }
 
                     try
@@ -101,9 +101,9 @@ namespace CydaLio.WS.CydaLioServis
                                 // error text plus a tag naming the failed step, so callers must
                                 // read IslemSonucAciklama to see which slip stopped the batch.
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = err.Message + "(FtrOdemeFisiSV-MakbuzIptal-CariFisUp)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = err.Message + "(FtrOdemeFisiSV-MakbuzIptal-CariFisUp)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -119,9 +119,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-KasaFisUp)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-KasaFisUp)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -137,9 +137,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-BankaFisUp)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-BankaFisUp)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -158,9 +158,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FirmaCekFis)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FirmaCekFis)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -176,9 +176,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FirmaSenetFis)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FirmaSenetFis)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -196,9 +196,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriCek)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriCek)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -214,9 +214,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriSenet)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriSenet)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -232,9 +232,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriCekCiro)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriCekCiro)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -250,9 +250,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception err)
                             {
                                 ts.Dispose();
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                                pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriSenetCiro)";
-                                return pFaturaOdemeIptalDuzenlemeType;
+                                faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                                faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-MusteriSenetCiro)";
+                                return faturaOdemeIptalDuzenlemeType;
                             }
                         }
 
@@ -267,18 +267,18 @@ namespace CydaLio.WS.CydaLioServis
                         catch (Exception err)
                         {
                             ts.Dispose();
-                            pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                            pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FtrOdemeBaslik)";
-                            return pFaturaOdemeIptalDuzenlemeType;
+                            faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                            faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = "Hata Mesajı = " + err.Message + "(FtrOdemeFisiSV-MakbuzIptal-FtrOdemeBaslik)";
+                            return faturaOdemeIptalDuzenlemeType;
                         }
 
                     }
                     catch (OracleException err)
                     {
                         ts.Dispose();
-                        pFaturaOdemeIptalDuzenlemeType.IslemSonuc = true;
-                        pFaturaOdemeIptalDuzenlemeType.IslemSonucAciklama = err.Message;
-                        return pFaturaOdemeIptalDuzenlemeType;
+                        faturaOdemeIptalDuzenlemeType.IslemSonuc = true;
+                        faturaOdemeIptalDuzenlemeType.IslemSonucAciklama = err.Message;
+                        return faturaOdemeIptalDuzenlemeType;
                     }
                 }
 
@@ -287,7 +287,7 @@ namespace CydaLio.WS.CydaLioServis
                 ts.Complete();
             }
 
-            return pFaturaOdemeIptalDuzenlemeType;
+            return faturaOdemeIptalDuzenlemeType;
         }
     }
 }

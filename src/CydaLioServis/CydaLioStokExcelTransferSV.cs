@@ -19,36 +19,36 @@ namespace CydaLio.WS.CydaLioServis
 
         public CydaLioStokExcelTransferType SabitYukleme(CydaLioStokExcelTransferType pType)
         {
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             DataTable dtTablo = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-            pTypeR.Data.Tables.Add(dtTablo);
+            rType.Data.Tables.Add(dtTablo);
 
             dtTablo = new CydaLioYetkilerCI().DepoYetkiTable(pType.FirmaId, pType.ServisKontrol.KullaniciId, false, pType.ServisKontrol.KurumKod);
-            pTypeR.Data.Tables.Add(dtTablo);
+            rType.Data.Tables.Add(dtTablo);
 
             dtTablo = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
             dtTablo.TableName = "STOKOZELKOD1";
-            pTypeR.Data.Tables.Add(dtTablo);
+            rType.Data.Tables.Add(dtTablo);
 
             dtTablo = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
             dtTablo.TableName = "STOKOZELKOD2";
-            pTypeR.Data.Tables.Add(dtTablo);
+            rType.Data.Tables.Add(dtTablo);
 
             CydaLioParametreCL cydaLioParametreCL = new CydaLioParametreCL();
             cydaLioParametreCL = new CydaLioParametreCI().OkuId(pType.FirmaId, pType.ServisKontrol.KurumKod);
 
-            pTypeR.VarsayilanSatisFiyatGrubu = cydaLioParametreCL.StokVarsayilanSatisFiyatGrubu;
-            pTypeR.VarsayilanBarkodFiyatGrubu = cydaLioParametreCL.StokVarsayilanBarkodFiyatGrubu;
+            rType.VarsayilanSatisFiyatGrubu = cydaLioParametreCL.StokVarsayilanSatisFiyatGrubu;
+            rType.VarsayilanBarkodFiyatGrubu = cydaLioParametreCL.StokVarsayilanBarkodFiyatGrubu;
 
-            return pTypeR;
+            return rType;
         }
 
         public CydaLioStokExcelTransferType Kayit(CydaLioStokExcelTransferType pType)
         {
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -106,9 +106,9 @@ namespace CydaLio.WS.CydaLioServis
 
                     if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod1.Trim(), pType.ServisKontrol.KurumKod))
                     {
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Barkod1 Alanındaki " + stokKartCL.Barkod1 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Barkod1 Alanındaki " + stokKartCL.Barkod1 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return rType;
                     }
 
                 }
@@ -119,9 +119,9 @@ namespace CydaLio.WS.CydaLioServis
 
                     if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod2.Trim(), pType.ServisKontrol.KurumKod))
                     {
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Barkod2 Alanındaki " + stokKartCL.Barkod2 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Barkod2 Alanındaki " + stokKartCL.Barkod2 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return rType;
                     }
 
                 }
@@ -132,9 +132,9 @@ namespace CydaLio.WS.CydaLioServis
 
                     if (!pType.EskiKayitSil && stokKartCI.StokBarkodVarMi(stokKartCL.FirmaId, mevcutStokKartId, stokKartCL.Barkod3.Trim(), pType.ServisKontrol.KurumKod))
                     {
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Barkod3 Alanındaki " + stokKartCL.Barkod3 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Barkod3 Alanındaki " + stokKartCL.Barkod3 + " Barkod kodu Daha Önce kullanılmış(CydaLioStokExcelTransferSV-KY)";
+                        return rType;
                     }
 
                 }
@@ -155,9 +155,9 @@ namespace CydaLio.WS.CydaLioServis
                     catch (Exception ex)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Eski Stoklar Kullanılmış Silinemez(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV-KY)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Eski Stoklar Kullanılmış Silinemez(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV-KY)";
+                        return rType;
                     }
                 }
 
@@ -176,17 +176,17 @@ namespace CydaLio.WS.CydaLioServis
                             if (sonuc.SonucAciklama.Length > 0)
                             {
                                 scope.Dispose();
-                                pTypeR.IslemSonuc = true;
-                                pTypeR.IslemSonucAciklama = sonuc.SonucAciklama + "(CydaLioStokExcelTransferSV-KY)";
-                                return pTypeR;
+                                rType.IslemSonuc = true;
+                                rType.IslemSonucAciklama = sonuc.SonucAciklama + "(CydaLioStokExcelTransferSV-KY)";
+                                return rType;
                             }
                         }
                         catch (Exception ex)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = ex.Message + "(CydaLioStokExcelTransferSV-KY)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = ex.Message + "(CydaLioStokExcelTransferSV-KY)";
+                            return rType;
                         }
                     }
                 }
@@ -194,7 +194,7 @@ namespace CydaLio.WS.CydaLioServis
 
                 DataTable dtHataListCopy = dtHataList.Copy();
 
-                pTypeR.Data.Tables.Add(dtHataListCopy);
+                rType.Data.Tables.Add(dtHataListCopy);
 
 
                 long hareketStokKartId = 0;
@@ -243,9 +243,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (stokFisCL.SonucAciklama.Length > 0)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = stokFisCL.SonucAciklama;
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = stokFisCL.SonucAciklama;
+                        return rType;
                     }
 
 
@@ -259,21 +259,21 @@ namespace CydaLio.WS.CydaLioServis
                     if (sonuc.SonucAciklama.Length > 0)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = sonuc.SonucAciklama;
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = sonuc.SonucAciklama;
+                        return rType;
                     }
                 }
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
 
         public CydaLioStokExcelTransferType BirimKayit(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -290,9 +290,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (item.Trim().Length <= 0 || item.Trim().Equals(""))
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Birim Adı boş geçilemez(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Birim Adı boş geçilemez(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
                     try
@@ -303,39 +303,39 @@ namespace CydaLio.WS.CydaLioServis
                     catch (Exception ex)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Birim Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Birim Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
                     cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.FirmaId = pType.FirmaId);
                     cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.Kodu = siraNo);
                     cydaLioStokBirimCL.SetDegisenler(cydaLioStokBirimCL.Adi = item);
 
-                    pTypeR.StokBirimCLib = new CydaLioStokBirimCI().Kayit(cydaLioStokBirimCL, pType.ServisKontrol);
+                    rType.StokBirimCLib = new CydaLioStokBirimCI().Kayit(cydaLioStokBirimCL, pType.ServisKontrol);
 
-                    if (pTypeR.StokBirimCLib.SonucAciklama.Length > 0)
+                    if (rType.StokBirimCLib.SonucAciklama.Length > 0)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = pTypeR.StokBirimCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = rType.StokBirimCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
                 }
 
                 DataTable dtBirim = new CydaLioStokBirimCI().BirimTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
-                pTypeR.Data.Tables.Add(dtBirim);
+                rType.Data.Tables.Add(dtBirim);
 
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
 
         public CydaLioStokExcelTransferType StokGrupBaslikKayit(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -352,9 +352,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (item.Trim().Length <= 0 || item.Trim().Equals(""))
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
                     if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID =" + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = 0 AND ADI = " + SqlVtIslem.SqlKolonEkle(item), pType.ServisKontrol.KurumKod)) <= 0)
@@ -367,9 +367,9 @@ namespace CydaLio.WS.CydaLioServis
                         catch (Exception ex)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
 
                         cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Id = 0);
@@ -378,31 +378,31 @@ namespace CydaLio.WS.CydaLioServis
                         cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Kodu = siraNo);
                         cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = item);
 
-                        pTypeR.StokGrupBaslikCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
+                        rType.StokGrupBaslikCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
 
-                        if (pTypeR.StokGrupBaslikCLib.SonucAciklama.Length > 0)
+                        if (rType.StokGrupBaslikCLib.SonucAciklama.Length > 0)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = pTypeR.StokGrupBaslikCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = rType.StokGrupBaslikCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
                     }
                 }
                 DataTable dtGrupBaslik = new CydaLioStokGrupCI().GrupBaslikTable(pType.FirmaId, pType.ServisKontrol.KurumKod);
                 dtGrupBaslik.TableName = "STOKGRUPBASLIK";
-                pTypeR.Data.Tables.Add(dtGrupBaslik);
+                rType.Data.Tables.Add(dtGrupBaslik);
 
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
 
         public CydaLioStokExcelTransferType StokGrupDetayKayit(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -420,18 +420,18 @@ namespace CydaLio.WS.CydaLioServis
                     if (item.Key.Trim().Length <= 0 || item.Key.Trim().Equals(""))
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Stok Grup Baslik Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
                     long grupBaslikId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = 0 AND ADI = " + SqlVtIslem.SqlKolonEkle(item.Key.Trim()), pType.ServisKontrol.KurumKod));
                     if (grupBaslikId <= 0)
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Stok Grup Baslik " + item.Key.Trim() + " Tanımsız!(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Stok Grup Baslik " + item.Key.Trim() + " Tanımsız!(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
                     stokGrupBaslikIdList.Add(grupBaslikId);
@@ -445,9 +445,9 @@ namespace CydaLio.WS.CydaLioServis
                         if (detayAdi.Trim().Length <= 0 || detayAdi.Trim().Equals(""))
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = "Stok Grup Detay Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = "Stok Grup Detay Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
 
                         if (ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar("SELECT ID \r\n                                    FROM CYDALIO_STOKGRUP\r\n                                    WHERE ID > 0 \r\n                                    AND FIRMAID = " + SqlVtIslem.SqlKolonEkle(pType.FirmaId) + "\r\n                                    AND PARENTID = " + SqlVtIslem.SqlKolonEkle(grupBaslikId) + " AND ADI = " + SqlVtIslem.SqlKolonEkle(detayAdi), pType.ServisKontrol.KurumKod)) <= 0)
@@ -460,9 +460,9 @@ namespace CydaLio.WS.CydaLioServis
                             catch (Exception ex)
                             {
                                 scope.Dispose();
-                                pTypeR.IslemSonuc = true;
-                                pTypeR.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
-                                return pTypeR;
+                                rType.IslemSonuc = true;
+                                rType.IslemSonucAciklama = "Stok Grup Baslik Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                                return rType;
                             }
 
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Id = 0L);
@@ -471,31 +471,31 @@ namespace CydaLio.WS.CydaLioServis
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Kodu = siraNo);
                             cydaLioStokGrupCL.SetDegisenler(cydaLioStokGrupCL.Adi = detayAdi);
 
-                            pTypeR.StokGrupDetayCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
+                            rType.StokGrupDetayCLib = new CydaLioStokGrupCI().Kayit(cydaLioStokGrupCL, pType.ServisKontrol);
 
-                            if (pTypeR.StokGrupDetayCLib.SonucAciklama.Length > 0)
+                            if (rType.StokGrupDetayCLib.SonucAciklama.Length > 0)
                             {
                                 scope.Dispose();
-                                pTypeR.IslemSonuc = true;
-                                pTypeR.IslemSonucAciklama = pTypeR.StokGrupDetayCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
-                                return pTypeR;
+                                rType.IslemSonuc = true;
+                                rType.IslemSonucAciklama = rType.StokGrupDetayCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                                return rType;
                             }
                         }
                     }
                 }
                 DataTable dtGrupDetay = new CydaLioStokGrupCI().GrupDetayTable(pType.FirmaId, stokGrupBaslikIdList, pType.ServisKontrol.KurumKod);
                 dtGrupDetay.TableName = "STOKGRUPDETAY";
-                pTypeR.Data.Tables.Add(dtGrupDetay);
+                rType.Data.Tables.Add(dtGrupDetay);
 
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
         public CydaLioStokExcelTransferType OzelKod1Kayit(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -512,9 +512,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (item.Trim().Length <= 0 || item.Trim().Equals(""))
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Özel Kod 1 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Özel Kod 1 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
 
@@ -527,9 +527,9 @@ namespace CydaLio.WS.CydaLioServis
                         catch (Exception ex)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = "Özel Kod 1 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = "Özel Kod 1 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
 
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Id = 0L);
@@ -538,30 +538,30 @@ namespace CydaLio.WS.CydaLioServis
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Kodu = siraNo);
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Adi = item);
 
-                        pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
+                        rType.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
 
-                        if (pTypeR.StokOzelKodCLib.SonucAciklama.Length > 0)
+                        if (rType.StokOzelKodCLib.SonucAciklama.Length > 0)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = pTypeR.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = rType.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
                     }
                 }
                 DataTable dtOzelKod = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 1, pType.ServisKontrol.KurumKod);
                 dtOzelKod.TableName = "STOKOZELKOD1";
-                pTypeR.Data.Tables.Add(dtOzelKod);
+                rType.Data.Tables.Add(dtOzelKod);
 
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
         public CydaLioStokExcelTransferType OzelKod2Kayit(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
@@ -578,9 +578,9 @@ namespace CydaLio.WS.CydaLioServis
                     if (item.Trim().Length <= 0 || item.Trim().Equals(""))
                     {
                         scope.Dispose();
-                        pTypeR.IslemSonuc = true;
-                        pTypeR.IslemSonucAciklama = "Özel Kod 2 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
-                        return pTypeR;
+                        rType.IslemSonuc = true;
+                        rType.IslemSonucAciklama = "Özel Kod 2 Adı Boş Geçilemez(CydaLioStokExcelTransferSV)";
+                        return rType;
                     }
 
 
@@ -593,9 +593,9 @@ namespace CydaLio.WS.CydaLioServis
                         catch (Exception ex)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = "Özel Kod 2 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = "Özel Kod 2 Kayıt Sırasında Bir Sorun Meydana Geldi!(Mesaj = " + ex.Message + ")(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
 
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Id = 0L);
@@ -604,38 +604,38 @@ namespace CydaLio.WS.CydaLioServis
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Kodu = siraNo);
                         cydaLioStokOzelKodCL.SetDegisenler(cydaLioStokOzelKodCL.Adi = item);
 
-                        pTypeR.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
+                        rType.StokOzelKodCLib = new CydaLioStokOzelKodCI().Kayit(cydaLioStokOzelKodCL, pType.ServisKontrol);
 
-                        if (pTypeR.StokOzelKodCLib.SonucAciklama.Length > 0)
+                        if (rType.StokOzelKodCLib.SonucAciklama.Length > 0)
                         {
                             scope.Dispose();
-                            pTypeR.IslemSonuc = true;
-                            pTypeR.IslemSonucAciklama = pTypeR.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
-                            return pTypeR;
+                            rType.IslemSonuc = true;
+                            rType.IslemSonucAciklama = rType.StokOzelKodCLib.SonucAciklama + "(CydaLioStokExcelTransferSV)";
+                            return rType;
                         }
                     }
                 }
                 DataTable dtOzelKod = new CydaLioStokOzelKodCI().OzelKodTable(pType.FirmaId, 2, pType.ServisKontrol.KurumKod);
                 dtOzelKod.TableName = "STOKOZELKOD2";
-                pTypeR.Data.Tables.Add(dtOzelKod);
+                rType.Data.Tables.Add(dtOzelKod);
 
                 scope.Complete();
             }
-            return pTypeR;
+            return rType;
         }
 
         public CydaLioStokExcelTransferType DovizKurOku(CydaLioStokExcelTransferType pType)
         {
 
-            CydaLioStokExcelTransferType pTypeR = new CydaLioStokExcelTransferType();
+            CydaLioStokExcelTransferType rType = new CydaLioStokExcelTransferType();
 
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
 
             DataTable dtDoviz = new CydaLioTicariDovizKurCI().DovizTable(pType.FirmaId, pType.DovizKurTarihi, pType.ServisKontrol.KurumKod);
             dtDoviz.TableName = "DOVIZKUR";
-            pTypeR.Data.Tables.Add(dtDoviz);
+            rType.Data.Tables.Add(dtDoviz);
 
-            return pTypeR;
+            return rType;
         }
     }
 }
