@@ -54,8 +54,8 @@ namespace CydaLio.WS.CydaLioServis
         {
             CydaLioDisKullaniciTanitimiType rType = new CydaLioDisKullaniciTanitimiType();
             ServisIstekIslemCI.IstekKontrol(pType.ServisKontrol);
-            long pId = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.DisKullaniciCLib.FirmaId, pType.DisKullaniciCLib.Kodu, pType.ServisKontrol.KurumKod);
-            return this.OkuDuzenle(pId, pType.ServisKontrol.KurumKod);
+            long id = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.DisKullaniciCLib.FirmaId, pType.DisKullaniciCLib.Kodu, pType.ServisKontrol.KurumKod);
+            return this.OkuDuzenle(id, pType.ServisKontrol.KurumKod);
         }
 
         /// <summary>
@@ -65,12 +65,12 @@ namespace CydaLio.WS.CydaLioServis
         CydaLioDisKullaniciTanitimiType OkuDuzenle(long pId, string pKurumKodu)
         {
             CydaLioDisKullaniciTanitimiType rType = new CydaLioDisKullaniciTanitimiType();
-            var VisKurumService = new CydaLio.Lib.CLib.DisServisCL().DisServisKurumYetkiTable();
+            var kurumYetkiTable = new CydaLio.Lib.CLib.DisServisCL().DisServisKurumYetkiTable();
             // Single quotes are doubled so the institution code stays a literal inside the
             // DataTable.Select filter.
             string kurumFiltre = "KURUMKOD='" + (pKurumKodu ?? string.Empty).Replace("'", "''") + "'";
             // An institution with no service permissions gets an error and no user data at all.
-            if (VisKurumService.Select(kurumFiltre).Length == 0)
+            if (kurumYetkiTable.Select(kurumFiltre).Length == 0)
             {
                 rType.IslemSonuc = true;
                 rType.IslemSonucAciklama = "Servis Okuma Yetkiniz Yok";
@@ -79,7 +79,7 @@ namespace CydaLio.WS.CydaLioServis
             rType.DisKullaniciCLib = new CydaLioDisSerKullaniciCI().OkuId(pId, pKurumKodu);
             // CopyToDataTable would throw on an empty selection; the check above ensures at least
             // one row.
-            DataTable yetkiTable = VisKurumService.Select(kurumFiltre).CopyToDataTable();
+            DataTable yetkiTable = kurumYetkiTable.Select(kurumFiltre).CopyToDataTable();
             yetkiTable.TableName = "DISSERVISKURUMYETKI";
             foreach (DataRow drYetki in VtIslem.ExecuteReader(@"SELECT DISSERVISKULLANICIID,YETKISERVISID
                      FROM CYDALIO_DISSERYETKI
@@ -236,9 +236,9 @@ namespace CydaLio.WS.CydaLioServis
             }
             // An unknown pKomut leaves the query empty. When no row matches, MAX or MIN returns
             // NULL, which is then converted and looked up.
-            long pKodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
-            long pId = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.DisKullaniciCLib.FirmaId, pKodu, pType.ServisKontrol.KurumKod);
-            return this.OkuDuzenle(pId, pType.ServisKontrol.KurumKod);
+            long kodu = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(vSelectKomut, pType.ServisKontrol.KurumKod));
+            long id = new CydaLioDisSerKullaniciCI().OkuKeyIdReturn(pType.DisKullaniciCLib.FirmaId, kodu, pType.ServisKontrol.KurumKod);
+            return this.OkuDuzenle(id, pType.ServisKontrol.KurumKod);
         }
     }
 }
