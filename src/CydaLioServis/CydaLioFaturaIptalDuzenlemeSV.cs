@@ -78,13 +78,13 @@ namespace CydaLio.WS.CydaLioServis
             }
 
             #region Faturalar Kontrol Ediliyor
-            long lSipIrsId = 0;
+            long lSipHareketId = 0;
             decimal dSipIrsMiktar = 0;
-            decimal dFaturMiktari = 0;
+            decimal dSipFaturaMiktari = 0;
 
-            long lIrsIrsId = 0;
+            long lIrsHareketId = 0;
             decimal dIrsIrsMiktar = 0;
-            decimal dFaturaMiktari = 0;
+            decimal dIrsFaturaMiktari = 0;
 
             // What the invoices earlier in this list take from each order and delivery-note line,
             // since restoring them counts it too.
@@ -102,9 +102,9 @@ namespace CydaLio.WS.CydaLioServis
 
                 for (int sh = 0; sh < TStokHareket.Rows.Count; sh++)
                 {
-                    lSipIrsId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT NVL(SIPHAREKETID,0) FROM V_STOKHAREKET WHERE HAREKETID =" +
+                    lSipHareketId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT NVL(SIPHAREKETID,0) FROM V_STOKHAREKET WHERE HAREKETID =" +
                                     ObjeDonustur.GalvarexLong(TStokHareket.Rows[sh]["ID"]), pType.ServisKontrol.KurumKod));
-                    if (lSipIrsId > 0)
+                    if (lSipHareketId > 0)
                     {
                         // This sum covers only movements on invoices that are not cancelled. The
                         // movement being checked still belongs to a cancelled invoice here, so its
@@ -113,56 +113,56 @@ namespace CydaLio.WS.CydaLioServis
                         dSipIrsMiktar = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(SUM(DEPOMIKTAR),0)
                                  FROM V_STOKHAREKET
                                  WHERE FATURAIPTAL = 0
-                                       AND SIPHAREKETID =" + SqlVtIslem.SqlKolonEkle(lSipIrsId), pType.ServisKontrol.KurumKod));
+                                       AND SIPHAREKETID =" + SqlVtIslem.SqlKolonEkle(lSipHareketId), pType.ServisKontrol.KurumKod));
 
                         decimal dHareketSipMiktar = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(DEPOMIKTAR,0) FROM V_SIPHAREKET WHERE HAREKETID =" +
-                                                       SqlVtIslem.SqlKolonEkle(lSipIrsId), pType.ServisKontrol.KurumKod));
+                                                       SqlVtIslem.SqlKolonEkle(lSipHareketId), pType.ServisKontrol.KurumKod));
 
-                        dFaturMiktari = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(DEPOMIKTAR,0)
+                        dSipFaturaMiktari = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(DEPOMIKTAR,0)
                                  FROM V_STOKHAREKET
                                  WHERE HAREKETID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(TStokHareket.Rows[sh]["ID"])), pType.ServisKontrol.KurumKod));
 
                         // Example: an order line of 10, with 6 already used by live invoices and 5
                         // on this movement, gives 10 < 11 and is rejected. With 4 on this movement
                         // it passes, since 10 equals 10.
-                        sipAlinanlar.TryGetValue(lSipIrsId, out decimal dSipAlinan);
-                        if (dHareketSipMiktar < dSipIrsMiktar + dSipAlinan + dFaturMiktari)
+                        sipAlinanlar.TryGetValue(lSipHareketId, out decimal dSipAlinan);
+                        if (dHareketSipMiktar < dSipIrsMiktar + dSipAlinan + dSipFaturaMiktari)
                         {
                             vTypeSonuc.IslemSonuc = true;
                             vTypeSonuc.IslemSonucAciklama = "Sipariş başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)";
                             return vTypeSonuc;
                         }
-                        sipAlinanlar[lSipIrsId] = dSipAlinan + dFaturMiktari;
+                        sipAlinanlar[lSipHareketId] = dSipAlinan + dSipFaturaMiktari;
                     }
 
-                    lIrsIrsId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT NVL(IRSHAREKETID,0) FROM V_STOKHAREKET WHERE HAREKETID =" +
+                    lIrsHareketId = ObjeDonustur.GalvarexLong(VtIslem.ExecuteScalar(@"SELECT NVL(IRSHAREKETID,0) FROM V_STOKHAREKET WHERE HAREKETID =" +
                                     ObjeDonustur.GalvarexLong(TStokHareket.Rows[sh]["ID"]), pType.ServisKontrol.KurumKod));
-                    if (lIrsIrsId > 0)
+                    if (lIrsHareketId > 0)
                     {
                         dIrsIrsMiktar = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(SUM(DEPOMIKTAR),0) 
                                  FROM V_STOKHAREKET
                                  WHERE FATURAIPTAL = 0 
-                                       AND IRSHAREKETID =" + SqlVtIslem.SqlKolonEkle(lIrsIrsId), pType.ServisKontrol.KurumKod));
+                                       AND IRSHAREKETID =" + SqlVtIslem.SqlKolonEkle(lIrsHareketId), pType.ServisKontrol.KurumKod));
 
                         // The delivery-note side takes MIKTAR times HAREKETBIRIMORANI, so the
                         // capacity is in the same depot unit as DEPOMIKTAR. On the order side,
                         // DEPOMIKTAR is read directly.
                         decimal dHareketIrsMiktar = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(MIKTAR,0) * HAREKETBIRIMORANI 
                                  FROM V_STOKHAREKET 
-                                 WHERE HAREKETID =" + SqlVtIslem.SqlKolonEkle(lIrsIrsId), pType.ServisKontrol.KurumKod));
+                                 WHERE HAREKETID =" + SqlVtIslem.SqlKolonEkle(lIrsHareketId), pType.ServisKontrol.KurumKod));
 
-                        dFaturaMiktari = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(DEPOMIKTAR,0)
+                        dIrsFaturaMiktari = ObjeDonustur.GalvarexDecimal(VtIslem.ExecuteScalar(@"SELECT NVL(DEPOMIKTAR,0)
                                  FROM V_STOKHAREKET 
                                  WHERE HAREKETID =" + SqlVtIslem.SqlKolonEkle(ObjeDonustur.GalvarexLong(TStokHareket.Rows[sh]["ID"])), pType.ServisKontrol.KurumKod));
 
-                        irsAlinanlar.TryGetValue(lIrsIrsId, out decimal dIrsAlinan);
-                        if (dHareketIrsMiktar < dIrsIrsMiktar + dIrsAlinan + dFaturaMiktari)
+                        irsAlinanlar.TryGetValue(lIrsHareketId, out decimal dIrsAlinan);
+                        if (dHareketIrsMiktar < dIrsIrsMiktar + dIrsAlinan + dIrsFaturaMiktari)
                         {
                             vTypeSonuc.IslemSonuc = true;
                             vTypeSonuc.IslemSonucAciklama = "İrsaliye başka bir faturada kullanılmış veya iptal edilmiş(CydaLioFaturaIptalDuzenlemeSV-KY)";
                             return vTypeSonuc;
                         }
-                        irsAlinanlar[lIrsIrsId] = dIrsAlinan + dFaturaMiktari;
+                        irsAlinanlar[lIrsHareketId] = dIrsAlinan + dIrsFaturaMiktari;
                     }
                 }
             }
